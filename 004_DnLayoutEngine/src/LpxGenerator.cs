@@ -1,0 +1,171 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+using MelneZo;
+
+namespace DnLayoutEngine
+{
+	public class LpxGenerator
+	{
+		private CPAIResource m_Resource;
+		private XmlTextWriter m_Writer;
+		private MemoryStream m_Stream;
+		private CPAIOptimizeLayout m_Options;
+		
+		public LpxGenerator(CPAIResource resource, CPAIOptimizeLayout options)
+		{
+			m_Resource = resource;
+			m_Stream = new MemoryStream();
+			m_Writer = new XmlTextWriter(m_Stream, Encoding.UTF8);
+			m_Options = options;
+		}
+
+		/// <summary>
+		/// Serializes the resource and its tokens to LPX XML. This uses a single-use writer and
+		/// stream, so call it once per instance.
+		/// </summary>
+		public string Generate()
+		{
+			object obj;
+			int i;
+			CPAIToken token;
+			string parentid = "";
+			string tokenid;
+
+			obj = m_Resource.GetProperty(enmDefaultResourceProperties.PropName);
+			m_Resource.GetProperty(enmDefaultResourceProperties.PropAppDildName);
+
+			m_Writer.WriteStartDocument();
+			m_Writer.WriteStartElement("lpx");
+			m_Writer.WriteAttributeString("version", "1.0");
+			m_Writer.WriteStartElement("file");
+			m_Writer.WriteAttributeString("datatype", "unknown");
+			m_Writer.WriteAttributeString("id", "1");
+			m_Writer.WriteAttributeString("name", "temp");
+			m_Writer.WriteStartElement("resource");
+			if(obj != null)
+				m_Writer.WriteAttributeString("name", obj.ToString());
+			else
+				m_Writer.WriteAttributeString("name", "temp");
+			m_Writer.WriteAttributeString("id", "0");
+			m_Writer.WriteAttributeString("type", "dialog");
+
+			i = 0;
+
+			while((token = m_Resource.GetToken(i++, false)) != null)
+			{
+				// i was already incremented, so i == 1 is the resource token at index 0. It gets
+				// parent -1, and its ID becomes the parent of every later token.
+				if(i == 1) // resource
+				{
+					tokenid = "-1";
+					parentid = token.GetProperty(
+						enmTokenProperties._ID, 
+						PropSelectionType.SourceProperties).ToString();
+				}
+				else
+				{
+					tokenid = parentid;
+				}
+
+				WriteToken(token, tokenid);
+			}
+
+			m_Writer.WriteFullEndElement();
+			m_Writer.WriteFullEndElement();
+			m_Writer.WriteFullEndElement();
+			m_Writer.Flush();
+			
+			// Starts at byte 1 and reads Length-1 bytes to skip the first byte, which is assumed
+			// to be the leading byte of the UTF-8 preamble. GetBuffer may be longer than Length,
+			// so Length bounds the read.
+			string s = Encoding.UTF8.GetString(m_Stream.GetBuffer(), 1, (int)m_Stream.Length - 1);
+			m_Writer.Close();
+
+			return s;
+		}
+
+		private void WriteToken(CPAIToken token, string parentid)
+		{
+			object cx, cy, tokentype, id;
+
+			// do not optimize flag args, etc.
+			cx = token.GetProperty(enmTokenProperties._Cx, 
+				PropSelectionType.TargetProperties);
+			cy = token.GetProperty(enmTokenProperties._Cy, 
+				PropSelectionType.TargetProperties);
+
+			// Tokens without target size are left out entirely, so Modify never sees them.
+			if(cx == null || cy == null)
+				return;
+
+			tokentype = token.GetProperty(enmTokenProperties._TokenName, 
+				PropSelectionType.SourceProperties);
+			token.GetProperty(enmTokenProperties._KnownName, 
+				PropSelectionType.SourceProperties);
+			id = token.GetProperty(enmTokenProperties._ID, 
+				PropSelectionType.SourceProperties);
+
+			m_Writer.WriteStartElement("token");
+			m_Writer.WriteAttributeString("name", tokentype.ToString());
+			m_Writer.WriteAttributeString("id", id.ToString());
+			m_Writer.WriteAttributeString("parentid", parentid);
+
+			// 1. Write out source properties
+			WriteInnerTokenData(token, cx, cy, PropSelectionType.SourceProperties, "source");
+			
+			// 2. Write out target properties
+			PropSelectionType select;
+			// Flag bit 1 makes the target section repeat the source geometry and strings.
+			if( ((int)m_Options.Flags & 1) != 0)
+				select = PropSelectionType.SourceProperties;
+			else
+				select = PropSelectionType.TargetProperties;
+
+			WriteInnerTokenData(token, cx, cy, select, "target");
+
+			m_Writer.WriteEndElement();
+		}
+
+		private void WriteInnerTokenData(CPAIToken token, 
+			object cxOpt, object cyOpt, PropSelectionType select, string part)
+		{
+			object left, top, cx, cy, obj;
+
+			m_Writer.WriteStartElement(part);
+
+			left = token.GetProperty(enmTokenProperties.Left, select);
+			top = token.GetProperty(enmTokenProperties.Top, select);
+			// Height goes to cx and Width to cy; the size attribute below is written as cy,cx,
+			// which gives "width,height".
+			cx = token.GetProperty(enmTokenProperties.Height, select);
+			cy = token.GetProperty(enmTokenProperties.Width, select);
+
+			// Top, width and height are assumed present whenever Left is.
+			if(left != null)
+			{
+				m_Writer.WriteStartElement("layout");
+				m_Writer.WriteAttributeString("position", left.ToString() + "," + top.ToString());
+				m_Writer.WriteAttributeString("size", cy.ToString() + "," + cx.ToString());
+				
+				// 3. Write the optimal size as an extra.
+				m_Writer.WriteAttributeString("optimalsize", cyOpt.ToString() + "," + cxOpt.ToString());
+
+				m_Writer.WriteEndElement();
+			}
+
+			obj = token.GetProperty(enmTokenProperties.TargetString, select);
+
+			if(obj != null)
+			{
+				m_Writer.WriteStartElement("string");
+				m_Writer.WriteString(obj.ToString());
+				m_Writer.WriteEndElement();
+			}
+
+			m_Writer.WriteEndElement();
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Drawing;
+using System.Runtime.Serialization;
+
+namespace ELNEMEX.DotNetSupport.ResourceStreams
+{
+    #region Font Surrogate
+
+    internal class FontSurrogate : ISerializationSurrogate
+    {
+        public string FontName;
+        public string FullTypeName;
+
+        public void GetObjectData(Object obj, SerializationInfo info, StreamingContext context)
+        {
+            // noithing to do - this routines obviously never would be called from outside
+        }
+
+        public Object SetObjectData(Object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
+        {
+            this.FontName = info.GetString("Name");
+            this.FullTypeName = info.AssemblyName;
+            return null;
+        }
+    }
+
+    #endregion
+
+}

@@ -1,0 +1,13 @@
+namespace ELNEMEX.DotNetSupport.ResourceStreams
+{
+    #region Binary Resource Container
+
+    public class ResBlobContainer
+    {
+        public string TypeName;
+        public byte[] SerializedData;
+    }
+
+    #endregion
+
+}

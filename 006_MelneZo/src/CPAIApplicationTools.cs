@@ -1,0 +1,20 @@
+namespace MelneZo
+{
+	public partial class CPAIApplicationTools : CPAIWrapperBase
+	{
+		/// <summary>
+		/// Forwards with 100 and null for the remaining arguments.
+		/// </summary>
+		public uint SendTranslation(int cookie, string trnstr)
+		{
+			return this.SendTranslation(cookie, trnstr, null, 100, null);
+		}
+		/// <summary>
+		/// Forwards with 100 and null for the remaining arguments.
+		/// </summary>
+		public uint SendConcordance(int cookie, string srcstr, int from, int len, string trnstr)
+		{
+			return this.SendConcordance(cookie, srcstr, from, len, trnstr, 100, null);
+		}
+	}
+}

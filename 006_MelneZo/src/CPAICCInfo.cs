@@ -1,0 +1,66 @@
+using System;
+using System.Runtime.InteropServices;
+namespace MelneZo
+{
+	/// <summary>
+	/// Accessors do not check Attached.
+	/// </summary>
+	public class CPAICCInfo : CPAIWrapperBase
+	{
+		public unsafe string DLUName
+		{
+			get
+			{
+				return new string((char*)this.m_Wrapped);
+			}
+			set
+			{
+				// A null value leaves the stored name unchanged. The name holds 8 wide chars (16
+				// bytes), then MinStepX at 16, MinStepY at 20 and Flags at 24.
+				if (value != null)
+				{
+					void* ptr = this.m_Wrapped;
+					if (value != null)
+					{
+						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
+						void* ptr2 = intPtr.ToPointer();
+						Module1.wcsncpy_s((char*)ptr, 8u, (char*)ptr2, 4294967295u);
+					}
+				}
+			}
+		}
+		public unsafe int MinStepX
+		{
+			get
+			{
+				return *(int*)((byte*)this.m_Wrapped + 16);
+			}
+			set
+			{
+				*(int*)((byte*)this.m_Wrapped + 16) = value;
+			}
+		}
+		public unsafe int MinStepY
+		{
+			get
+			{
+				return *(int*)((byte*)this.m_Wrapped + 20);
+			}
+			set
+			{
+				*(int*)((byte*)this.m_Wrapped + 20) = value;
+			}
+		}
+		public unsafe int Flags
+		{
+			get
+			{
+				return *(int*)((byte*)this.m_Wrapped + 24);
+			}
+			set
+			{
+				*(int*)((byte*)this.m_Wrapped + 24) = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,44 @@
+namespace MelneZo
+{
+	/// <summary>
+	/// The extension holds 256 wide chars (512 bytes); the description follows at 512 and Flags at
+	/// 1024.
+	/// </summary>
+	public class CPAICustomParserData : CPAIWrapperBase
+	{
+		public unsafe string FileExt
+		{
+			get
+			{
+				return new string((char*)this.m_Wrapped);
+			}
+			set
+			{
+				Module1.CopyString((char*)this.m_Wrapped, value, 256);
+			}
+		}
+		public unsafe string FileDesc
+		{
+			get
+			{
+				// 256 / sizeof(byte) * 2 is 512 bytes, which is 256 wide chars.
+				return new string((char*)((byte*)this.m_Wrapped + 256 / sizeof(byte) * 2));
+			}
+			set
+			{
+				Module1.CopyString((char*)((byte*)this.m_Wrapped + 256 / sizeof(byte) * 2), value, 256);
+			}
+		}
+		public unsafe int Flags
+		{
+			get
+			{
+				return *(int*)((byte*)this.m_Wrapped + 512 / sizeof(byte) * 2);
+			}
+			set
+			{
+				*(int*)((byte*)this.m_Wrapped + 512 / sizeof(byte) * 2) = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Runtime.InteropServices;
+namespace MelneZo
+{
+	/// <summary>
+	/// The read-only flag is the first int; the message begins at offset 4.
+	/// </summary>
+	public class CPAINotifyOpenExtFiles : CPAIWrapperBase
+	{
+		public unsafe string Message
+		{
+			get
+			{
+				if (!this.Attached)
+				{
+					return null;
+				}
+				return new string((char*)((byte*)this.m_Wrapped + 4));
+			}
+			set
+			{
+				if (this.Attached)
+				{
+					void* ptr = (void*)((byte*)this.m_Wrapped + 4);
+					if (value != null)
+					{
+						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
+						void* ptr2 = intPtr.ToPointer();
+						// The message holds at most 256 wide chars, terminator included.
+						Module1.wcsncpy_s((char*)ptr, 256u, (char*)ptr2, 4294967295u);
+					}
+				}
+			}
+		}
+		public unsafe bool ReadOnly
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				// An unattached wrapper reads as not read-only.
+				return this.Attached && *(int*)this.m_Wrapped == 1;
+			}
+			[param: MarshalAs(UnmanagedType.U1)]
+			set
+			{
+				if (this.Attached)
+				{
+					*(int*)this.m_Wrapped = (value ? 1 : 0);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Runtime.InteropServices;
+namespace MelneZo
+{
+	/// <summary>
+	/// Getters for Type and Flags throw when unattached, whereas Name and ID return null and -1.
+	/// </summary>
+	public class CPAIResourceDisplay : CPAIWrapperBase
+	{
+		public unsafe string Name
+		{
+			get
+			{
+				if (!this.Attached)
+				{
+					return null;
+				}
+				return new string((char*)this.m_Wrapped);
+			}
+			set
+			{
+				if (this.Attached)
+				{
+					void* ptr = this.m_Wrapped;
+					if (value != null)
+					{
+						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
+						void* ptr2 = intPtr.ToPointer();
+						// 32 wide chars take 64 bytes, which is where ID begins.
+						Module1.wcsncpy_s((char*)ptr, 32u, (char*)ptr2, 4294967295u);
+					}
+				}
+			}
+		}
+		public unsafe int ID
+		{
+			get
+			{
+				if (!this.Attached)
+				{
+					return -1;
+				}
+				return *(int*)((byte*)this.m_Wrapped + 64);
+			}
+			set
+			{
+				if (this.Attached)
+				{
+					*(int*)((byte*)this.m_Wrapped + 64) = value;
+				}
+			}
+		}
+		public unsafe ResourceDisplayType Type
+		{
+			get
+			{
+				if (!this.Attached)
+				{
+					throw new ArgumentException();
+				}
+				return (ResourceDisplayType)(*(int*)((byte*)this.m_Wrapped + 68));
+			}
+			set
+			{
+				if (this.Attached)
+				{
+					*(int*)((byte*)this.m_Wrapped + 68) = (int)value;
+				}
+			}
+		}
+		public unsafe ResourceDisplayFlags Flags
+		{
+			get
+			{
+				if (!this.Attached)
+				{
+					throw new ArgumentException();
+				}
+				return (ResourceDisplayFlags)(*(int*)((byte*)this.m_Wrapped + 72));
+			}
+			set
+			{
+				if (this.Attached)
+				{
+					*(int*)((byte*)this.m_Wrapped + 72) = (int)value;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,39 @@
+namespace MelneZo
+{
+	public partial class CPAIToken : CPAIWrapperBase
+	{
+		/// <summary>
+		/// These overloads forward the enum as its int value to the int-keyed overloads.
+		/// </summary>
+		public int SetProperty(enmTokenProperties name, byte[] value)
+		{
+			return this.SetProperty((int)name, value);
+		}
+		public int SetProperty(enmTokenProperties name, int value)
+		{
+			return this.SetProperty((int)name, value);
+		}
+		public int SetProperty(enmTokenProperties name, string value)
+		{
+			return this.SetProperty((int)name, value);
+		}
+		/// <summary>
+		/// Returns null instead of calling through when no block is attached.
+		/// </summary>
+		public object GetProperty(enmTokenProperties prop, PropSelectionType select)
+		{
+			if (!this.Attached)
+			{
+				return null;
+			}
+			return this.GetProperty((int)prop, select);
+		}
+		/// <summary>
+		/// Uses index 0 for the description.
+		/// </summary>
+		public string GetDescription()
+		{
+			return this.GetDescription(0);
+		}
+	}
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Runtime.InteropServices;
+namespace MelneZo
+{
+	/// <summary>
+	/// Holds a raw pointer to a native data block. Subclasses read fields at fixed byte offsets, so
+	/// the native layout must not change.
+	/// </summary>
+	public class CPAIWrapperBase : IDisposable
+	{
+		protected unsafe void* m_Wrapped;
+		protected bool m_Encapsulates;
+		protected bool m_Attached;
+		public unsafe IntPtr GetPtr()
+		{
+			IntPtr result = new IntPtr(this.m_Wrapped);
+			return result;
+		}
+		~CPAIWrapperBase()
+		{
+			this.Dispose(false);
+		}
+		/// <summary>
+		/// Frees the block only when this wrapper owns it; the flag is cleared so a second call
+		/// frees nothing.
+		/// </summary>
+		private unsafe void DestroyWrapped()
+		{
+			if (this.m_Encapsulates)
+			{
+				Module1.delete(this.m_Wrapped);
+				this.m_Encapsulates = false;
+			}
+		}
+		/// <summary>
+		/// A zero pointer is ignored and leaves any earlier state as it was. An attached block is
+		/// borrowed, so it is never freed here.
+		/// </summary>
+		public unsafe void Attach(IntPtr ptr)
+		{
+			if (!(ptr == IntPtr.Zero))
+			{
+				this.m_Wrapped = ptr.ToPointer();
+				this.m_Attached = true;
+				this.m_Encapsulates = false;
+			}
+		}
+		public bool Attached
+		{
+			get
+			{
+				return this.m_Attached;
+			}
+		}
+		protected CPAIWrapperBase()
+		{
+		}
+		protected bool Encapsulates
+		{
+			get
+			{
+				return this.m_Encapsulates;
+			}
+		}
+		/// <summary>
+		/// Only the finalizer path (b false) frees the wrapped block; explicit Dispose frees
+		/// nothing.
+		/// </summary>
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+		{
+			if (!b)
+			{
+				this.DestroyWrapped();
+			}
+		}
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace MelneZo
+{
+    /// <summary>
+    /// Behaviour of the Tools 
+    /// </summary>
+    public interface IPAINetExternalTools
+    {
+        /// <summary>
+        /// This returns an external project handler for openId.
+        /// </summary>
+        IPAINetExtProject ToolOpenExtProject(string openId);
+    }
+}
