@@ -10,6 +10,15 @@ namespace DnGloExport
 
         #region IPAINetAddInBase Members
 
+        /// <summary>
+        /// The add-in has nothing to load.
+        /// </summary>
+        [DisregardFunction]
+        public int LoadAddIn()
+        {
+            return 0;
+        }
+
         public int Exit()
         {
             return 0;
@@ -21,7 +30,7 @@ namespace DnGloExport
 
             // Name and info text come from the resource file so they can be localized.
             init.Name = Strings.AddInName;
-            init.Type = AddinType.AddinTypeExpImp;
+            init.Type = AddinType.PAITYPE_EXPORT | AddinType.PAITYPE_IMPORT;
             // ReferFile must match the built assembly name.
             init.ReferFile = "DnGloExport.dll";
             init.InfoText = Strings.AddInInfoText;
@@ -50,7 +59,7 @@ namespace DnGloExport
         public int GetExpImpData(CExpImpData eximpdata)
         {
             // Buddy mode, together with the glo extension, is handed back to the host here.
-            eximpdata.MultiFileMode = enmMultiFileMode.MultiFileModeBuddy;
+            eximpdata.MultiFileMode = enmMultiFileMode.MFM_CAN_COLLECT_LANGUAGE;
             eximpdata.Extension = "glo";
             return 0;
         }

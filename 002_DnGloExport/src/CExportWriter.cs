@@ -45,7 +45,7 @@ namespace DnGloExport
             // Clearing the container makes the next Write start a new one with its own source
             // language.
             m_Container = null;
-            m_apptools.WriteLog("Exported " + counter.ToString() + " Items to " + filename, ATLogType.LogText);
+            m_apptools.WriteLog("Exported " + counter.ToString() + " Items to " + filename, ATLogType.PAILOG_INFO);
             return 0;
         }
 
@@ -73,8 +73,8 @@ namespace DnGloExport
             for (int i = 0; i < tokencount; i++)
             {
                 CPAIToken token = stringlist.GetToken(i, false);
-                string source = token.GetProperty(enmTokenProperties.PropSourceLangString, PropSelectionType.PropSelectionSingle).ToString();
-                string target = token.GetProperty(enmTokenProperties.PropSourceLangString, PropSelectionType.PropSelectionCurrent).ToString();
+                string source = token.GetProperty(enmTokenProperties.TEXT, PropSelectionType.Source).ToString();
+                string target = token.GetProperty(enmTokenProperties.TEXT, PropSelectionType.Target).ToString();
                 // Tokens whose source and current text are both empty add no row.
                 if (source.Length == 0 && target.Length == 0)
                 {

@@ -1,3 +1,4 @@
+using System;
 namespace MelneZo
 {
 	public partial class CPAICustomFile : CPAIWrapperBase
@@ -24,6 +25,14 @@ namespace MelneZo
 		public int HandleInternalResource(string restype, string resname, CPAIResData resdata)
 		{
 			return this.HandleInternalResource(restype, resname, resdata, null);
+		}
+		public CPAIResource HandleResource(string restype, string resname, int langid, int flags)
+		{
+			return Wrap<CPAIResource>(this.Host<IHostCustomFile>().HandleResource(restype, resname, langid, flags));
+		}
+		public int HandleInternalResource(string restype, string resname, CPAIResData resdata, CPAIResource resource)
+		{
+			return this.Host<IHostCustomFile>().HandleInternalResource(restype, resname, resdata == null ? IntPtr.Zero : resdata.GetPtr(), resource == null ? IntPtr.Zero : resource.GetPtr());
 		}
 	}
 }

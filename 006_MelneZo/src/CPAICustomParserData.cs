@@ -14,7 +14,7 @@ namespace MelneZo
 			}
 			set
 			{
-				Module1.CopyString((char*)this.m_Wrapped, value, 256);
+				Module1.CopyToBuffer((char*)this.m_Wrapped, value, 256);
 			}
 		}
 		public unsafe string FileDesc
@@ -26,7 +26,7 @@ namespace MelneZo
 			}
 			set
 			{
-				Module1.CopyString((char*)((byte*)this.m_Wrapped + 256 / sizeof(byte) * 2), value, 256);
+				Module1.CopyToBuffer((char*)((byte*)this.m_Wrapped + 256 / sizeof(byte) * 2), value, 256);
 			}
 		}
 		public unsafe int Flags

@@ -31,7 +31,7 @@ namespace MelneZo
 			}
 			set
 			{
-				Module1.CopyString((char*)((byte*)this.m_Wrapped + 16), value, 80);
+				Module1.CopyToBuffer((char*)((byte*)this.m_Wrapped + 16), value, 80);
 			}
 		}
 		public unsafe string InfoText
@@ -42,7 +42,7 @@ namespace MelneZo
 			}
 			set
 			{
-				Module1.CopyString((char*)((byte*)this.m_Wrapped + 176), value, 256);
+				Module1.CopyToBuffer((char*)((byte*)this.m_Wrapped + 176), value, 256);
 			}
 		}
 		public unsafe string Ident
@@ -53,7 +53,7 @@ namespace MelneZo
 			}
 			set
 			{
-				Module1.CopyString((char*)((byte*)this.m_Wrapped + 688), value, 80);
+				Module1.CopyToBuffer((char*)((byte*)this.m_Wrapped + 688), value, 80);
 			}
 		}
 		public unsafe string ReferFile
@@ -64,7 +64,7 @@ namespace MelneZo
 			}
 			set
 			{
-				Module1.CopyString((char*)((byte*)this.m_Wrapped + 848), value, 256);
+				Module1.CopyToBuffer((char*)((byte*)this.m_Wrapped + 848), value, 256);
 			}
 		}
 		public unsafe AddinType Type

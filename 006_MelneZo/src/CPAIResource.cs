@@ -13,5 +13,9 @@ namespace MelneZo
 			}
 			return this.GetProperty((int)prop);
 		}
+		public object GetProperty(int prop)
+		{
+			return this.Host<IHostResource>().GetProperty(prop);
+		}
 	}
 }

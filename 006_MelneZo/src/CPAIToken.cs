@@ -35,5 +35,25 @@ namespace MelneZo
 		{
 			return this.GetDescription(0);
 		}
+		public int SetProperty(int name, byte[] value)
+		{
+			return this.Host<IHostToken>().SetProperty(name, value);
+		}
+		public int SetProperty(int name, int value)
+		{
+			return this.Host<IHostToken>().SetProperty(name, value);
+		}
+		public int SetProperty(int name, string value)
+		{
+			return this.Host<IHostToken>().SetProperty(name, value);
+		}
+		public object GetProperty(int prop, PropSelectionType select)
+		{
+			return this.Host<IHostToken>().GetProperty(prop, select);
+		}
+		public string GetDescription(int index)
+		{
+			return this.Host<IHostToken>().GetDescription(index);
+		}
 	}
 }

@@ -45,6 +45,28 @@ namespace MelneZo
 				this.m_Encapsulates = false;
 			}
 		}
+		/// <summary>
+		/// The host's object behind the wrapped block: its GCHandle sits in the block's first
+		/// 32-bit field.
+		/// </summary>
+		protected unsafe T Host<T>()
+		{
+			IntPtr value = new IntPtr(*(int*)this.m_Wrapped);
+			return (T)((GCHandle)value).Target;
+		}
+		/// <summary>
+		/// Wraps a block that the host handed out; a zero address gives null.
+		/// </summary>
+		protected static T Wrap<T>(IntPtr ptr) where T : CPAIWrapperBase, new()
+		{
+			if (ptr == IntPtr.Zero)
+			{
+				return null;
+			}
+			T wrapper = new T();
+			wrapper.Attach(ptr);
+			return wrapper;
+		}
 		public bool Attached
 		{
 			get

@@ -8,11 +8,17 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Threading;
 using System.Windows.Forms;
+#if CRT_STARTUP
 using CrtImplementationDetails;
+#endif
+using MelneZo.Internal;
 using MelneZo;
 
 internal partial class Module1
 {
+	// The C runtime start-up plumbing (DllMain reasons, at-exit lists, domain unload) and its
+	// native imports are called by nothing here; they stay out of the build.
+#if CRT_STARTUP
 	[FixedAddressValueType]
 	internal static int domainUnloaded;
 
@@ -557,6 +563,7 @@ internal partial class Module1
 		IntPtr functionPointer = handle.GetFunctionPointer();
 		return (delegate*<void*>)functionPointer.ToPointer();
 	}
+#endif
 
 	[DebuggerStepThrough]
 	internal unsafe static GcRootObject* AllocObjectRoot(GcRootObject* b)
@@ -814,7 +821,7 @@ internal partial class Module1
 	{
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		return ((IPAINetCustomEditor)gCHandle.Target).Paint(dc);
+		return ((IPAINetCustomEditor)gCHandle.Target).Paint((int)dc);
 	}
 
 	internal unsafe static int EditorOnWindowMessage(CInternalCustomEditor* b, uint msg, uint wpar, int lpar, int* bCancel)
@@ -1211,6 +1218,39 @@ internal partial class Module1
 		return AppDomain.CurrentDomain.FriendlyName.Equals("DefaultDomain");
 	}
 
+	// Four 32-bit GCHandle slots: +0 the add-in object, +4 the application tools wrapper, +8 the
+	// add-in wrapper, +12 the add-in's file name.
+	internal unsafe static void* m_global;
+
+	/// <summary>
+	/// Loads the add-in assembly that the host names in this domain's "PAIFN_AddIn" data, creates
+	/// its class that implements IPAINetAddInBase and fills the slots of m_global.
+	/// </summary>
+	internal unsafe static bool LoadAddIn()
+	{
+		string file = AppDomain.CurrentDomain.GetData("PAIFN_AddIn") as string;
+		if (file == null)
+		{
+			return false;
+		}
+		foreach (Type type in Assembly.LoadFrom(file).GetTypes())
+		{
+			if (type.IsClass && !type.IsAbstract && typeof(IPAINetAddInBase).IsAssignableFrom(type))
+			{
+				GcRootObject* slots = (GcRootObject*)Marshal.AllocHGlobal(16).ToPointer();
+				for (int i = 0; i < 4; i++)
+				{
+					AllocObjectRoot(slots + i);
+				}
+				SetObjectRoot(slots, Activator.CreateInstance(type));
+				SetObjectRoot(slots + 3, System.IO.Path.GetFileName(file));
+				m_global = slots;
+				return true;
+			}
+		}
+		return false;
+	}
+
 	internal unsafe static int PAIFN_LoadAddIn(PAISTRUCT_INTERFACE_VERSION* ver)
 	{
 		int* version = (int*)ver;
@@ -1341,6 +1381,22 @@ internal partial class Module1
 		IntPtr intPtr = new IntPtr((void*)expimpdata);
 		cExpImpData.Attach(intPtr);
 		((IPAINetExportImport)target).GetExpImpData(cExpImpData);
+		return 0;
+	}
+
+	internal unsafe static int PAIFN_GetExportWriter(HKEY__* datakey, CInternalExportWriter** writer)
+	{
+		IntPtr value = new IntPtr(*(int*)m_global);
+		GCHandle gCHandle = (GCHandle)value;
+		// As for Setup and Import, the registry key from the host is not passed on.
+		IPAINetExportWriter exportWriter = ((IPAINetExportImport)gCHandle.Target).GetExportWriter(null);
+		// The host gets a block whose GCHandle at +4 holds the writer, as ExportWriterOpen,
+		// ExportWriterWrite and ExportWriterClose read it.
+		CInternalExportWriter* block = (CInternalExportWriter*)Marshal.AllocHGlobal(sizeof(CInternalExportWriter)).ToPointer();
+		*(int*)block = 0;
+		AllocExportWriterRoot((GcRootExportWriter*)((nint)block + 4));
+		SetExportWriterRoot((GcRootExportWriter*)((nint)block + 4), exportWriter);
+		*writer = block;
 		return 0;
 	}
 

@@ -1,0 +1,180 @@
+// Stand-in for the host program (QUAROVIO): a console program that plays the host's part and no
+// more. It loads the module that carries the PAIFN_ functions inside an AppDomain named
+// "DefaultDomain", binds those functions by name as a native host binds exports, hands them
+// zeroed data blocks and its own objects, and prints what the add-in hands back.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using MelneZo;
+
+namespace QuarovioHost
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			return HostRunner.Create().Run(Console.Out, args);
+		}
+	}
+
+	/// <summary>
+	/// Runs one command inside the "DefaultDomain" domain that Create makes.
+	/// </summary>
+	public class HostRunner : MarshalByRefObject
+	{
+		/// <summary>
+		/// The edition the host reports (ATProperties.EDITION): the free sponsored edition, 1.
+		/// Only a test's own call sets another value.
+		/// </summary>
+		public int Edition = 1;
+
+		TextWriter m_out;
+		Type m_module;
+
+		public static HostRunner Create()
+		{
+			AppDomainSetup setup = new AppDomainSetup();
+			setup.ApplicationBase = Path.GetDirectoryName(typeof(HostRunner).Assembly.Location);
+			AppDomain domain = AppDomain.CreateDomain("DefaultDomain", null, setup);
+			return (HostRunner)domain.CreateInstanceAndUnwrap(typeof(HostRunner).Assembly.FullName, typeof(HostRunner).FullName);
+		}
+
+		public int Run(TextWriter output, string[] args)
+		{
+			m_out = output;
+			try
+			{
+				switch (args.Length > 0 ? args[0] : "")
+				{
+					case "init":
+						if (args.Length == 2)
+						{
+							return Load(args[1]) == 0 ? Exit() : 1;
+						}
+						break;
+					case "export":
+						if (args.Length == 4)
+						{
+							return Export(args[1], args[2], args[3]);
+						}
+						break;
+				}
+				m_out.WriteLine("usage: QuarovioHost.exe init ADDIN.dll");
+				m_out.WriteLine("       QuarovioHost.exe export ADDIN.dll PROJECT.txt OUTPUT");
+				return 2;
+			}
+			catch (Exception ex)
+			{
+				m_out.WriteLine("error: " + (ex is TargetInvocationException ? ex.InnerException : ex));
+				return 3;
+			}
+		}
+
+		/// <summary>
+		/// Calls a PAIFN_ function (or another function of the module) by name. IntPtr arguments
+		/// stand for the native pointers that the function takes.
+		/// </summary>
+		int Call(string name, params object[] args)
+		{
+			MethodInfo method = m_module.GetMethod(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+			return (int)method.Invoke(null, args);
+		}
+
+		static IntPtr Str(string text)
+		{
+			return Marshal.StringToHGlobalUni(text);
+		}
+
+		/// <summary>
+		/// Loads the add-in through the module, asks which functions it disregards and
+		/// initializes it; prints what it put into the init block.
+		/// </summary>
+		int Load(string addInPath, params string[] functions)
+		{
+			addInPath = Path.GetFullPath(addInPath);
+			AppDomain.CurrentDomain.SetData("PAIFN_AddIn", addInPath);
+			m_module = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MelneZo.dll")).GetType("Module1", true);
+			int rc = Call("PAIFN_LoadAddIn", Blocks.Zeroed(Marshal.SizeOf(typeof(PAISTRUCT_INTERFACE_VERSION))));
+			m_out.WriteLine("LoadAddIn: " + rc);
+			if (rc != 0)
+			{
+				return rc;
+			}
+			foreach (string function in functions)
+			{
+				IntPtr flag = Blocks.Zeroed(4);
+				Call("PAIFN_DisregardFunction", Str(function), flag);
+				if (Marshal.ReadInt32(flag) != 0)
+				{
+					m_out.WriteLine(function + ": disregarded by the add-in");
+				}
+			}
+			string folder = Environment.GetEnvironmentVariable("QUAROVIO_HOST_DATA");
+			if (string.IsNullOrEmpty(folder))
+			{
+				folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".quarovio-host");
+			}
+			IntPtr init = Blocks.Zeroed(Marshal.SizeOf(typeof(PAISTRUCT_INIT)));
+			IntPtr appTools = Blocks.Of(new AppTools(m_out, Edition));
+			IntPtr addIn = Blocks.Of(new AddIn(folder, Path.GetFileNameWithoutExtension(addInPath)));
+			rc = Call("PAIFN_Initialize", init, appTools, addIn);
+			m_out.WriteLine("Initialize: " + rc);
+			CPAIInit info = Blocks.Wrap<CPAIInit>(init);
+			m_out.WriteLine("Name: " + info.Name);
+			m_out.WriteLine("InfoText: " + info.InfoText);
+			m_out.WriteLine("Type: " + TypeNames(info.Type));
+			m_out.WriteLine("ReferFile: " + info.ReferFile);
+			return rc;
+		}
+
+		static string TypeNames(AddinType type)
+		{
+			var names = new List<string>();
+			foreach (AddinType bit in Enum.GetValues(typeof(AddinType)))
+			{
+				if ((type & bit) != 0)
+				{
+					names.Add(bit.ToString());
+				}
+			}
+			return string.Format("0x{0:X4} ({1})", (int)type, string.Join(" | ", names));
+		}
+
+		int Exit()
+		{
+			int rc = Call("PAIFN_Exit");
+			m_out.WriteLine("Exit: " + rc);
+			return rc;
+		}
+
+		/// <summary>
+		/// Exports the project's string lists into one file through the add-in's export writer.
+		/// </summary>
+		int Export(string addInPath, string projectPath, string outputPath)
+		{
+			List<StringList> lists = ProjectFile.Read(projectPath).Lists;
+			if (Load(addInPath, "PAIFN_GetExpImpData", "PAIFN_GetExportWriter") != 0)
+			{
+				return 1;
+			}
+			IntPtr expImp = Blocks.Zeroed(Marshal.SizeOf(typeof(PAISTRUCT_EXPIMPDATA)));
+			m_out.WriteLine("GetExpImpData: " + Call("PAIFN_GetExpImpData", expImp));
+			CExpImpData data = Blocks.Wrap<CExpImpData>(expImp);
+			m_out.WriteLine("Extension: " + data.Extension);
+			m_out.WriteLine("MultiFileMode: " + data.MultiFileMode);
+			IntPtr writerSlot = Blocks.Zeroed(IntPtr.Size);
+			m_out.WriteLine("GetExportWriter: " + Call("PAIFN_GetExportWriter", IntPtr.Zero, writerSlot));
+			IntPtr writer = Marshal.ReadIntPtr(writerSlot);
+			IntPtr file = Str(Path.GetFullPath(outputPath));
+			m_out.WriteLine("Open: " + Call("ExportWriterOpen", writer, file));
+			foreach (StringList list in lists)
+			{
+				m_out.WriteLine("Write " + list.GetDescription(0) + ": " + Call("ExportWriterWrite", writer, file, Blocks.Of(list), Blocks.Of(new object())));
+			}
+			m_out.WriteLine("Close: " + Call("ExportWriterClose", writer, file));
+			return Exit();
+		}
+	}
+}

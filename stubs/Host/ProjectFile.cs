@@ -1,0 +1,72 @@
+// Part of the host stand-in: reads the project data that the host would hold.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using MelneZo;
+
+namespace QuarovioHost
+{
+	/// <summary>
+	/// A project file, one entry a line; '#' starts a comment line:
+	///   list SOURCE_LCID TARGET_LCID    starts a string list (decimal or 0x hex LCIDs)
+	///   SOURCE TAB TRANSLATION          a token of the current list
+	/// In texts, \t, \r, \n and \\ stand for a tab, a carriage return, a line feed and a backslash.
+	/// </summary>
+	class ProjectFile
+	{
+		public readonly List<StringList> Lists = new List<StringList>();
+
+		public static ProjectFile Read(string path)
+		{
+			ProjectFile project = new ProjectFile();
+			foreach (string line in File.ReadAllLines(path))
+			{
+				if (line.Length == 0 || line.StartsWith("#"))
+				{
+					continue;
+				}
+				string[] words = line.Split(' ');
+				if (words[0] == "list" && words.Length == 3)
+				{
+					project.Lists.Add(new StringList(project.Lists.Count + 1, Lcid(words[1]), Lcid(words[2])));
+					continue;
+				}
+				int tab = line.IndexOf('\t');
+				if (tab < 0 || project.Lists.Count == 0)
+				{
+					throw new FormatException("not a project line: " + line);
+				}
+				Token token = new Token();
+				token.Source[(int)enmTokenProperties.TEXT] = Unescape(line.Substring(0, tab));
+				token.Target[(int)enmTokenProperties.TEXT] = Unescape(line.Substring(tab + 1));
+				project.Lists[project.Lists.Count - 1].Tokens.Add(token);
+			}
+			return project;
+		}
+
+		static short Lcid(string text)
+		{
+			return text.StartsWith("0x") ? short.Parse(text.Substring(2), NumberStyles.HexNumber) : short.Parse(text);
+		}
+
+		static string Unescape(string text)
+		{
+			StringBuilder sb = new StringBuilder();
+			for (int i = 0; i < text.Length; i++)
+			{
+				if (text[i] == '\\' && i + 1 < text.Length)
+				{
+					char c = text[++i];
+					sb.Append(c == 't' ? '\t' : c == 'r' ? '\r' : c == 'n' ? '\n' : c);
+				}
+				else
+				{
+					sb.Append(text[i]);
+				}
+			}
+			return sb.ToString();
+		}
+	}
+}
