@@ -1,6 +1,11 @@
 using System;
 using System.IO;
 using QuarovioHost;
+using Xunit;
+
+// The host's data folder is named by an environment variable of the process, and dialogs share
+// one display: the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
@@ -11,16 +16,20 @@ namespace Tests
 	{
 		public static readonly string Bin = Path.GetDirectoryName(typeof(HostRunner).Assembly.Location);
 
-		static Host()
-		{
-			Environment.SetEnvironmentVariable("QUAROVIO_HOST_DATA", TempFolder());
-		}
-
 		public static string Run(out int rc, params string[] args)
 		{
+			return Run(HostRunner.Create(), TempFolder(), out rc, args);
+		}
+
+		/// <summary>
+		/// Runs a command with the given runner and the host's data folder.
+		/// </summary>
+		public static string Run(HostRunner runner, string dataFolder, out int rc, params string[] args)
+		{
+			Environment.SetEnvironmentVariable("QUAROVIO_HOST_DATA", dataFolder);
 			StringWriter output = new StringWriter();
-			rc = HostRunner.Create().Run(output, args);
-			return output.ToString();
+			rc = runner.Run(output, args);
+			return output.ToString().Replace("\r", "");
 		}
 
 		public static string AddIn(string name)
@@ -33,6 +42,13 @@ namespace Tests
 			string folder = Path.Combine(Path.GetTempPath(), "hosttests-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			return folder;
+		}
+
+		public static string TempFile(string name, string text)
+		{
+			string path = Path.Combine(TempFolder(), name);
+			File.WriteAllText(path, text);
+			return path;
 		}
 	}
 }

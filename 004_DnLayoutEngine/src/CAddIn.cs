@@ -4,7 +4,6 @@ namespace DnLayoutEngine
 	using MelneZo;
 	using PassLib;
 	using Microsoft.Win32;
-	using AutoLayoutLib;
 
 	public class CAddIn : IPAINetAddInBase, IPAINetTools
     {
@@ -12,12 +11,21 @@ namespace DnLayoutEngine
 		private CPAIApplicationTools m_apptools = null;
 		private Options m_Options = null;
 
+		/// <summary>
+		/// The add-in has nothing to load.
+		/// </summary>
+		[DisregardFunction]
+		public int LoadAddIn()
+		{
+			return 0;
+		}
+
 		public int Initialize(CPAIInit init, CPAIApplicationTools apptools, CPAIAddIn addin)
 		{
 			init.Name = "Layout Engine";
-			init.Type = AddinType.QUASATO_ADDIN_TOOL;
+			init.Type = AddinType.PAITYPE_TOOLS;
 			init.InfoText = "Engine for the ELNEMEX auto-layout feature";
-			init.Style = enmQUASATOStyle.STYLE_SYSTEMLAYOUT;
+			init.Style = enmQUASATOStyle.PAISTYLE_SETUPDATA;
 			init.Ident = "LayoutEngine";
 
 			m_addin = addin;
@@ -92,12 +100,21 @@ namespace DnLayoutEngine
 			return 1;
 		}
 
+		/// <summary>
+		/// The add-in offers no tagging data.
+		/// </summary>
+		[DisregardFunction]
+		public uint GetTaggingData(int tagFormat, ref CPAITagging data)
+		{
+			return 1;
+		}
+
 		public uint GetToolInfo(int nIndex, ref CPAIToolInfo toolInfo)
 		{
 			switch(nIndex)
 			{
 				case 0 :
-					toolInfo.Type = ToolTypes.TOOLTYPE_LAYOUT;
+					toolInfo.Type = ToolTypes.TT_OPTIMIZELAYOUT;
 					toolInfo.MenuName = "Optimize Layout...";
 					toolInfo.InfoText = "Automatically optimizes dialog layout.";
 					return 0;

@@ -34,8 +34,8 @@ namespace DnLayoutEngine
 			string parentid = "";
 			string tokenid;
 
-			obj = m_Resource.GetProperty(enmDefaultResourceProperties.PropName);
-			m_Resource.GetProperty(enmDefaultResourceProperties.PropAppDildName);
+			obj = m_Resource.GetProperty(enmDefaultResourceProperties.RESNAME);
+			m_Resource.GetProperty(enmDefaultResourceProperties.RESTYPE);
 
 			m_Writer.WriteStartDocument();
 			m_Writer.WriteStartElement("lpx");
@@ -62,8 +62,8 @@ namespace DnLayoutEngine
 				{
 					tokenid = "-1";
 					parentid = token.GetProperty(
-						enmTokenProperties._ID, 
-						PropSelectionType.SourceProperties).ToString();
+						enmTokenProperties.ID, 
+						PropSelectionType.Source).ToString();
 				}
 				else
 				{
@@ -78,10 +78,10 @@ namespace DnLayoutEngine
 			m_Writer.WriteFullEndElement();
 			m_Writer.Flush();
 			
-			// Starts at byte 1 and reads Length-1 bytes to skip the first byte, which is assumed
-			// to be the leading byte of the UTF-8 preamble. GetBuffer may be longer than Length,
+			// Skips the three bytes of the UTF-8 preamble. GetBuffer may be longer than Length,
 			// so Length bounds the read.
-			string s = Encoding.UTF8.GetString(m_Stream.GetBuffer(), 1, (int)m_Stream.Length - 1);
+			int preamble = Encoding.UTF8.GetPreamble().Length;
+			string s = Encoding.UTF8.GetString(m_Stream.GetBuffer(), preamble, (int)m_Stream.Length - preamble);
 			m_Writer.Close();
 
 			return s;
@@ -92,21 +92,23 @@ namespace DnLayoutEngine
 			object cx, cy, tokentype, id;
 
 			// do not optimize flag args, etc.
-			cx = token.GetProperty(enmTokenProperties._Cx, 
-				PropSelectionType.TargetProperties);
-			cy = token.GetProperty(enmTokenProperties._Cy, 
-				PropSelectionType.TargetProperties);
+			// As in WriteInnerTokenData, cx holds the height and cy the width, so optimalsize is
+			// written width first, like size.
+			cx = token.GetProperty(enmTokenProperties.CTL_OPTIMAL_CY, 
+				PropSelectionType.Target);
+			cy = token.GetProperty(enmTokenProperties.CTL_OPTIMAL_CX, 
+				PropSelectionType.Target);
 
 			// Tokens without target size are left out entirely, so Modify never sees them.
 			if(cx == null || cy == null)
 				return;
 
-			tokentype = token.GetProperty(enmTokenProperties._TokenName, 
-				PropSelectionType.SourceProperties);
-			token.GetProperty(enmTokenProperties._KnownName, 
-				PropSelectionType.SourceProperties);
-			id = token.GetProperty(enmTokenProperties._ID, 
-				PropSelectionType.SourceProperties);
+			tokentype = token.GetProperty(enmTokenProperties.CLASS, 
+				PropSelectionType.Source);
+			token.GetProperty(enmTokenProperties.VARIABLE_ID, 
+				PropSelectionType.Source);
+			id = token.GetProperty(enmTokenProperties.ID, 
+				PropSelectionType.Source);
 
 			m_Writer.WriteStartElement("token");
 			m_Writer.WriteAttributeString("name", tokentype.ToString());
@@ -114,15 +116,15 @@ namespace DnLayoutEngine
 			m_Writer.WriteAttributeString("parentid", parentid);
 
 			// 1. Write out source properties
-			WriteInnerTokenData(token, cx, cy, PropSelectionType.SourceProperties, "source");
+			WriteInnerTokenData(token, cx, cy, PropSelectionType.Source, "source");
 			
 			// 2. Write out target properties
 			PropSelectionType select;
 			// Flag bit 1 makes the target section repeat the source geometry and strings.
 			if( ((int)m_Options.Flags & 1) != 0)
-				select = PropSelectionType.SourceProperties;
+				select = PropSelectionType.Source;
 			else
-				select = PropSelectionType.TargetProperties;
+				select = PropSelectionType.Target;
 
 			WriteInnerTokenData(token, cx, cy, select, "target");
 
@@ -136,12 +138,12 @@ namespace DnLayoutEngine
 
 			m_Writer.WriteStartElement(part);
 
-			left = token.GetProperty(enmTokenProperties.Left, select);
-			top = token.GetProperty(enmTokenProperties.Top, select);
+			left = token.GetProperty(enmTokenProperties.CTL_X, select);
+			top = token.GetProperty(enmTokenProperties.CTL_Y, select);
 			// Height goes to cx and Width to cy; the size attribute below is written as cy,cx,
 			// which gives "width,height".
-			cx = token.GetProperty(enmTokenProperties.Height, select);
-			cy = token.GetProperty(enmTokenProperties.Width, select);
+			cx = token.GetProperty(enmTokenProperties.CTL_CY, select);
+			cy = token.GetProperty(enmTokenProperties.CTL_CX, select);
 
 			// Top, width and height are assumed present whenever Left is.
 			if(left != null)
@@ -156,7 +158,7 @@ namespace DnLayoutEngine
 				m_Writer.WriteEndElement();
 			}
 
-			obj = token.GetProperty(enmTokenProperties.TargetString, select);
+			obj = token.GetProperty(enmTokenProperties.TEXT, select);
 
 			if(obj != null)
 			{

@@ -21,7 +21,7 @@ namespace DnLayoutEngine
 
 			while((token = resource.GetToken(nIndex++, false)) != null)
 			{
-				int n = (int)token.GetProperty(enmTokenProperties._ID, PropSelectionType.SourceProperties);
+				int n = (int)token.GetProperty(enmTokenProperties.ID, PropSelectionType.Source);
 
 				if(number == n)
 				{
@@ -72,10 +72,10 @@ namespace DnLayoutEngine
 					cx = splitsize[1].Trim();
 					cy = splitsize[0].Trim();
 
-					token.SetProperty(enmTokenProperties.Left, int.Parse(x));
-					token.SetProperty(enmTokenProperties.Top, int.Parse(y));
-					token.SetProperty(enmTokenProperties.Height, int.Parse(cx));
-					token.SetProperty(enmTokenProperties.Width, int.Parse(cy));
+					token.SetProperty(enmTokenProperties.CTL_X, int.Parse(x));
+					token.SetProperty(enmTokenProperties.CTL_Y, int.Parse(y));
+					token.SetProperty(enmTokenProperties.CTL_CY, int.Parse(cx));
+					token.SetProperty(enmTokenProperties.CTL_CX, int.Parse(cy));
 					token.Update(0);
 				}
 			}

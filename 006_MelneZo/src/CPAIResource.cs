@@ -17,5 +17,12 @@ namespace MelneZo
 		{
 			return this.Host<IHostResource>().GetProperty(prop);
 		}
+		/// <summary>
+		/// Null past the last token, unless create asks the host to add it.
+		/// </summary>
+		public CPAIToken GetToken(int index, bool create)
+		{
+			return Wrap<CPAIToken>(this.Host<IHostResource>().GetToken(index, create));
+		}
 	}
 }

@@ -55,5 +55,12 @@ namespace MelneZo
 		{
 			return this.Host<IHostToken>().GetDescription(index);
 		}
+		/// <summary>
+		/// Hands the token's changed properties to the host.
+		/// </summary>
+		public int Update(int flags)
+		{
+			return this.Host<IHostToken>().Update(flags);
+		}
 	}
 }

@@ -35,11 +35,13 @@ namespace MelneZo
 		object GetProperty(int prop, PropSelectionType select);
 		int SetProperty(int prop, object value);
 		string GetDescription(int index);
+		int Update(int flags);
 	}
 
 	public interface IHostResource
 	{
 		object GetProperty(int prop);
+		IntPtr GetToken(int index, bool create);
 	}
 
 	public interface IHostCustomFile

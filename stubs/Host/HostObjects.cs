@@ -94,6 +94,12 @@ namespace QuarovioHost
 			return m_folder;
 		}
 
+		// Values keep their type: "int:" or "string:" before the text.
+		static object Parse(string text)
+		{
+			return text.StartsWith("int:") ? (object)int.Parse(text.Substring(4)) : text.Substring(text.IndexOf(':') + 1);
+		}
+
 		Dictionary<string, string> Read()
 		{
 			var props = new Dictionary<string, string>();
@@ -114,13 +120,13 @@ namespace QuarovioHost
 		public object GetProperty(string name)
 		{
 			string value;
-			return Read().TryGetValue(name, out value) ? value : null;
+			return Read().TryGetValue(name, out value) ? Parse(value) : null;
 		}
 
 		public int SetProperty(string name, object value)
 		{
 			var props = Read();
-			props[name] = Convert.ToString(value);
+			props[name] = (value is int ? "int:" : "string:") + value;
 			var lines = new List<string>();
 			foreach (var pair in props)
 			{
@@ -155,34 +161,23 @@ namespace QuarovioHost
 		{
 			return GetProperty((int)enmTokenProperties.TEXT, PropSelectionType.Source) as string;
 		}
+
+		public int Updates;
+
+		public int Update(int flags)
+		{
+			Updates++;
+			return 0;
+		}
 	}
 
 	/// <summary>
-	/// A string list: its list info block and its tokens.
+	/// What string lists and resources share: their tokens, each behind its own block.
 	/// </summary>
-	class StringList : IHostStringList
+	class TokenHolder
 	{
-		public readonly IntPtr ListInfo = Blocks.Zeroed(Marshal.SizeOf(typeof(PAISTRUCT_LISTINFO)));
 		public readonly List<Token> Tokens = new List<Token>();
 		readonly List<IntPtr> m_blocks = new List<IntPtr>();
-
-		public StringList(int id, short sourceLanguage, short targetLanguage)
-		{
-			CPAIListInfo info = Blocks.Wrap<CPAIListInfo>(ListInfo);
-			info.ID = id;
-			info.Lang1 = sourceLanguage;
-			info.Lang2 = targetLanguage;
-		}
-
-		public IntPtr GetListInfo()
-		{
-			return ListInfo;
-		}
-
-		public int GetTokenCount()
-		{
-			return Tokens.Count;
-		}
 
 		public IntPtr GetToken(int index, bool create)
 		{
@@ -202,6 +197,46 @@ namespace QuarovioHost
 				m_blocks.Add(Blocks.Of(Tokens[m_blocks.Count]));
 			}
 			return m_blocks[index];
+		}
+	}
+
+	/// <summary>
+	/// A resource: its properties (enmDefaultResourceProperties) and its tokens.
+	/// </summary>
+	class Resource : TokenHolder, IHostResource
+	{
+		public readonly Dictionary<int, object> Properties = new Dictionary<int, object>();
+
+		public object GetProperty(int prop)
+		{
+			object value;
+			return Properties.TryGetValue(prop, out value) ? value : null;
+		}
+	}
+
+	/// <summary>
+	/// A string list: its list info block and its tokens.
+	/// </summary>
+	class StringList : TokenHolder, IHostStringList
+	{
+		public readonly IntPtr ListInfo = Blocks.Zeroed(Marshal.SizeOf(typeof(PAISTRUCT_LISTINFO)));
+
+		public StringList(int id, short sourceLanguage, short targetLanguage)
+		{
+			CPAIListInfo info = Blocks.Wrap<CPAIListInfo>(ListInfo);
+			info.ID = id;
+			info.Lang1 = sourceLanguage;
+			info.Lang2 = targetLanguage;
+		}
+
+		public IntPtr GetListInfo()
+		{
+			return ListInfo;
+		}
+
+		public int GetTokenCount()
+		{
+			return Tokens.Count;
 		}
 
 		public string GetDescription(int index)

@@ -30,6 +30,14 @@ namespace QuarovioHost
 		/// </summary>
 		public int Edition = 1;
 
+		/// <summary>
+		/// The "DefaultDomain" domain this runner lives in, for a test that answers a dialog there.
+		/// </summary>
+		public AppDomain Domain
+		{
+			get { return AppDomain.CurrentDomain; }
+		}
+
 		TextWriter m_out;
 		Type m_module;
 
@@ -54,6 +62,18 @@ namespace QuarovioHost
 							return Load(args[1]) == 0 ? Exit() : 1;
 						}
 						break;
+					case "layout":
+						if (args.Length == 3 || args.Length == 4)
+						{
+							return Layout(args[1], args[2], args.Length == 4 ? int.Parse(args[3]) : 0);
+						}
+						break;
+					case "setup":
+						if (args.Length == 2)
+						{
+							return Load(args[1], "PAIFN_Setup") == 0 && Report("Setup", Call("PAIFN_Setup", IntPtr.Zero)) == 0 ? Exit() : 1;
+						}
+						break;
 					case "export":
 						if (args.Length == 4)
 						{
@@ -63,6 +83,8 @@ namespace QuarovioHost
 				}
 				m_out.WriteLine("usage: QuarovioHost.exe init ADDIN.dll");
 				m_out.WriteLine("       QuarovioHost.exe export ADDIN.dll PROJECT.txt OUTPUT");
+				m_out.WriteLine("       QuarovioHost.exe layout ADDIN.dll DIALOG.txt [OLF_FLAGS]");
+				m_out.WriteLine("       QuarovioHost.exe setup ADDIN.dll");
 				return 2;
 			}
 			catch (Exception ex)
@@ -140,6 +162,49 @@ namespace QuarovioHost
 				}
 			}
 			return string.Format("0x{0:X4} ({1})", (int)type, string.Join(" | ", names));
+		}
+
+		int Report(string what, int rc)
+		{
+			m_out.WriteLine(what + ": " + rc);
+			return rc;
+		}
+
+		/// <summary>
+		/// Optimizes the layout of a dialog resource with the add-in's tool; prints each token's
+		/// target geometry before and after.
+		/// </summary>
+		int Layout(string addInPath, string dialogPath, int flags)
+		{
+			Resource resource = ProjectFile.ReadDialog(dialogPath);
+			if (Load(addInPath, "PAIFN_GetToolInfo", "PAIFN_ToolOptimizeLayout") != 0)
+			{
+				return 1;
+			}
+			IntPtr toolInfo = Blocks.Zeroed(Marshal.SizeOf(typeof(PAISTRUCT_TOOLINFO)));
+			for (int index = 0; Report("GetToolInfo " + index, Call("PAIFN_GetToolInfo", index, toolInfo)) == 0; index++)
+			{
+				CPAIToolInfo info = Blocks.Wrap<CPAIToolInfo>(toolInfo);
+				m_out.WriteLine("  " + info.Type + ": " + info.MenuName + " (" + info.InfoText + ")");
+			}
+			PrintGeometry("before", resource);
+			IntPtr options = Blocks.Zeroed(Marshal.SizeOf(typeof(PAISTRUCT_OPTIMIZELAYOUT)));
+			Marshal.WriteInt32(options, flags);
+			Report("ToolOptimizeLayout", Call("PAIFN_ToolOptimizeLayout", 0, Blocks.Of(resource), options));
+			PrintGeometry("after", resource);
+			return Exit();
+		}
+
+		void PrintGeometry(string when, Resource resource)
+		{
+			m_out.WriteLine(when + ":");
+			foreach (Token token in resource.Tokens)
+			{
+				Func<enmTokenProperties, object> get = prop => token.GetProperty((int)prop, PropSelectionType.Target);
+				m_out.WriteLine(string.Format("  {0} {1} \"{2}\": {3},{4} {5}x{6}{7}", get(enmTokenProperties.ID), get(enmTokenProperties.CLASS),
+					get(enmTokenProperties.TEXT), get(enmTokenProperties.CTL_X), get(enmTokenProperties.CTL_Y), get(enmTokenProperties.CTL_CX),
+					get(enmTokenProperties.CTL_CY), token.Updates > 0 ? " (updated)" : ""));
+			}
 		}
 
 		int Exit()

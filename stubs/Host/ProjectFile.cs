@@ -46,6 +46,53 @@ namespace QuarovioHost
 			return project;
 		}
 
+		/// <summary>
+		/// A dialog resource file, one entry a line; '#' starts a comment line:
+		///   resource NAME                  the resource's name
+		///   ID TAB CLASS TAB X TAB Y TAB WIDTH TAB HEIGHT TAB OPTIMAL_WIDTH TAB OPTIMAL_HEIGHT TAB SOURCE_TEXT TAB TARGET_TEXT
+		/// one token a line, the dialog itself first; '-' for an optimal size that the token lacks.
+		/// The geometry stands in source and target alike.
+		/// </summary>
+		public static Resource ReadDialog(string path)
+		{
+			Resource resource = new Resource();
+			resource.Properties[(int)enmDefaultResourceProperties.RESTYPE] = (int)enmPredefinedResourceTypes.DIALOG;
+			foreach (string line in File.ReadAllLines(path))
+			{
+				if (line.Length == 0 || line.StartsWith("#"))
+				{
+					continue;
+				}
+				if (line.StartsWith("resource "))
+				{
+					resource.Properties[(int)enmDefaultResourceProperties.RESNAME] = line.Substring(9).Trim();
+					continue;
+				}
+				string[] fields = line.Split('\t');
+				if (fields.Length != 10)
+				{
+					throw new FormatException("not a dialog line: " + line);
+				}
+				Token token = new Token();
+				enmTokenProperties[] props = { enmTokenProperties.ID, enmTokenProperties.CLASS, enmTokenProperties.CTL_X, enmTokenProperties.CTL_Y,
+					enmTokenProperties.CTL_CX, enmTokenProperties.CTL_CY, enmTokenProperties.CTL_OPTIMAL_CX, enmTokenProperties.CTL_OPTIMAL_CY };
+				for (int i = 0; i < props.Length; i++)
+				{
+					int number;
+					if (fields[i] != "-")
+					{
+						object value = i == 1 || !int.TryParse(fields[i], out number) ? (object)fields[i] : number;
+						token.Source[(int)props[i]] = value;
+						token.Target[(int)props[i]] = value;
+					}
+				}
+				token.Source[(int)enmTokenProperties.TEXT] = Unescape(fields[8]);
+				token.Target[(int)enmTokenProperties.TEXT] = Unescape(fields[9]);
+				resource.Tokens.Add(token);
+			}
+			return resource;
+		}
+
 		static short Lcid(string text)
 		{
 			return text.StartsWith("0x") ? short.Parse(text.Substring(2), NumberStyles.HexNumber) : short.Parse(text);
