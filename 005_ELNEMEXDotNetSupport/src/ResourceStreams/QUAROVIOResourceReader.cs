@@ -280,7 +280,7 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
         {
             MissingTypes = missingtypes;
             MissingFonts = missingfonts;
-            BlobData = new Hashtable();
+            BlobData = blobdata;
             ParseErrors = parseerror;
 
             BinaryReader reader = new BinaryReader(stream);
@@ -382,6 +382,22 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
                     default:
                         LoadResourceValue(resource, reader);
                         break;
+                }
+
+                // An entry that Deserialize marked as a blob keeps its type name and serialized
+                // bytes, which run up to the next entry's data or the end of the stream.
+                if (BlobData != null && BlobData.ContainsKey(resource.Name))
+                {
+                    reader.BaseStream.Position = MaxPosition + DataPositions[i];
+                    int typeIndex = Read7BitEncodedInt(reader);
+                    long end = reader.BaseStream.Length;
+                    foreach (int position in DataPositions)
+                        if (MaxPosition + position > reader.BaseStream.Position && MaxPosition + position < end)
+                            end = MaxPosition + position;
+                    ResBlobContainer blob = new ResBlobContainer();
+                    blob.TypeName = resourceTypeNames[version == 1 ? typeIndex : typeIndex - (int)ResourceTypeCode.StartOfUserTypes];
+                    blob.SerializedData = reader.ReadBytes((int)(end - reader.BaseStream.Position));
+                    BlobData[resource.Name] = blob;
                 }
 
                 s2 = resource.OriginalFramework;

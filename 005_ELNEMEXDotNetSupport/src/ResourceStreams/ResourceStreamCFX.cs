@@ -38,8 +38,8 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 
 
 		/// <summary>
-		/// The source file stays open until Close; a null targetfile gives a read-only stream that
-		/// ignores every AddResource call.
+		/// The source file is read into memory and closed at once; a null targetfile gives a
+		/// read-only stream that ignores every AddResource call.
 		/// </summary>
 		public ResourceStreamCFX(string sourcefile, string targetfile)
 		{
@@ -48,19 +48,17 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 			WriteStream = null;
 			_BytesWritten = 0;
 
-			StreamData = File.Open(sourcefile, FileMode.Open, FileAccess.Read);
+			StreamData = new MemoryStream(File.ReadAllBytes(sourcefile));
 
 			CFResXResourceReader rr = new CFResXResourceReader(StreamData);
-			ResourceWriter rw = null;
+			CFResXResourceWriter rw = null;
 			// The enumerator is advanced once here, so a source that cannot be parsed fails in the
 			// constructor rather than later.
 			System.Collections.IDictionaryEnumerator ide = rr.GetEnumerator();
 			ide.MoveNext();
 
-			// This overload creates a ResourceWriter, but AddResource and Close cast ResWriter to
-			// CFResXResourceWriter, so a non-null targetfile makes those calls throw.
 			if (targetfile != null)
-				rw = new ResourceWriter(targetfile);
+				rw = new CFResXResourceWriter(targetfile);
 			else
 				rw = null;
 			ResReader = rr;

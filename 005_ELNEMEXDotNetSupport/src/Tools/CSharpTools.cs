@@ -40,7 +40,7 @@ namespace ELNEMEX.DotNetSupport.Tools
 		{
 			string filePath = Process.GetCurrentProcess().MainModule.FileName;
 			//extract folder
-			int pos = filePath.LastIndexOf('\\');
+			int pos = filePath.LastIndexOfAny(new char[] {'\\', '/'});
 			if (pos>0)
 				filePath = filePath.Substring(0, pos);
 			filePath += s;
