@@ -40,7 +40,7 @@ namespace DnHtmlParser
                 EntityConverter EC = null;
                 Dictionary<int, string> scriptBlock = new Dictionary<int, string>();
 
-                if (action == enmParsingTypes.EXPORT)
+                if (action == enmParsingTypes.GENERATE_TARGET)
                 {
                     trnEncoding = Encoding.GetEncoding(targetCP);
                     // On export the target code page is used unless the source is UTF-16 (either
@@ -99,21 +99,21 @@ namespace DnHtmlParser
                     Parsing.EntitiesToString(ref text);         // 最后才从 &nbsp; 转换成 0xA0
 
                     // Set The Bits
-                    pTok.SetProperty(enmTokenProperties.TOKPROP_SEARCHSTRING, text);
+                    pTok.SetProperty(enmTokenProperties.TEXT, text);
                     // TRANSPOS keeps the segment index. The HTML view groups tokens by it and maps
                     // a clicked segment back to its token, so it must stay equal to idx.
-                    pTok.SetProperty(enmTokenProperties.TOKPROP_TRANSPOS, idx);
-                    pTok.SetProperty(enmTokenProperties.TOKPROP_SEGMENTED, 1);
-                    pTok.SetProperty(enmTokenProperties.TOKPROP_HARDBREAK, 1);
-                    pTok.SetProperty(enmTokenProperties.TOKPROP_SOFTMOVE, 1);
+                    pTok.SetProperty(enmTokenProperties.INDEX, idx);
+                    pTok.SetProperty(enmTokenProperties.DO_SEGMENT, 1);
+                    pTok.SetProperty(enmTokenProperties.STATE_TAGGED, 1);
+                    pTok.SetProperty(enmTokenProperties.TAGMODE, 1);
                     resource.HandleToken();
 
                     // If Export, set the token with the new translated data
-                    if (action == enmParsingTypes.EXPORT)
+                    if (action == enmParsingTypes.GENERATE_TARGET)
                     {
                         // After HandleToken the search string is read again; the text it holds on
                         // export is what gets written into the segment.
-                        string newText = pTok.GetProperty(enmTokenProperties.TOKPROP_SEARCHSTRING) as string;
+                        string newText = pTok.GetProperty(enmTokenProperties.TEXT) as string;
                         // This is the same Unicode test as above, so EC is always set here. In a
                         // non-Unicode output, characters the target encoding cannot hold become
                         // HTML entities before the segment is written.
@@ -126,7 +126,7 @@ namespace DnHtmlParser
                         // goes on with the next segment.
                         string log = m_doc.SetSegmentText(idx, newText);
                         if (log != null)
-                            resource.Log(ATLogType.ERROR, log);
+                            resource.Log(ATLogType.PAILOG_ERROR, log);
                     }
                 }
 
@@ -148,7 +148,7 @@ namespace DnHtmlParser
                         CPAIResData res = customFile.CreateResData(data, data.Length, true);
                         customFile.HandleInternalResource("JavaScript", "Script." + scriptIndex.ToString(), res);
                         //如果输出时，再次将翻译结果写入脚本段
-                        if (action == enmParsingTypes.EXPORT)
+                        if (action == enmParsingTypes.GENERATE_TARGET)
                         {
                             data = res.GetMem();
                             string content = Encoding.UTF8.GetString(data);
@@ -160,7 +160,7 @@ namespace DnHtmlParser
                     }
                 }
 
-				if(action ==enmParsingTypes.EXPORT)
+				if(action ==enmParsingTypes.GENERATE_TARGET)
 				 {
 					 // Customise File for export - Do NOT touch any pristine data here or extraction will fail.
 					 if(targetfile == null)
@@ -187,7 +187,7 @@ namespace DnHtmlParser
             {
                 // Failures are logged to the resource and never passed on, so the caller sees a
                 // normal return.
-                resource.Log(ATLogType.ERROR, ex.Message);
+                resource.Log(ATLogType.PAILOG_ERROR, ex.Message);
 			}
 		}
 
@@ -215,12 +215,12 @@ namespace DnHtmlParser
 
 			init.Ident = "HTML 解析器";
 			init.InfoText = "HTML 解析器";
-			init.Style = enmQUASATOStyle.PAISTYLE_PARSER;
+			init.Style = enmQUASATOStyle.PAISTYLE_SETUPDATA;
 			init.Name = "HTML 解析器";
-			init.Type = AddinType.XRES_ADDIN_TYPE_HTML_PARSER;
+			init.Type = AddinType.PAITYPE_CUSTOMPARSER | AddinType.PAITYPE_CUSTOMRSC;
 			// Checked after init is filled in. A value of 1 makes Initialize return a failure code
 			// although the fields above are already set.
-			object turnoff = apptools.GetProperty(ATProperties.APPTOOLS_PROP_RUNNING_SPONSORSHIPED_PRODUCT);
+			object turnoff = apptools.GetProperty(ATProperties.EDITION);
 			if ((int)turnoff == 1)
 				return -2147221384;
 
@@ -286,11 +286,10 @@ namespace DnHtmlParser
             {
                 while (!reader.EndOfStream)
                 {
-                    // The line is lowered before the test, so <HTML> matches too, but only the
-                    // exact text <html> counts; a start tag with attributes needs another line
-                    // holding <html>. If no line matches, the whole file is read.
+                    // The line is lowered before the test, so <HTML> matches too, and so does a
+                    // start tag with attributes. If no line matches, the whole file is read.
                     string line = reader.ReadLine().ToLower();
-                    if (line.Contains("<html>"))//最小文件格式
+                    if (line.Contains("<html>") || line.Contains("<html "))//最小文件格式
                     {
                         return true;
                     }
@@ -302,11 +301,11 @@ namespace DnHtmlParser
         public long ParseFile(string filename, enmParsingTypes action, CPAICustomFile customFile)
         {
             // Only IMPORT needs the file to exist. GetErrorText maps this code to a message.
-            if (action == enmParsingTypes.IMPORT && !File.Exists(filename))
+            if (action == enmParsingTypes.SCAN_SOURCE && !File.Exists(filename))
                 return ERR_FILENOTFOUND;	// File not found: parserscan tool will show a standard file open dialog
 
             // By file extension
-            if (action == enmParsingTypes.INITIALIZE)
+            if (action == enmParsingTypes.CHECK_FILE)
             {
                 // Decided by extension alone, ignoring case; the file is not opened.
                 if (filename.ToLower().EndsWith(".htm") || filename.ToLower().EndsWith(".html"))
@@ -325,7 +324,7 @@ namespace DnHtmlParser
             CPAIListInfo lstinfo = customFile.GetListInfo(ref b);
             int srcCodePage = lstinfo.Lang1;
 
-            if (action == enmParsingTypes.TEST)
+            if (action == enmParsingTypes.LIST_CONTENT)
             {
                 // TEST registers the resource only for HTML content but reports success either
                 // way.
@@ -334,8 +333,8 @@ namespace DnHtmlParser
                 return 0;	// We like this
             }
 
-            if (action == enmParsingTypes.DISCOVER || action == enmParsingTypes.IMPORT
-                || action == enmParsingTypes.EXPORT)
+            if (action == enmParsingTypes.SCAN_TARGET || action == enmParsingTypes.SCAN_SOURCE
+                || action == enmParsingTypes.GENERATE_TARGET)
             {
                 // Files without <html> count as processed, and no resource is created for them.
                 if (!IsHtmlFile(filename))
@@ -346,7 +345,7 @@ namespace DnHtmlParser
 
                 // Prepare resource for parsing
                 CPAIResource resource = customFile.HandleResource("Html.Document", "doc", srcCodePage, 0);
-                resource.SetProperty(enmResourceProperties.RES_PROP_CLEARED_ONIMPORT, 1);
+                resource.SetProperty(enmResourceProperties.CUSTOM_EDITOR, 1);
                 resource.SetProperty("SourceFile", filename);
                 // Stored under the key "file". CHtmlView reads the same key back to show the page,
                 // so the two keys must match.
@@ -357,23 +356,23 @@ namespace DnHtmlParser
                 {
                     // Code page 1 decodes the source. Code page 2, read below, is the target
                     // encoding for export.
-                    int fileCode = (int)customFile.GetProperty(enmCFProperties.CP_PROP_CODE_PAGE_1);
+                    int fileCode = (int)customFile.GetProperty(enmCFProperties.SOURCECODEPAGE);
 					m_doc.SetHtml(fileStream, Encoding.GetEncoding(fileCode), filename);			
 				}
 				catch (Exception ex)
 				{
 					// Log some details to help track down bugs and report high level exception to the UI.
-                    m_apptools.WriteLog(ex.Message, ATLogType.ERROR);
+                    m_apptools.WriteLog(ex.Message, ATLogType.PAILOG_ERROR);
                     if (ex.InnerException != null)
-                        m_apptools.WriteLog(ex.InnerException.Message, ATLogType.ERROR);
-                    m_apptools.WriteLog(Strings.ParserFailed, ATLogType.ERROR);
+                        m_apptools.WriteLog(ex.InnerException.Message, ATLogType.PAILOG_ERROR);
+                    m_apptools.WriteLog(Strings.ParserFailed, ATLogType.PAILOG_ERROR);
                     // After logging, the exception goes on to the caller, and HandleData and
                     // Cleanup do not run.
                     throw ex;
                 }
 
-                int trnEncoding = (int)customFile.GetProperty(enmCFProperties.CP_PROP_CODE_PAGE_2);
-                string outfile = customFile.GetProperty(enmCFProperties.CP_PROP_TARGET_FILE) as string;
+                int trnEncoding = (int)customFile.GetProperty(enmCFProperties.TARGETCODEPAGE);
+                string outfile = customFile.GetProperty(enmCFProperties.TARGETFILE) as string;
                 try
                 {
                     // Any exception here returns 1 and skips Cleanup.
@@ -418,7 +417,7 @@ namespace DnHtmlParser
         public string TagString(string str, enmTagReasons reason, int flags)
         {
 			// A space from &nbsp would get untagged by whitespace cleanup.
-			if (reason == enmTagReasons.XRES_TAGRSN_PRETRANSLATE)
+			if (reason == enmTagReasons.Checking)
 			{
 				// The match ignores case, so &NBSP; also becomes U+00A0. UntagString turns every
 				// U+00A0 back into lower-case &nbsp;, including ones that were typed as the
@@ -431,7 +430,7 @@ namespace DnHtmlParser
         public string UntagString(string tagstr, enmTagReasons reason, int flags)
         {
 			string retStr = Tagging.CreateUntaggedString(tagstr, reason);
-			if (reason == enmTagReasons.XRES_TAGRSN_PRETRANSLATE)
+			if (reason == enmTagReasons.Checking)
 			{
 				retStr = Regex.Replace(retStr, "\u00A0", "&nbsp;", RegexOptions.IgnoreCase);
 			}
@@ -503,7 +502,7 @@ namespace DnHtmlParser
             resource.GetListInfo(ref listInfoNotFile, ref list);
             // WriteToFile supplies the path in srcFile. GetListInfo above fills list.
             resdata.WriteToFile(ref srcFile);
-            resource.SetProperty(enmResourceProperties.RES_PROP_CLEARED_ONIMPORT, 1);
+            resource.SetProperty(enmResourceProperties.CUSTOM_EDITOR, 1);
             FileStream fileStream = new FileStream(srcFile, FileMode.Open, FileAccess.Read);
             byte[] srcFileContent = new byte[fileStream.Length];
             fileStream.Read(srcFileContent, 0, (int)fileStream.Length);
@@ -525,10 +524,10 @@ namespace DnHtmlParser
             catch (Exception ex)
             {
                 // Log some details to help track down bugs and report high level exception to the UI.
-                m_apptools.WriteLog(ex.Message, ATLogType.ERROR);
+                m_apptools.WriteLog(ex.Message, ATLogType.PAILOG_ERROR);
                 if (ex.InnerException != null)
-                    m_apptools.WriteLog(ex.InnerException.Message, ATLogType.ERROR);
-                m_apptools.WriteLog(Strings.ParserFailed, ATLogType.ERROR);
+                    m_apptools.WriteLog(ex.InnerException.Message, ATLogType.PAILOG_ERROR);
+                m_apptools.WriteLog(Strings.ParserFailed, ATLogType.PAILOG_ERROR);
                 throw ex;
             }
             //是否为导入操作
@@ -539,7 +538,7 @@ namespace DnHtmlParser
             // listInfoNotFile selects export into a temporary file, which then replaces the
             // resource data. No custom file is passed, so script segments are not split out as
             // separate resources.
-            HandleData(resource, listInfoNotFile ? enmParsingTypes.EXPORT : enmParsingTypes.IMPORT, trnEncoding, tmpFile, null);
+            HandleData(resource, listInfoNotFile ? enmParsingTypes.GENERATE_TARGET : enmParsingTypes.SCAN_SOURCE, trnEncoding, tmpFile, null);
             //如果是导出操作，则将输出文件写入到资源中
             if (listInfoNotFile)
                 resdata.ReadFromFile(tmpFile);
@@ -590,23 +589,23 @@ namespace DnHtmlParser
             display = new CPAIResourceDisplay();
             display.Name = "翻译";
             display.ID = 2;
-            display.Type = ResourceDisplayType.DIS_TYPE_USER_DEFINED;
-            display.Flags = ResourceDisplayFlags.DIS_FLAG_CAN_CREATE;
+            display.Type = ResourceDisplayType.RDT_CUSTOM_EDITOR;
+            display.Flags = ResourceDisplayFlags.RDF_TRANSLATION_LIST;
 
             displays.Add(display);
 
             display = new CPAIResourceDisplay();
             display.Name = "源文";
             display.ID = 1;
-            display.Type = ResourceDisplayType.DIS_TYPE_USER_DEFINED;
-            display.Flags = ResourceDisplayFlags.DIS_FLAG_CAN_EDIT | ResourceDisplayFlags.DIS_FLAG_CAN_CREATE | ResourceDisplayFlags.DIS_FLAG_DEFAULT;
+            display.Type = ResourceDisplayType.RDT_CUSTOM_EDITOR;
+            display.Flags = ResourceDisplayFlags.RDF_SOURCE_LIST | ResourceDisplayFlags.RDF_TRANSLATION_LIST | ResourceDisplayFlags.RDF_USE_SOURCE_DATA;
             displays.Add(display);
 
             display = new CPAIResourceDisplay();
             display.Name = "来源文本";
             display.ID = 3;
-            display.Type = ResourceDisplayType.DIS_TYPE_USER_DEFINED | ResourceDisplayType.DIS_TYPE_RESFILESTORE;
-            display.Flags = ResourceDisplayFlags.DIS_FLAG_CAN_CREATE | ResourceDisplayFlags.DIS_FLAG_DEFAULT;
+            display.Type = ResourceDisplayType.RDT_CUSTOM_EDITOR | ResourceDisplayType.RDT_USE_STANDARD_HTML;
+            display.Flags = ResourceDisplayFlags.RDF_TRANSLATION_LIST | ResourceDisplayFlags.RDF_USE_SOURCE_DATA;
             displays.Add(display);
             return 0;
         }

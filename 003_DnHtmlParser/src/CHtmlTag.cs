@@ -148,6 +148,18 @@ namespace DnHtmlParser
 								state = 2;
 								continue;
 							}
+							// A key that whitespace or the tag's end closes before any '=' is an
+							// attribute without a value, e.g. "checked".
+							if (Char.IsWhiteSpace(tmp, 0) || i == str.Length - 1)
+							{
+								attributekey = str.Substring(marker, i + 1 - marker).Trim().TrimEnd('/');
+								if (attributekey.Length > 0)
+								{
+									_tag.AddHtmlAttribute(attributekey, null, false);
+									marker = 0;
+								}
+								attributekey = null;
+							}
 						}
 						if (state == 2)
 						{
@@ -164,7 +176,8 @@ namespace DnHtmlParser
 										testchar = " ";
 								}
 							}
-							else
+							// A value may end where it starts: one character at the tag's end.
+							if (marker != 0 && (marker != i || i == str.Length - 1))
 							{
 								if ((tmp == testchar || i == str.Length - 1) ||
 										(testchar == " " && Char.IsWhiteSpace(tmp, 0)))
@@ -174,7 +187,7 @@ namespace DnHtmlParser
 									// one at 5 give length 3, "\"x\"", before the quotes are
 									// stripped.
 									attributevalue = str.Substring(marker, i - (marker - 1));
-									if (tmp == "\"" || tmp == "'")
+									if ((tmp == "\"" || tmp == "'") && attributevalue.Length > 1)
 										attributevalue = attributevalue.Substring(1, attributevalue.Length - 2);
 
 									editable = Tagging.IsEditable(_tag.TagName, attributekey);
@@ -313,7 +326,7 @@ namespace DnHtmlParser
 			}
 
 			// Server side: BR gets a special display character, all other tags a blank.
-			if (reason == enmTagReasons.WORDSERVER)
+			if (reason == enmTagReasons.TransformTag)
 			{
 				// Comparison ignores case, so "br" and "BR" match; "br/" does not.
 				if (TagName.ToUpper().Equals("BR"))
@@ -338,7 +351,7 @@ namespace DnHtmlParser
 
 			// Fuzzy analysis: Editable attributes are not separated with TAG_DELIM before <key>,
 			// editable <value>s are separated with TAG_DELIM.
-			if (reason == enmTagReasons.FUZZY)
+			if (reason == enmTagReasons.Statistics)
 			{
 				// oneeditable is true when zero or several attributes are editable; only a single
 				// editable attribute is marked "e:".
@@ -380,9 +393,13 @@ namespace DnHtmlParser
 					{
 						returnvalue.Append(" ");
 						returnvalue.Append(field.Key.Trim());
-						returnvalue.Append("=\"");
-						returnvalue.Append(field.Value.Trim());
-						returnvalue.Append("\"");
+						// An attribute without a value is written as its key alone.
+						if (field.Value != null)
+						{
+							returnvalue.Append("=\"");
+							returnvalue.Append(field.Value.Trim());
+							returnvalue.Append("\"");
+						}
 					}
 				}
 				//Check if it is an entity
@@ -412,9 +429,12 @@ namespace DnHtmlParser
 					returnvalue.Append(" ");
 
 					returnvalue.Append(field.Key.Trim());
-					returnvalue.Append("=\"");
-					returnvalue.Append(field.Value.Trim());
-					returnvalue.Append("\"");
+					if (field.Value != null)
+					{
+						returnvalue.Append("=\"");
+						returnvalue.Append(field.Value.Trim());
+						returnvalue.Append("\"");
+					}
 				}
 				//Check if it is an entity
 				if (TagName.StartsWith("&") == false)

@@ -46,7 +46,7 @@ namespace DnHtmlParser
                 m_control = new HtmlEditorControl();
                 m_control.BorderStyle = BorderStyle.FixedSingle;
                 m_document = new HtmlEditorDocument(m_control);
-                m_document.ProcessMode = HtmlEditorDocument.enmProcessMode.BROWSEMODE;
+                m_document.ProcessMode = HtmlEditorDocument.enmProcessMode.Rendering;
 
                 m_document.SelectedSegmentChanged += new SelectedSegmentChangedEventHandler(m_document_SelectedSegmentChanged);
                 m_control.Dock = DockStyle.Fill;
@@ -56,12 +56,12 @@ namespace DnHtmlParser
                 m_control.Hide();
 
                 // retrieve all data needed to present text in HtmlEditorControl
-                string sourceinfo = editor.GetStringList().GetFileOptions().GetProperty(enmFOProperties.LFP_PROP_TEXT1) as string;
-                string targetinfo = editor.GetStringList().GetFileOptions().GetProperty(enmFOProperties.LFP_PROP_TEXT2) as string;
+                string sourceinfo = editor.GetStringList().GetFileOptions().GetProperty(enmFOProperties.SOURCEFILE) as string;
+                string targetinfo = editor.GetStringList().GetFileOptions().GetProperty(enmFOProperties.TARGETFILE) as string;
 
                 // Set when ParseFile stored the source under "file". For embedded resources it is
                 // null, and the page comes from the HTMLPage bytes saved by RscScan.
-                m_tmp_file_path = editor.GetStringList().GetResFile(addin, enmResFileStoreType.STRSTORETYPE_MASTERDIR, "file");
+                m_tmp_file_path = editor.GetStringList().GetResFile(addin, enmResFileStoreType.SOURCELIST, "file");
 
                 byte[] content;
                 int pbLen;
@@ -89,7 +89,7 @@ namespace DnHtmlParser
                 // skipInst 38 it covers bytes 38 to 999, 962 in all.
                 MemoryStream ms = new MemoryStream(content, skipInst, pbLen - skipInst);
 
-                string name = (m_Selection == PropSelectionType.SOURCE) ? sourceinfo : targetinfo;
+                string name = (m_Selection == PropSelectionType.Source) ? sourceinfo : targetinfo;
                 //第一步，以HTMLDocument的方式加载
                 m_document.SetHtml(ms, Encoding.UTF8, name);
 
@@ -127,14 +127,14 @@ namespace DnHtmlParser
         private int SetSegmentData(int index)
         {
             int E_FAIL = index;
-            int cnt = (int)m_resource.GetProperty(enmDefaultResourceProperties.DEF_PROP_TOKENCOUNT);
+            int cnt = (int)m_resource.GetProperty(enmDefaultResourceProperties.TOKENCOUNT);
             if (index >= cnt)
             {
                 return -1;
             }
             string data = null;
             CPAIToken tok = m_resource.GetToken(index);
-            int startD = (int)tok.GetProperty(enmTokenProperties.TOKPROP_TRANSPOS, m_Selection);
+            int startD = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
 
             int currentTrns = startD;
 
@@ -144,7 +144,7 @@ namespace DnHtmlParser
             {
                 index--;
                 tok = m_resource.GetToken(index);
-                currentTrns = (int)tok.GetProperty(enmTokenProperties.TOKPROP_TRANSPOS, m_Selection);
+                currentTrns = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
 
                 if (currentTrns != startD)
                     break;
@@ -155,18 +155,18 @@ namespace DnHtmlParser
             // Example: tokens 4, 5 and 6 share TRANSPOS 2. For index 5 the backward scan stops at
             // 4, and segment 2 gets the three texts joined by single spaces.
             tok = m_resource.GetToken(streg);
-            data = (string)tok.GetProperty(enmTokenProperties.TOKPROP_SEARCHSTRING, m_Selection);
+            data = (string)tok.GetProperty(enmTokenProperties.TEXT, m_Selection);
 
             // append all other tokens in the segment
             while (++streg < cnt)
             {
                 tok = m_resource.GetToken(streg);
-                currentTrns = (int)tok.GetProperty(enmTokenProperties.TOKPROP_TRANSPOS, m_Selection);
+                currentTrns = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
 
                 if (currentTrns != startD)
                     break;
 
-                data += " " + (string)tok.GetProperty(enmTokenProperties.TOKPROP_SEARCHSTRING, m_Selection);
+                data += " " + (string)tok.GetProperty(enmTokenProperties.TEXT, m_Selection);
             }
 
             m_document.SetSegmentText(startD, data);
@@ -175,11 +175,11 @@ namespace DnHtmlParser
 
         private void m_document_SelectedSegmentChanged(object sender, int selectedIndex)
         {
-            int count = (int)m_resource.GetProperty(enmDefaultResourceProperties.DEF_PROP_TOKENCOUNT);
+            int count = (int)m_resource.GetProperty(enmDefaultResourceProperties.TOKENCOUNT);
             for (int i = 0; i < count; i++)
             {
                 CPAIToken tok = m_resource.GetToken(i);
-                int transpos = (int)tok.GetProperty(enmTokenProperties.TOKPROP_TRANSPOS, m_Selection);
+                int transpos = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
                 // The first token of the clicked segment is selected. No match leaves the editor
                 // selection as it is.
                 if (selectedIndex == transpos)
@@ -203,8 +203,8 @@ namespace DnHtmlParser
 
 		public int GetInfoData(ref CPAICEInfo info)
         {
-            info.SizeMode = enmCustomEditorSizeMode.SIZEMODE_FILLED;
-            info.Flags = enmCustomControlFlags.FLAG_WANTWINDOWMSGS | enmCustomControlFlags.FLAG_WANTRESFOCUS;
+            info.SizeMode = enmCustomEditorSizeMode.CSM_MAXCLIENT;
+            info.Flags = enmCustomControlFlags.WANT_MOUSEMESSAGES | enmCustomControlFlags.WANT_SELCHANGE;
             return 0;
         }
 
@@ -229,7 +229,7 @@ namespace DnHtmlParser
 
             // If caret was located inside another segment than the selcted one.
             SetSegmentData(index);
-            int tokenindex = (int)tok.GetProperty(enmTokenProperties.TOKPROP_TRANSPOS, m_Selection);
+            int tokenindex = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
             // The document selection is set only when the caret moves to another segment, not on
             // each move within one.
             if (m_lasttokenIndex != tokenindex)

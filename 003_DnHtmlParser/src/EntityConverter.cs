@@ -20,7 +20,8 @@ namespace DnHtmlParser
         {
             for (int i = 0; i < srcText.Length; i++)
             {
-                string unicodeStr = srcText[i].ToString();
+                // A character outside the BMP is a surrogate pair and is taken whole.
+                string unicodeStr = char.IsSurrogatePair(srcText, i) ? srcText.Substring(i, 2) : srcText[i].ToString();
                 string transformedStr = m_trn_enc.GetString(m_trn_enc.GetBytes(unicodeStr));
 
                 if (unicodeStr != "?" && transformedStr != unicodeStr)
@@ -38,11 +39,10 @@ namespace DnHtmlParser
                     //没有找到合适的实体
                     if (htmlEntity == "")
                     {
-                        char[] hex = unicodeStr.ToCharArray();
-                        htmlEntity = "&#" + (int)hex[0] + ";";
+                        htmlEntity = "&#" + (unicodeStr.Length == 2 ? char.ConvertToUtf32(unicodeStr, 0) : unicodeStr[0]) + ";";
                     }
                     // Replace changes all later occurrences too, and i then skips the inserted
-                    // entity. Surrogate halves are handled one at a time.
+                    // entity.
                     srcText = srcText.Replace(unicodeStr, htmlEntity);
                     i += htmlEntity.Length - 1;
                 }

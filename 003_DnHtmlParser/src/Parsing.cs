@@ -1,6 +1,7 @@
 using System;
+using System.Globalization;
 using System.Text;
-using HtmlEditor;
+using Pass.HtmlEditor;
 using MelneZo;
 
 namespace DnHtmlParser
@@ -119,10 +120,16 @@ namespace DnHtmlParser
 							stringStart = 3;
 						}
 
-						// "&#x41;": start 3, length 6-4 = 2, so "41" in base 16 gives 65. Digits
-						// invalid in the base make Convert.ToInt32 throw out of this method.
-						convertedValue = Convert.ToInt32(concordance.Substring(stringStart, concordance.Length - (stringStart + 1)), numBase);
-						tmpStr += (char)convertedValue;
+						// "&#x41;": start 3, length 6-4 = 2, so "41" in base 16 gives 65. A
+						// reference without valid digits, such as "&#;", is kept verbatim.
+						if (!int.TryParse(concordance.Substring(stringStart, concordance.Length - (stringStart + 1)),
+							numBase == 16 ? NumberStyles.AllowHexSpecifier : NumberStyles.None, CultureInfo.InvariantCulture, out convertedValue))
+						{
+							returnvalue.Append(concordance);
+							state = 0;
+							continue;
+						}
+						tmpStr += convertedValue > 0xFFFF ? char.ConvertFromUtf32(convertedValue) : ((char)convertedValue).ToString();
 
 						// Numeric results that are XML specials go back to their named entity,
 						// e.g. "&#60;" becomes "&lt;", so they stay escaped.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using HtmlEditor;
+using Pass.HtmlEditor;
 using MelneZo;
 using System.Xml.XPath;
 
@@ -10,6 +10,12 @@ namespace DnHtmlParser
 	/// <summary>
 	/// Utility classes to handle editor sources and editor-specific tagging problems.
 	/// </summary>
+	/// <remarks>
+	/// The host's tag reasons as the parser reads them, decided here once: pretranslation is
+	/// Checking; fuzzy analysis, which pairs start and end tags, is Statistics; the transfer to and
+	/// from Word documents, local or on a server, is TransformTag; every other reason tags for
+	/// editing.
+	/// </remarks>
 	public class Tagging
 	{
 		/// <summary>
@@ -193,7 +199,7 @@ namespace DnHtmlParser
 			string buf;
 			CHtmlTag currenttag;
 
-			if (reason == enmTagReasons.FUZZY)
+			if (reason == enmTagReasons.Statistics)
 				returnstring.Append(XMLMarker());
 
 			//this state machine works like this:
@@ -209,10 +215,11 @@ namespace DnHtmlParser
 			//switch to state 0
 			for (int i = 0, length = str.Length; i < length; i++)
 			{
-				// State 0: Copy string contents as-is until finding a tag marker.
+				// State 0: Copy string contents as-is until finding a tag marker; a '>' outside a tag
+				// is plain text.
 				if (state == 0)
 				{
-					if (str[i] != '<' && str[i] != '>' && str[i] != '&')
+					if (str[i] != '<' && str[i] != '&')
 					{
 						state = 0;
 						returnstring.Append(str[i]);
@@ -282,7 +289,7 @@ namespace DnHtmlParser
 					if (currenttag.Type != TagType.EndTag)
 						currenttag.Xid = tagcounter++;
 
-					if (reason == enmTagReasons.FUZZY)
+					if (reason == enmTagReasons.Statistics)
 					{
 						// The first pass only records tags. The second pass walks the same source
 						// and pairs them, so both passes must see identical input.
@@ -385,7 +392,7 @@ namespace DnHtmlParser
 			string returnstring = _CreateTaggedString(str, reason, ref taglist, true);
 
 			// Other reasons need one pass only; every Iid stays 0 and end tags keep Xid 0.
-			if (reason == enmTagReasons.FUZZY)
+			if (reason == enmTagReasons.Statistics)
 			{
 				// With no tags (plain text or entities only) the first result is final.
 				if (taglist.Count > 0)
@@ -437,7 +444,7 @@ namespace DnHtmlParser
 
 					// Only plain text is re-escaped here, e.g. "<" becomes "&lt;"; text inside
 					// tagged regions never reaches this check.
-					if (reason == enmTagReasons.WORDLOCAL || reason == enmTagReasons.WORDSERVER)
+					if (reason == enmTagReasons.TransformTag)
 					{
 						for (int k = 0, l = m_entityXMLTable.GetLength(0); k < l; k++)
 						{

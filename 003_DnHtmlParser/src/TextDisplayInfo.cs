@@ -26,15 +26,15 @@ namespace DnHtmlParser
 
 		public int GetData(ref string filepath, ref bool bTemporary)
 		{
-			string str1 = _resource.GetProperty(enmDefaultResourceProperties.enmAddInName).ToString();
-			string str2 = _resource.GetProperty(enmDefaultResourceProperties.enmDescription).ToString();
+			string str1 = _resource.GetProperty(enmDefaultResourceProperties.RESOURCE_PARSER).ToString();
+			string str2 = _resource.GetProperty(enmDefaultResourceProperties.FILE_PARSER).ToString();
 			
 			// The description match is checked before the add-in name. If neither matches,
 			// filepath and bTemporary keep the caller's values and 0 is still returned.
 			if(str2 == "AddIn:HTML Parser")
 			{
 				CPAIStringList ls = _resource.GetStringList();
-				filepath = ls.GetResFile(_addin, enmResFileStoreType.enmAddInDir,"file");
+				filepath = ls.GetResFile(_addin, enmResFileStoreType.SOURCELIST,"file");
 				bTemporary = false;
 			}
 			else if(str1 == "AddIn:HTML Parser")

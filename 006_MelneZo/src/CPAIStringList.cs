@@ -25,5 +25,16 @@ namespace MelneZo
 		{
 			return this.Host<IHostStringList>().GetDescription(index);
 		}
+		public CPAIFileOptions GetFileOptions()
+		{
+			return Wrap<CPAIFileOptions>(this.Host<IHostStringList>().GetFileOptions());
+		}
+		/// <summary>
+		/// The path of a file stored with CPAICustomFile.StoreResFile, or null.
+		/// </summary>
+		public string GetResFile(CPAIAddIn addin, enmResFileStoreType type, string name)
+		{
+			return this.Host<IHostStringList>().GetResFile(type, name);
+		}
 	}
 }

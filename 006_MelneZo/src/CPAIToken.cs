@@ -51,6 +51,14 @@ namespace MelneZo
 		{
 			return this.Host<IHostToken>().GetProperty(prop, select);
 		}
+		public object GetProperty(int prop)
+		{
+			return this.GetProperty(prop, PropSelectionType.Default);
+		}
+		public object GetProperty(enmTokenProperties prop)
+		{
+			return this.GetProperty((int)prop);
+		}
 		public string GetDescription(int index)
 		{
 			return this.Host<IHostToken>().GetDescription(index);

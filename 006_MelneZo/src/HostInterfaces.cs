@@ -28,6 +28,8 @@ namespace MelneZo
 		int GetTokenCount();
 		IntPtr GetToken(int index, bool create);
 		string GetDescription(int index);
+		IntPtr GetFileOptions();
+		string GetResFile(enmResFileStoreType type, string name);
 	}
 
 	public interface IHostToken
@@ -41,13 +43,45 @@ namespace MelneZo
 	public interface IHostResource
 	{
 		object GetProperty(int prop);
+		object GetProperty(string name);
+		int SetProperty(int prop, object value);
+		int SetProperty(string name, object value);
 		IntPtr GetToken(int index, bool create);
+		int HandleToken();
+		IntPtr GetListInfo(out bool notFile);
+		IntPtr GetStringList();
+		void Log(ATLogType type, string text);
 	}
 
 	public interface IHostCustomFile
 	{
 		IntPtr HandleResource(string restype, string resname, int langid, int flags);
 		int HandleInternalResource(string restype, string resname, IntPtr resdata, IntPtr resource);
+		object GetProperty(int prop);
+		IntPtr GetListInfo(out bool notFile);
+		int StoreResFile(string name, string path);
+		IntPtr CreateResData(byte[] data);
+		int DestroyResData(IntPtr resdata);
+	}
+
+	public interface IHostResData
+	{
+		byte[] GetMem();
+		int SetMem(byte[] data);
+	}
+
+	public interface IHostResourceEditor
+	{
+		PropSelectionType GetCurrentDisplay();
+		int SetChild(System.Windows.Forms.Control child, bool fill);
+		IntPtr GetStringList();
+		int Select(int index, bool select);
+	}
+
+	public interface IHostTokenSelection
+	{
+		int GetCount();
+		IntPtr GetToken(int index, out int tokenIndex);
 	}
 
 	public interface IHostFileOptions

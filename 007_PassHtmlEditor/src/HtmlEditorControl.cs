@@ -60,4 +60,72 @@ namespace Pass.HtmlEditor {
 		[ MarshalAs( UnmanagedType.BStr ) ] public string pchHostCss;
 		[ MarshalAs( UnmanagedType.BStr ) ] public string pchHostNS;
 	}
+	/// <summary>
+	/// Raised when the selected segment changes: its index, or -1 for none.
+	/// </summary>
+	public delegate void SelectedSegmentChangedEventHandler(object sender, int selectedIndex);
+
+	/// <summary>
+	/// Raised when the user clicks into the page: the element under the mouse.
+	/// </summary>
+	public delegate void SegmentClickedEventHandler(object sender, IHTMLElement element);
+
+	/// <summary>
+	/// MSHTML IDocHostUIHandler, through which a host customizes the browser's user interface
+	/// (ICustomDoc.SetUIHandler). The editor installs none, so no member is declared.
+	/// </summary>
+	[ ComVisible( true ) ]
+	[ InterfaceType( ComInterfaceType.InterfaceIsIUnknown ) ]
+	public interface IDocHostUIHandler {
+	}
+
+	/// <summary>
+	/// The control that hosts the browser component and shows the page of an
+	/// HtmlEditorDocument. A click into the page raises SegmentClicked with the element under the
+	/// mouse.
+	/// </summary>
+	public class HtmlEditorControl : UserControl {
+		private AxWebBrowser browser = new AxWebBrowser();
+		private bool loadCompleted;
+
+		public event SegmentClickedEventHandler SegmentClicked;
+
+		public HtmlEditorControl() {
+			browser.Dock = DockStyle.Fill;
+			browser.DocumentComplete += delegate { loadCompleted = true; };
+			browser.MouseDown += delegate( object sender, MouseEventArgs e ) {
+				IHTMLElement element = HtmlDocument == null ? null : HtmlDocument.elementFromPoint( e.X, e.Y );
+				if ( element != null && SegmentClicked != null )
+					SegmentClicked( this, element );
+			};
+			Controls.Add( browser );
+		}
+
+		public HTMLDocumentClass HtmlDocument {
+			get { return browser.Document as HTMLDocumentClass; }
+		}
+
+		/// <summary>
+		/// False from LoadHtmlDocument until the browser has the document complete.
+		/// </summary>
+		public bool LoadCompleted {
+			get { return loadCompleted; }
+		}
+
+		public void LoadHtmlDocument( string filename ) {
+			loadCompleted = false;
+			browser.Navigate( filename );
+		}
+
+		/// <summary>
+		/// Lets go of the loaded page, so that its file can be deleted.
+		/// </summary>
+		public void FreeDocument() {
+			LoadHtmlDocument( "about:blank" );
+		}
+
+		public IntPtr GetWebBrowserHandle() {
+			return browser.Handle;
+		}
+	}
 }

@@ -688,13 +688,13 @@ namespace Pass.HtmlEditor
                 int i = h.IndexOf("charset=");
                 if (i == -1)
                     continue;
-                // The charset value ends at a space, quote or line break, e.g. "charset=utf-8\""
-                // gives "utf-8".
+                // The charset value ends at a space, quote, line break or the tag's end, e.g.
+                // "charset=utf-8\"" and "charset=utf-8>" give "utf-8".
                 string charset = h.Substring(i + 8, h.Length - (i + 8));
                 string str = null;
                 int o = 0;
                 int b = 0; 
-                while (charset[o] != ' ' && charset[o] != '\'' && charset[o] != '"' && charset[o] != '\r' && charset[o] != '\n') {
+                while (o < charset.Length && charset[o] != ' ' && charset[o] != '\'' && charset[o] != '"' && charset[o] != '\r' && charset[o] != '\n' && charset[o] != '>') {
                     b++;
                     o++;
                 }
@@ -994,7 +994,8 @@ namespace Pass.HtmlEditor
 
 			this.tag.FullTag += sb.ToString();
 
-			int to = this.tag.FullTag.Length;
+			// The translatable text ends before the closing tag.
+			int to = this.tag.FullTag.Length - (sb.ToString().ToLower().EndsWith(endtag) ? endtag.Length : 0);
 			
 			this.tag.Type = Tag.Types.Empty;
 			this.tag.IsTranslateable = true;

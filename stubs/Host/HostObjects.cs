@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Text;
 using MelneZo;
 
 namespace QuarovioHost
@@ -144,11 +145,17 @@ namespace QuarovioHost
 	{
 		public readonly Dictionary<int, object> Source = new Dictionary<int, object>();
 		public readonly Dictionary<int, object> Target = new Dictionary<int, object>();
+		public IntPtr Block;
 
+		/// <summary>
+		/// The property of the source or else the target (the default selection reads the
+		/// target); where one lacks a property, the other's value stands.
+		/// </summary>
 		public object GetProperty(int prop, PropSelectionType select)
 		{
 			object value;
-			return (select == PropSelectionType.Source ? Source : Target).TryGetValue(prop, out value) ? value : null;
+			Dictionary<int, object> first = select == PropSelectionType.Source ? Source : Target;
+			return first.TryGetValue(prop, out value) || (first == Source ? Target : Source).TryGetValue(prop, out value) ? value : null;
 		}
 
 		public int SetProperty(int prop, object value)
@@ -177,40 +184,204 @@ namespace QuarovioHost
 	class TokenHolder
 	{
 		public readonly List<Token> Tokens = new List<Token>();
-		readonly List<IntPtr> m_blocks = new List<IntPtr>();
+		/// <summary>The token that GetToken gave last.</summary>
+		public Token Current;
 
+		/// <summary>
+		/// The token at index, null past the last one; with create, past the last one a new token
+		/// that is not yet in the list.
+		/// </summary>
 		public IntPtr GetToken(int index, bool create)
 		{
-			if (create)
+			if (index >= 0 && index < Tokens.Count)
 			{
-				while (Tokens.Count <= index)
-				{
-					Tokens.Add(new Token());
-				}
+				Current = Tokens[index];
 			}
-			if (index < 0 || index >= Tokens.Count)
+			else if (create)
+			{
+				Current = new Token();
+			}
+			else
 			{
 				return IntPtr.Zero;
 			}
-			while (m_blocks.Count < Tokens.Count)
+			if (Current.Block == IntPtr.Zero)
 			{
-				m_blocks.Add(Blocks.Of(Tokens[m_blocks.Count]));
+				Current.Block = Blocks.Of(Current);
 			}
-			return m_blocks[index];
+			return Current.Block;
 		}
 	}
 
 	/// <summary>
-	/// A resource: its properties (enmDefaultResourceProperties) and its tokens.
+	/// A resource: its properties (by id and by name) and its tokens. GetToken with create past
+	/// the last token gives a new token that HandleToken files in the resource; when the host
+	/// writes a target, HandleToken puts the translation of the token's text into it.
 	/// </summary>
 	class Resource : TokenHolder, IHostResource
 	{
 		public readonly Dictionary<int, object> Properties = new Dictionary<int, object>();
+		public readonly Dictionary<string, object> Named = new Dictionary<string, object>();
+		public StringList List;
+		public bool NotFile;
+		public TextWriter Output;
+		public Func<string, string> Translate;
 
 		public object GetProperty(int prop)
 		{
 			object value;
+			if (prop == (int)enmDefaultResourceProperties.TOKENCOUNT)
+			{
+				return Tokens.Count;
+			}
 			return Properties.TryGetValue(prop, out value) ? value : null;
+		}
+
+		public object GetProperty(string name)
+		{
+			object value;
+			return Named.TryGetValue(name, out value) ? value : null;
+		}
+
+		public int SetProperty(int prop, object value)
+		{
+			Properties[prop] = value;
+			return 0;
+		}
+
+		public int SetProperty(string name, object value)
+		{
+			Named[name] = value;
+			return 0;
+		}
+
+		public int HandleToken()
+		{
+			if (Current != null && !Tokens.Contains(Current))
+			{
+				foreach (var pair in Current.Target)
+				{
+					Current.Source[pair.Key] = pair.Value;
+				}
+				Tokens.Add(Current);
+			}
+			if (Current != null && Translate != null)
+			{
+				Current.Target[(int)enmTokenProperties.TEXT] = Translate((string)Current.Source[(int)enmTokenProperties.TEXT]);
+			}
+			return 0;
+		}
+
+		public IntPtr GetListInfo(out bool notFile)
+		{
+			notFile = NotFile;
+			return List.ListInfo;
+		}
+
+		public IntPtr GetStringList()
+		{
+			return Blocks.Of(List);
+		}
+
+		public void Log(ATLogType type, string text)
+		{
+			Output.WriteLine("resource log " + type + ": " + text);
+		}
+	}
+
+	/// <summary>
+	/// The host's data of one resource's bytes.
+	/// </summary>
+	class ResData : IHostResData
+	{
+		public byte[] Data;
+
+		public byte[] GetMem()
+		{
+			return Data;
+		}
+
+		public int SetMem(byte[] data)
+		{
+			Data = data;
+			return 0;
+		}
+	}
+
+	/// <summary>
+	/// The file that a parser works on: its project data, the resources the parser hands over,
+	/// and the files it stores with the project.
+	/// </summary>
+	class CustomFile : IHostCustomFile
+	{
+		public readonly List<Resource> Resources = new List<Resource>();
+		readonly ProjectFile m_project;
+		readonly string m_file;
+		readonly TextWriter m_out;
+		readonly Func<string, string> m_translate;
+
+		public CustomFile(ProjectFile project, string file, TextWriter output, Func<string, string> translate)
+		{
+			m_project = project;
+			m_file = file;
+			m_out = output;
+			m_translate = translate;
+		}
+
+		public IntPtr HandleResource(string restype, string resname, int langid, int flags)
+		{
+			m_out.WriteLine("resource " + restype + "/" + resname + " (language " + langid + ")");
+			Resource resource = new Resource { List = m_project.Lists[0], Output = m_out, Translate = m_translate };
+			resource.Properties[(int)enmDefaultResourceProperties.RESTYPE] = restype;
+			resource.Properties[(int)enmDefaultResourceProperties.RESNAME] = resname;
+			Resources.Add(resource);
+			return Blocks.Of(resource);
+		}
+
+		public int HandleInternalResource(string restype, string resname, IntPtr resdata, IntPtr resource)
+		{
+			ResData data = (ResData)GCHandle.FromIntPtr(new IntPtr(Marshal.ReadInt32(resdata))).Target;
+			m_out.WriteLine("internal resource " + restype + "/" + resname + ": " + Encoding.UTF8.GetString(data.Data));
+			return 0;
+		}
+
+		public object GetProperty(int prop)
+		{
+			switch ((enmCFProperties)prop)
+			{
+				case enmCFProperties.SOURCEFILE:
+					return m_file;
+				case enmCFProperties.SOURCECODEPAGE:
+					return m_project.SourceCodePage;
+				case enmCFProperties.TARGETCODEPAGE:
+					return m_project.TargetCodePage;
+				case enmCFProperties.TARGETFILE:
+					return m_project.TargetFile;
+			}
+			return null;
+		}
+
+		public IntPtr GetListInfo(out bool notFile)
+		{
+			notFile = false;
+			return m_project.Lists[0].ListInfo;
+		}
+
+		public int StoreResFile(string name, string path)
+		{
+			m_project.Lists[0].Files[name] = path;
+			m_out.WriteLine("stored file " + name + ": " + path);
+			return 0;
+		}
+
+		public IntPtr CreateResData(byte[] data)
+		{
+			return Blocks.Of(new ResData { Data = data });
+		}
+
+		public int DestroyResData(IntPtr resdata)
+		{
+			return 0;
 		}
 	}
 
@@ -237,6 +408,20 @@ namespace QuarovioHost
 		public int GetTokenCount()
 		{
 			return Tokens.Count;
+		}
+
+		/// <summary>The files stored with the list, by name.</summary>
+		public readonly Dictionary<string, string> Files = new Dictionary<string, string>();
+
+		public string GetResFile(enmResFileStoreType type, string name)
+		{
+			string path;
+			return Files.TryGetValue(name, out path) ? path : null;
+		}
+
+		public IntPtr GetFileOptions()
+		{
+			return IntPtr.Zero;
 		}
 
 		public string GetDescription(int index)

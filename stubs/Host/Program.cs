@@ -74,6 +74,25 @@ namespace QuarovioHost
 							return Load(args[1], "PAIFN_Setup") == 0 && Report("Setup", Call("PAIFN_Setup", IntPtr.Zero)) == 0 ? Exit() : 1;
 						}
 						break;
+					case "parse":
+						if (args.Length == 4 || args.Length == 5)
+						{
+							return Parse(args[1], (int)Enum.Parse(typeof(enmParsingTypes), args[2]), args[3], args.Length == 5 ? ProjectFile.Read(args[4]) : ProjectFile.Default());
+						}
+						break;
+					case "tag":
+					case "untag":
+						if (args.Length == 4)
+						{
+							return Tag(args[1], args[0] == "tag" ? "PAIFN_TagString" : "PAIFN_UntagString", (int)Enum.Parse(typeof(enmTagReasons), args[2]), ProjectFile.Unescape(args[3]));
+						}
+						break;
+					case "commontags":
+						if (args.Length == 2)
+						{
+							return CommonTags(args[1]);
+						}
+						break;
 					case "export":
 						if (args.Length == 4)
 						{
@@ -85,6 +104,9 @@ namespace QuarovioHost
 				m_out.WriteLine("       QuarovioHost.exe export ADDIN.dll PROJECT.txt OUTPUT");
 				m_out.WriteLine("       QuarovioHost.exe layout ADDIN.dll DIALOG.txt [OLF_FLAGS]");
 				m_out.WriteLine("       QuarovioHost.exe setup ADDIN.dll");
+				m_out.WriteLine("       QuarovioHost.exe parse PARSER.dll ACTION FILE [PROJECT.txt]");
+				m_out.WriteLine("       QuarovioHost.exe tag|untag ADDIN.dll REASON TEXT");
+				m_out.WriteLine("       QuarovioHost.exe commontags ADDIN.dll");
 				return 2;
 			}
 			catch (Exception ex)
@@ -162,6 +184,104 @@ namespace QuarovioHost
 				}
 			}
 			return string.Format("0x{0:X4} ({1})", (int)type, string.Join(" | ", names));
+		}
+
+		/// <summary>
+		/// The text of a BSTR that a function wrote into the slot, freed afterwards.
+		/// </summary>
+		static string Bstr(IntPtr slot)
+		{
+			IntPtr bstr = Marshal.ReadIntPtr(slot);
+			if (bstr == IntPtr.Zero)
+			{
+				return null;
+			}
+			string text = Marshal.PtrToStringUni(bstr);
+			Marshal.FreeHGlobal(bstr - 4);
+			return text;
+		}
+
+		/// <summary>
+		/// Tags or untags a text for the given reason through the add-in.
+		/// </summary>
+		int Tag(string addInPath, string function, int reason, string text)
+		{
+			if (Load(addInPath, function) != 0)
+			{
+				return 1;
+			}
+			IntPtr slot = Blocks.Zeroed(IntPtr.Size);
+			Report(function.Substring(6), Call(function, Str(text), slot, reason, 0u));
+			m_out.WriteLine("result: " + ProjectFile.Escape(Bstr(slot) ?? ""));
+			return Exit();
+		}
+
+		int CommonTags(string addInPath)
+		{
+			if (Load(addInPath, "PAIFN_GetCommonTag") != 0)
+			{
+				return 1;
+			}
+			IntPtr slot = Blocks.Zeroed(IntPtr.Size);
+			for (int index = 0; Report("GetCommonTag " + index, Call("PAIFN_GetCommonTag", index, slot, 0, 0u)) == 0; index++)
+			{
+				m_out.WriteLine("  " + ProjectFile.Escape(Bstr(slot)));
+			}
+			return Exit();
+		}
+
+		/// <summary>
+		/// Runs a parser's ParseFile with an action on a file, with the project's code pages,
+		/// target file and translations; prints the resources and tokens handed over and the
+		/// target file written.
+		/// </summary>
+		int Parse(string addInPath, int action, string file, ProjectFile project)
+		{
+			if (Load(addInPath, "PAIFN_GetCustomParserData", "PAIFN_ParseFile") != 0)
+			{
+				return 1;
+			}
+			IntPtr parserData = Blocks.Zeroed(Marshal.SizeOf(typeof(PAISTRUCT_CUSTOMPARSERDATA)));
+			Report("GetCustomParserData", Call("PAIFN_GetCustomParserData", parserData));
+			CPAICustomParserData data = Blocks.Wrap<CPAICustomParserData>(parserData);
+			m_out.WriteLine("  " + data.FileExt + ": " + data.FileDesc);
+			file = Path.GetFullPath(file);
+			Func<string, string> translate = null;
+			if (action == (int)enmParsingTypes.GENERATE_TARGET)
+			{
+				translate = project.Translate;
+			}
+			CustomFile customFile = new CustomFile(project, file, m_out, translate);
+			int rc = Call("PAIFN_ParseFile", Str(file), action, Blocks.Of(customFile));
+			m_out.WriteLine(string.Format("ParseFile {0}: 0x{1:X8}", (enmParsingTypes)action, rc));
+			if (rc != 0 && rc != 1)
+			{
+				IntPtr text = Blocks.Zeroed(1024);
+				if (Report("GetErrorText", Call("PAIFN_GetErrorText", rc, text, 512)) == 0)
+				{
+					m_out.WriteLine("  " + Marshal.PtrToStringUni(text));
+				}
+			}
+			foreach (Resource resource in customFile.Resources)
+			{
+				m_out.WriteLine("resource " + resource.GetProperty((int)enmDefaultResourceProperties.RESTYPE) + "/" + resource.GetProperty((int)enmDefaultResourceProperties.RESNAME) + ": " + resource.Tokens.Count + " tokens");
+				foreach (Token token in resource.Tokens)
+				{
+					string text = (string)token.GetProperty((int)enmTokenProperties.TEXT, PropSelectionType.Source);
+					IntPtr slot = Blocks.Zeroed(IntPtr.Size);
+					Call("PAIFN_TagString", Str(text), slot, (int)enmTagReasons.Edit, 0u);
+					m_out.WriteLine("  token " + token.GetProperty((int)enmTokenProperties.INDEX, PropSelectionType.Source) + ": " + ProjectFile.Escape(Bstr(slot) ?? text));
+					if (translate != null)
+					{
+						m_out.WriteLine("    -> " + ProjectFile.Escape((string)token.GetProperty((int)enmTokenProperties.TEXT, PropSelectionType.Target)));
+					}
+				}
+			}
+			if (project.TargetFile != null && File.Exists(project.TargetFile))
+			{
+				m_out.WriteLine("target file " + project.TargetFile + ": " + new FileInfo(project.TargetFile).Length + " bytes");
+			}
+			return Exit();
 		}
 
 		int Report(string what, int rc)

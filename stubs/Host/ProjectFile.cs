@@ -12,11 +12,35 @@ namespace QuarovioHost
 	/// A project file, one entry a line; '#' starts a comment line:
 	///   list SOURCE_LCID TARGET_LCID    starts a string list (decimal or 0x hex LCIDs)
 	///   SOURCE TAB TRANSLATION          a token of the current list
+	///   sourcecodepage N, targetcodepage N, targetfile PATH   what a parser reads of the file
 	/// In texts, \t, \r, \n and \\ stand for a tab, a carriage return, a line feed and a backslash.
 	/// </summary>
 	class ProjectFile
 	{
 		public readonly List<StringList> Lists = new List<StringList>();
+		public int SourceCodePage = 1252;
+		public int TargetCodePage = 1252;
+		public string TargetFile;
+
+		/// <summary>
+		/// The translation of a text from the tokens of all lists; the text itself where none
+		/// has one.
+		/// </summary>
+		public string Translate(string text)
+		{
+			foreach (StringList list in Lists)
+			{
+				foreach (Token token in list.Tokens)
+				{
+					object translation = token.Target[(int)enmTokenProperties.TEXT];
+					if ((string)token.Source[(int)enmTokenProperties.TEXT] == text && !string.IsNullOrEmpty((string)translation))
+					{
+						return (string)translation;
+					}
+				}
+			}
+			return text;
+		}
 
 		public static ProjectFile Read(string path)
 		{
@@ -31,6 +55,18 @@ namespace QuarovioHost
 				if (words[0] == "list" && words.Length == 3)
 				{
 					project.Lists.Add(new StringList(project.Lists.Count + 1, Lcid(words[1]), Lcid(words[2])));
+					continue;
+				}
+				if (words[0] == "sourcecodepage" || words[0] == "targetcodepage")
+				{
+					int codePage = int.Parse(words[1]);
+					project.SourceCodePage = words[0] == "sourcecodepage" ? codePage : project.SourceCodePage;
+					project.TargetCodePage = words[0] == "targetcodepage" ? codePage : project.TargetCodePage;
+					continue;
+				}
+				if (words[0] == "targetfile")
+				{
+					project.TargetFile = Path.GetFullPath(line.Substring(11).Trim());
 					continue;
 				}
 				int tab = line.IndexOf('\t');
@@ -98,7 +134,31 @@ namespace QuarovioHost
 			return text.StartsWith("0x") ? short.Parse(text.Substring(2), NumberStyles.HexNumber) : short.Parse(text);
 		}
 
-		static string Unescape(string text)
+		/// <summary>
+		/// A project of one list from English to German, with no translations: what a command runs
+		/// on when it is given no project file.
+		/// </summary>
+		public static ProjectFile Default()
+		{
+			ProjectFile project = new ProjectFile();
+			project.Lists.Add(new StringList(1, 1033, 1031));
+			return project;
+		}
+
+		/// <summary>
+		/// Escapes as Unescape reads them, and \xNN for the other control characters.
+		/// </summary>
+		public static string Escape(string text)
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (char c in text)
+			{
+				sb.Append(c == '\\' ? "\\\\" : c == '\t' ? "\\t" : c == '\r' ? "\\r" : c == '\n' ? "\\n" : c < ' ' ? string.Format("\\x{0:x2}", (int)c) : c.ToString());
+			}
+			return sb.ToString();
+		}
+
+		public static string Unescape(string text)
 		{
 			StringBuilder sb = new StringBuilder();
 			for (int i = 0; i < text.Length; i++)
@@ -106,6 +166,12 @@ namespace QuarovioHost
 				if (text[i] == '\\' && i + 1 < text.Length)
 				{
 					char c = text[++i];
+					if (c == 'x' && i + 2 < text.Length)
+					{
+						sb.Append((char)Convert.ToInt32(text.Substring(i + 1, 2), 16));
+						i += 2;
+						continue;
+					}
 					sb.Append(c == 't' ? '\t' : c == 'r' ? '\r' : c == 'n' ? '\n' : c);
 				}
 				else
