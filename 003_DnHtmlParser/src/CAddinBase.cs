@@ -68,7 +68,7 @@ namespace DnHtmlParser
                     string tag = segment.PreceedingTag.ToLower();
                     if (tag != "script")
                     {
-                        if (tag != "pre")
+                        if (tag != "pre" && RemoveWhitespace)
                             Parsing.ClearWhitespace(ref text);
                         if (Tools.IsEmptyString(text))
                             continue;
@@ -227,8 +227,30 @@ namespace DnHtmlParser
             return 0;
         }
 
+        /// <summary>
+        /// The setting of the settings dialog, kept in the add-in's properties; on unless the
+        /// dialog turned it off.
+        /// </summary>
+        private bool RemoveWhitespace
+        {
+            get
+            {
+                object value = m_addin.GetProperty("RemoveWhitespace");
+                return !(value is int) || (int)value != 0;
+            }
+        }
+
+        /// <summary>
+        /// Shows the settings dialog; its state is kept on OK only.
+        /// </summary>
         public int Setup(RegistryKey datakey)
         {
+            using (frmOptions dlg = new frmOptions())
+            {
+                dlg.RemoveWhitespace = RemoveWhitespace;
+                if (dlg.ShowDialog() == DialogResult.OK)
+                    m_addin.SetProperty("RemoveWhitespace", dlg.RemoveWhitespace ? 1 : 0);
+            }
             return 0;
         }
 
@@ -545,6 +567,8 @@ namespace DnHtmlParser
             if(tmpFile != null)
                 File.Delete(tmpFile);
             //清理生成的数据和临时文件
+            // The document lets go of its display copy, which is deleted with it.
+            m_doc.Cleanup("");
             File.Delete(srcFile);
             return 0;
         }

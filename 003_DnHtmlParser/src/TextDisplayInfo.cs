@@ -31,13 +31,13 @@ namespace DnHtmlParser
 			
 			// The description match is checked before the add-in name. If neither matches,
 			// filepath and bTemporary keep the caller's values and 0 is still returned.
-			if(str2 == "AddIn:HTML Parser")
+			if(str2 == "AddIn:HTML 解析器")
 			{
 				CPAIStringList ls = _resource.GetStringList();
 				filepath = ls.GetResFile(_addin, enmResFileStoreType.SOURCELIST,"file");
 				bTemporary = false;
 			}
-			else if(str1 == "AddIn:HTML Parser")
+			else if(str1 == "AddIn:HTML 解析器")
 			{
 				// GetTempFileName creates an empty file, so OpenOrCreate writes the page from byte
 				// 0 and no old bytes remain.

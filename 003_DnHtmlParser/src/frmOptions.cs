@@ -12,8 +12,16 @@ namespace DnHtmlParser
 		/// </summary>
 		public frmOptions()
 		{
-			// The checkbox starts unchecked because nothing here sets its state.
 			InitializeComponent();
+		}
+
+		/// <summary>
+		/// Whether HandleData removes carriage return/whitespace sequences from the texts.
+		/// </summary>
+		public bool RemoveWhitespace
+		{
+			get { return checkBox1.Checked; }
+			set { checkBox1.Checked = value; }
 		}
 	}
 }

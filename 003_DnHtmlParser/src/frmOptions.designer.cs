@@ -50,6 +50,7 @@ namespace DnHtmlParser
 			this.btnCancel.Size = new System.Drawing.Size(75, 23);
 			this.btnCancel.TabIndex = 1;
 			this.btnCancel.Text = "&Cancel";
+			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.btnCancel.UseVisualStyleBackColor = true;
 			// 
 			// btnOk
@@ -59,11 +60,13 @@ namespace DnHtmlParser
 			this.btnOk.Size = new System.Drawing.Size(75, 23);
 			this.btnOk.TabIndex = 2;
 			this.btnOk.Text = "&Ok";
+			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.UseVisualStyleBackColor = true;
 			// 
 			// frmOptions
 			// 
 			this.AcceptButton = this.btnOk;
+			this.CancelButton = this.btnCancel;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(367, 318);

@@ -7,6 +7,20 @@ namespace MelneZo
 	/// </summary>
 	public class CPAIResourceDisplay : CPAIWrapperBase
 	{
+		/// <summary>
+		/// A new display holds its own zeroed data block, which it frees when it is finalized.
+		/// </summary>
+		public unsafe CPAIResourceDisplay()
+		{
+			int size = sizeof(PAISTRUCT_RESOURCEDISPLAY);
+			IntPtr block = Marshal.AllocHGlobal(size);
+			for (int i = 0; i < size; i++)
+			{
+				Marshal.WriteByte(block, i, 0);
+			}
+			this.Attach(block);
+			this.m_Encapsulates = true;
+		}
 		public unsafe string Name
 		{
 			get

@@ -1594,6 +1594,79 @@ internal partial class Module1
 		return 0;
 	}
 
+	// A resource type comes as a string, or as an integer id below 0x10000 in the pointer itself.
+	internal unsafe static object ToResourceType(char* restype)
+	{
+		if ((ulong)restype < 0x10000uL)
+		{
+			return (int)(ulong)restype;
+		}
+		return new string(restype);
+	}
+
+	internal unsafe static int PAIFN_RscCheckType(char* restype, IPAIResData* resdata)
+	{
+		IntPtr value = new IntPtr(*(int*)m_global);
+		GCHandle gCHandle = (GCHandle)value;
+		CPAIResData cQUASATOResData = new CPAIResData();
+		IntPtr intPtr = new IntPtr((void*)resdata);
+		cQUASATOResData.Attach(intPtr);
+		return (int)((IPAINetCustomResource)gCHandle.Target).RscCheckType(ToResourceType(restype), cQUASATOResData);
+	}
+
+	internal unsafe static int PAIFN_RscScan(char* restype, IPAIResource* resource, IPAIResData* resdata, int action)
+	{
+		IntPtr value = new IntPtr(*(int*)m_global);
+		GCHandle gCHandle = (GCHandle)value;
+		CPAIResource cQUASATOResource = new CPAIResource();
+		IntPtr intPtr = new IntPtr((void*)resource);
+		cQUASATOResource.Attach(intPtr);
+		CPAIResData cQUASATOResData = new CPAIResData();
+		IntPtr intPtr2 = new IntPtr((void*)resdata);
+		cQUASATOResData.Attach(intPtr2);
+		return (int)((IPAINetCustomResource)gCHandle.Target).RscScan(ToResourceType(restype), cQUASATOResource, cQUASATOResData, action);
+	}
+
+	internal unsafe static int PAIFN_GetResourceDisplays(IPAIResource* resource, PAISTRUCT_RESOURCEDISPLAY*** displays, int* count)
+	{
+		IntPtr value = new IntPtr(*(int*)m_global);
+		GCHandle gCHandle = (GCHandle)value;
+		CPAIResource cQUASATOResource = new CPAIResource();
+		IntPtr intPtr = new IntPtr((void*)resource);
+		cQUASATOResource.Attach(intPtr);
+		System.Collections.Generic.List<CPAIResourceDisplay> list = new System.Collections.Generic.List<CPAIResourceDisplay>();
+		int result = (int)((IPAINetResourceDisplays)gCHandle.Target).GetResourceDisplays(cQUASATOResource, ref list);
+		// Each display holds its own block; a root keeps them alive while the host reads the
+		// array of their addresses.
+		GCHandle.Alloc(list);
+		nint* array = (nint*)Marshal.AllocHGlobal(list.Count * sizeof(nint)).ToPointer();
+		for (int i = 0; i < list.Count; i++)
+		{
+			array[i] = list[i].GetPtr();
+		}
+		*displays = (PAISTRUCT_RESOURCEDISPLAY**)array;
+		*count = list.Count;
+		return result;
+	}
+
+	internal unsafe static int PAIFN_GetStandardResourceInfo(IPAIResource* resource, int displayId, CInternalStandardResourceInfo** info)
+	{
+		IntPtr value = new IntPtr(*(int*)m_global);
+		GCHandle gCHandle = (GCHandle)value;
+		CPAIResource cQUASATOResource = new CPAIResource();
+		IntPtr intPtr = new IntPtr((void*)resource);
+		cQUASATOResource.Attach(intPtr);
+		IPAINetStandardResourceInfo resourceInfo = ((IPAINetResourceDisplays)gCHandle.Target).GetStandardResourceInfo(cQUASATOResource, displayId);
+		// The host gets a block whose GCHandle at +4 holds the info, as ResourceInfoGetType,
+		// ResourceInfoGetData and ResourceInfoGetTokenTextPosition read it.
+		CInternalStandardResourceInfo* block = (CInternalStandardResourceInfo*)Marshal.AllocHGlobal(sizeof(CInternalStandardResourceInfo)).ToPointer();
+		*(int*)block = 0;
+		AllocStandardResourceInfoRoot((GcRootStandardResourceInfo*)((nint)block + 4));
+		SetStandardResourceInfoRoot((GcRootStandardResourceInfo*)((nint)block + 4), resourceInfo);
+		*info = block;
+		return 0;
+	}
+
 	internal unsafe static int PAIFN_GetToolInfo(int nIndex, PAISTRUCT_TOOLINFO* toolinfo)
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);

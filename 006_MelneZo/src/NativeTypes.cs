@@ -43,6 +43,8 @@ namespace MelneZo
 	public struct PAISTRUCT_SPELLCHECKDATA { }
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	public struct PAISTRUCT_TAGGING { }
+	[StructLayout(LayoutKind.Sequential, Size = 76)]
+	public struct PAISTRUCT_RESOURCEDISPLAY { }
 
 	// The host's objects: the first 32-bit field holds a GCHandle of the host's managed object,
 	// which implements the IHost* interface of the same name (see HostInterfaces.cs).

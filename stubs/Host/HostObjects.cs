@@ -319,13 +319,18 @@ namespace QuarovioHost
 		readonly string m_file;
 		readonly TextWriter m_out;
 		readonly Func<string, string> m_translate;
+		readonly string m_parser;
 
-		public CustomFile(ProjectFile project, string file, TextWriter output, Func<string, string> translate)
+		/// <summary>
+		/// parser: how the resources record the parser that made them, "AddIn:" and its name.
+		/// </summary>
+		public CustomFile(ProjectFile project, string file, TextWriter output, Func<string, string> translate, string parser)
 		{
 			m_project = project;
 			m_file = file;
 			m_out = output;
 			m_translate = translate;
+			m_parser = parser;
 		}
 
 		public IntPtr HandleResource(string restype, string resname, int langid, int flags)
@@ -334,6 +339,8 @@ namespace QuarovioHost
 			Resource resource = new Resource { List = m_project.Lists[0], Output = m_out, Translate = m_translate };
 			resource.Properties[(int)enmDefaultResourceProperties.RESTYPE] = restype;
 			resource.Properties[(int)enmDefaultResourceProperties.RESNAME] = resname;
+			resource.Properties[(int)enmDefaultResourceProperties.FILE_PARSER] = m_parser;
+			resource.Properties[(int)enmDefaultResourceProperties.RESOURCE_PARSER] = "";
 			Resources.Add(resource);
 			return Blocks.Of(resource);
 		}
@@ -403,6 +410,13 @@ namespace QuarovioHost
 		public IntPtr GetListInfo()
 		{
 			return ListInfo;
+		}
+
+		public void SetCodePages(int source, int target)
+		{
+			CPAIListInfo info = Blocks.Wrap<CPAIListInfo>(ListInfo);
+			info.CodePage1 = source;
+			info.CodePage2 = target;
 		}
 
 		public int GetTokenCount()

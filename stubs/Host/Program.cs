@@ -40,6 +40,9 @@ namespace QuarovioHost
 
 		TextWriter m_out;
 		Type m_module;
+		/// <summary>The name the add-in gave itself in Initialize.</summary>
+		string m_name;
+		readonly List<string> m_disregarded = new List<string>();
 
 		public static HostRunner Create()
 		{
@@ -80,6 +83,12 @@ namespace QuarovioHost
 							return Parse(args[1], (int)Enum.Parse(typeof(enmParsingTypes), args[2]), args[3], args.Length == 5 ? ProjectFile.Read(args[4]) : ProjectFile.Default());
 						}
 						break;
+					case "rsc":
+						if (args.Length >= 4 && args.Length <= 6)
+						{
+							return Rsc(args[1], args[2], args[3], args.Length >= 5 ? ProjectFile.Read(args[4]) : ProjectFile.Default(), args.Length == 6 ? args[5] : null);
+						}
+						break;
 					case "tag":
 					case "untag":
 						if (args.Length == 4)
@@ -105,6 +114,7 @@ namespace QuarovioHost
 				m_out.WriteLine("       QuarovioHost.exe layout ADDIN.dll DIALOG.txt [OLF_FLAGS]");
 				m_out.WriteLine("       QuarovioHost.exe setup ADDIN.dll");
 				m_out.WriteLine("       QuarovioHost.exe parse PARSER.dll ACTION FILE [PROJECT.txt]");
+				m_out.WriteLine("       QuarovioHost.exe rsc PARSER.dll TYPE FILE [PROJECT.txt [OUTPUT]]");
 				m_out.WriteLine("       QuarovioHost.exe tag|untag ADDIN.dll REASON TEXT");
 				m_out.WriteLine("       QuarovioHost.exe commontags ADDIN.dll");
 				return 2;
@@ -153,6 +163,7 @@ namespace QuarovioHost
 				if (Marshal.ReadInt32(flag) != 0)
 				{
 					m_out.WriteLine(function + ": disregarded by the add-in");
+					m_disregarded.Add(function);
 				}
 			}
 			string folder = Environment.GetEnvironmentVariable("QUAROVIO_HOST_DATA");
@@ -167,23 +178,29 @@ namespace QuarovioHost
 			m_out.WriteLine("Initialize: " + rc);
 			CPAIInit info = Blocks.Wrap<CPAIInit>(init);
 			m_out.WriteLine("Name: " + info.Name);
+			m_name = info.Name;
 			m_out.WriteLine("InfoText: " + info.InfoText);
-			m_out.WriteLine("Type: " + TypeNames(info.Type));
+			m_out.WriteLine("Type: " + Names(info.Type));
 			m_out.WriteLine("ReferFile: " + info.ReferFile);
 			return rc;
 		}
 
-		static string TypeNames(AddinType type)
+		/// <summary>
+		/// The value in hex and the names of the members whose bits it holds.
+		/// </summary>
+		static string Names(Enum value)
 		{
+			int number = Convert.ToInt32(value);
 			var names = new List<string>();
-			foreach (AddinType bit in Enum.GetValues(typeof(AddinType)))
+			foreach (Enum member in Enum.GetValues(value.GetType()))
 			{
-				if ((type & bit) != 0)
+				int bits = Convert.ToInt32(member);
+				if (bits != 0 && (number & bits) == bits)
 				{
-					names.Add(bit.ToString());
+					names.Add(member.ToString());
 				}
 			}
-			return string.Format("0x{0:X4} ({1})", (int)type, string.Join(" | ", names));
+			return string.Format("0x{0:X4} ({1})", number, string.Join(" | ", names));
 		}
 
 		/// <summary>
@@ -237,7 +254,7 @@ namespace QuarovioHost
 		/// </summary>
 		int Parse(string addInPath, int action, string file, ProjectFile project)
 		{
-			if (Load(addInPath, "PAIFN_GetCustomParserData", "PAIFN_ParseFile") != 0)
+			if (Load(addInPath, "PAIFN_GetCustomParserData", "PAIFN_ParseFile", "PAIFN_GetResourceDisplays") != 0)
 			{
 				return 1;
 			}
@@ -251,7 +268,7 @@ namespace QuarovioHost
 			{
 				translate = project.Translate;
 			}
-			CustomFile customFile = new CustomFile(project, file, m_out, translate);
+			CustomFile customFile = new CustomFile(project, file, m_out, translate, "AddIn:" + m_name);
 			int rc = Call("PAIFN_ParseFile", Str(file), action, Blocks.Of(customFile));
 			m_out.WriteLine(string.Format("ParseFile {0}: 0x{1:X8}", (enmParsingTypes)action, rc));
 			if (rc != 0 && rc != 1)
@@ -264,22 +281,93 @@ namespace QuarovioHost
 			}
 			foreach (Resource resource in customFile.Resources)
 			{
-				m_out.WriteLine("resource " + resource.GetProperty((int)enmDefaultResourceProperties.RESTYPE) + "/" + resource.GetProperty((int)enmDefaultResourceProperties.RESNAME) + ": " + resource.Tokens.Count + " tokens");
-				foreach (Token token in resource.Tokens)
-				{
-					string text = (string)token.GetProperty((int)enmTokenProperties.TEXT, PropSelectionType.Source);
-					IntPtr slot = Blocks.Zeroed(IntPtr.Size);
-					Call("PAIFN_TagString", Str(text), slot, (int)enmTagReasons.Edit, 0u);
-					m_out.WriteLine("  token " + token.GetProperty((int)enmTokenProperties.INDEX, PropSelectionType.Source) + ": " + ProjectFile.Escape(Bstr(slot) ?? text));
-					if (translate != null)
-					{
-						m_out.WriteLine("    -> " + ProjectFile.Escape((string)token.GetProperty((int)enmTokenProperties.TEXT, PropSelectionType.Target)));
-					}
-				}
+				PrintResource(resource, translate != null);
 			}
-			if (project.TargetFile != null && File.Exists(project.TargetFile))
+			if (translate != null && project.TargetFile != null && File.Exists(project.TargetFile))
 			{
 				m_out.WriteLine("target file " + project.TargetFile + ": " + new FileInfo(project.TargetFile).Length + " bytes");
+			}
+			return Exit();
+		}
+
+		/// <summary>
+		/// Prints a resource's tokens, and its displays where the add-in has them.
+		/// </summary>
+		void PrintResource(Resource resource, bool translated)
+		{
+			m_out.WriteLine("resource " + resource.GetProperty((int)enmDefaultResourceProperties.RESTYPE) + "/" + resource.GetProperty((int)enmDefaultResourceProperties.RESNAME) + ": " + resource.Tokens.Count + " tokens");
+			foreach (Token token in resource.Tokens)
+			{
+				string text = (string)token.GetProperty((int)enmTokenProperties.TEXT, PropSelectionType.Source);
+				IntPtr slot = Blocks.Zeroed(IntPtr.Size);
+				Call("PAIFN_TagString", Str(text), slot, (int)enmTagReasons.Edit, 0u);
+				m_out.WriteLine("  token " + token.GetProperty((int)enmTokenProperties.INDEX, PropSelectionType.Source) + ": " + ProjectFile.Escape(Bstr(slot) ?? text));
+				if (translated)
+				{
+					m_out.WriteLine("    -> " + ProjectFile.Escape((string)token.GetProperty((int)enmTokenProperties.TEXT, PropSelectionType.Target)));
+				}
+			}
+			if (m_disregarded.Contains("PAIFN_GetResourceDisplays"))
+			{
+				return;
+			}
+			IntPtr block = Blocks.Of(resource);
+			IntPtr displays = Blocks.Zeroed(IntPtr.Size), count = Blocks.Zeroed(4);
+			Report("GetResourceDisplays", Call("PAIFN_GetResourceDisplays", block, displays, count));
+			for (int i = 0; i < Marshal.ReadInt32(count); i++)
+			{
+				CPAIResourceDisplay display = Blocks.Wrap<CPAIResourceDisplay>(Marshal.ReadIntPtr(Marshal.ReadIntPtr(displays), i * IntPtr.Size));
+				m_out.WriteLine(string.Format("  display {0} \"{1}\": type {2}, flags {3}", display.ID, display.Name, Names(display.Type), Names(display.Flags)));
+				IntPtr infoSlot = Blocks.Zeroed(IntPtr.Size);
+				Call("PAIFN_GetStandardResourceInfo", block, display.ID, infoSlot);
+				IntPtr info = Marshal.ReadIntPtr(infoSlot);
+				IntPtr type = Blocks.Zeroed(4), path = Blocks.Zeroed(512), temporary = Blocks.Zeroed(4);
+				Call("ResourceInfoGetType", info, type);
+				Call("ResourceInfoGetData", info, path, temporary);
+				string file = Marshal.PtrToStringUni(path);
+				m_out.WriteLine(string.Format("    info type {0}, data {1}{2}", Marshal.ReadInt32(type), file, Marshal.ReadInt32(temporary) != 0 ? " (temporary: " + File.ReadAllBytes(file).Length + " bytes)" : ""));
+				if (Marshal.ReadInt32(temporary) != 0)
+				{
+					File.Delete(file);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Hands a file's bytes to the parser as an embedded resource of the type given (a number
+		/// such as 23, or a name such as HTML): RscCheckType, then RscScan. With OUTPUT, the
+		/// resource's list is a translation list (the export case), and the data that the parser
+		/// puts back is written to OUTPUT.
+		/// </summary>
+		int Rsc(string addInPath, string type, string file, ProjectFile project, string output)
+		{
+			if (Load(addInPath, "PAIFN_RscCheckType", "PAIFN_RscScan", "PAIFN_GetResourceDisplays") != 0)
+			{
+				return 1;
+			}
+			int number;
+			IntPtr restype = int.TryParse(type, out number) ? new IntPtr(number) : Str(type);
+			ResData data = new ResData { Data = File.ReadAllBytes(file) };
+			IntPtr resdata = Blocks.Of(data);
+			int rc = Call("PAIFN_RscCheckType", restype, resdata);
+			m_out.WriteLine(string.Format("RscCheckType: 0x{0:X8}", rc));
+			if (rc != 0)
+			{
+				return Exit();
+			}
+			Resource resource = new Resource { List = project.Lists[0], Output = m_out, NotFile = output != null };
+			resource.Translate = output != null ? (Func<string, string>)project.Translate : null;
+			resource.Properties[(int)enmDefaultResourceProperties.RESTYPE] = type;
+			resource.Properties[(int)enmDefaultResourceProperties.RESNAME] = Path.GetFileName(file);
+			resource.Properties[(int)enmDefaultResourceProperties.RESOURCE_PARSER] = "AddIn:" + m_name;
+			resource.Properties[(int)enmDefaultResourceProperties.FILE_PARSER] = "";
+			rc = Call("PAIFN_RscScan", restype, Blocks.Of(resource), resdata, (int)(output != null ? enmParsingTypes.GENERATE_TARGET : enmParsingTypes.SCAN_SOURCE));
+			m_out.WriteLine(string.Format("RscScan: 0x{0:X8}", rc));
+			PrintResource(resource, output != null);
+			if (output != null)
+			{
+				File.WriteAllBytes(output, data.Data);
+				m_out.WriteLine("resource data written to " + output + ": " + data.Data.Length + " bytes");
 			}
 			return Exit();
 		}

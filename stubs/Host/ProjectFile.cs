@@ -79,6 +79,10 @@ namespace QuarovioHost
 				token.Target[(int)enmTokenProperties.TEXT] = Unescape(line.Substring(tab + 1));
 				project.Lists[project.Lists.Count - 1].Tokens.Add(token);
 			}
+			foreach (StringList list in project.Lists)
+			{
+				list.SetCodePages(project.SourceCodePage, project.TargetCodePage);
+			}
 			return project;
 		}
 
@@ -142,6 +146,7 @@ namespace QuarovioHost
 		{
 			ProjectFile project = new ProjectFile();
 			project.Lists.Add(new StringList(1, 1033, 1031));
+			project.Lists[0].SetCodePages(project.SourceCodePage, project.TargetCodePage);
 			return project;
 		}
 
