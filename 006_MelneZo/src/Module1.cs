@@ -1667,6 +1667,27 @@ internal partial class Module1
 		return 0;
 	}
 
+	internal unsafe static int PAIFN_CreateCustomEditor(IPAIResourceEditor* editor, IPAIResource* resource, CInternalCustomEditor** customeditor)
+	{
+		IntPtr value = new IntPtr(*(int*)m_global);
+		GCHandle gCHandle = (GCHandle)value;
+		CPAIResourceEditor cQUASATOResourceEditor = new CPAIResourceEditor();
+		IntPtr intPtr = new IntPtr((void*)editor);
+		cQUASATOResourceEditor.Attach(intPtr);
+		CPAIResource cQUASATOResource = new CPAIResource();
+		IntPtr intPtr2 = new IntPtr((void*)resource);
+		cQUASATOResource.Attach(intPtr2);
+		IPAINetCustomEditor customEditor = ((IPAINetCustomGUI)gCHandle.Target).CreateCustomEditor(cQUASATOResourceEditor, cQUASATOResource);
+		// The host gets a block whose GCHandle at +4 holds the editor, as the Editor* functions
+		// read it.
+		CInternalCustomEditor* block = (CInternalCustomEditor*)Marshal.AllocHGlobal(sizeof(CInternalCustomEditor)).ToPointer();
+		*(int*)block = 0;
+		AllocCustomEditorRoot((GcRootCustomEditor*)((nint)block + 4));
+		SetCustomEditorRoot((GcRootCustomEditor*)((nint)block + 4), customEditor);
+		*customeditor = block;
+		return 0;
+	}
+
 	internal unsafe static int PAIFN_GetToolInfo(int nIndex, PAISTRUCT_TOOLINFO* toolinfo)
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);

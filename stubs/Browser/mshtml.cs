@@ -84,16 +84,35 @@ namespace mshtml
 	}
 
 	/// <summary>
-	/// Inline style: the properties the editor sets, kept as they were given.
+	/// Inline style: the properties the editor sets, kept as they were given; a change is
+	/// reported to the browser, which shows the page again.
 	/// </summary>
 	public class HTMLStyle : IHTMLStyle, IHTMLCurrentStyle
 	{
-		public string borderStyle { get; set; }
-		public object borderColor { get; set; }
-		public object borderWidth { get; set; }
-		public object color { get; set; }
-		public object backgroundColor { get; set; }
-		public string cssText { get; set; }
+		readonly Dictionary<string, object> m_values = new Dictionary<string, object>();
+		internal Action Changed;
+
+		object Get(string name)
+		{
+			object value;
+			return m_values.TryGetValue(name, out value) ? value : null;
+		}
+
+		void Set(string name, object value)
+		{
+			m_values[name] = value;
+			if (Changed != null)
+			{
+				Changed();
+			}
+		}
+
+		public string borderStyle { get { return (string)Get("borderStyle"); } set { Set("borderStyle", value); } }
+		public object borderColor { get { return Get("borderColor"); } set { Set("borderColor", value); } }
+		public object borderWidth { get { return Get("borderWidth"); } set { Set("borderWidth", value); } }
+		public object color { get { return Get("color"); } set { Set("color", value); } }
+		public object backgroundColor { get { return Get("backgroundColor"); } set { Set("backgroundColor", value); } }
+		public string cssText { get { return (string)Get("cssText"); } set { Set("cssText", value); } }
 	}
 
 	class Collection<T> : List<T>, IHTMLElementCollection, IHTMLStyleSheetsCollection, IHTMLStyleSheetRulesCollection where T : class
@@ -141,6 +160,7 @@ namespace mshtml
 			Document = document;
 			Name = name;
 			Raw = raw;
+			m_style.Changed = document.OnChanged;
 		}
 
 		public string tagName
@@ -210,6 +230,10 @@ namespace mshtml
 		public void scrollIntoView(object varargStart)
 		{
 			Document.ScrollTo = this;
+			if (Document.Layout != null)
+			{
+				Document.Layout();
+			}
 		}
 
 		public string innerHTML
@@ -228,6 +252,7 @@ namespace mshtml
 				Children.Clear();
 				Parse(value ?? "");
 				Document.Renumber();
+				Document.OnChanged();
 			}
 		}
 
@@ -369,6 +394,18 @@ namespace mshtml
 		readonly HTMLElement m_root;
 		/// <summary>The element that scrollIntoView asked the browser to show.</summary>
 		public HTMLElement ScrollTo;
+		/// <summary>The browser's placing of the elements, run before a point is looked up.</summary>
+		public Action Layout;
+		/// <summary>What the browser does when the page changed.</summary>
+		public Action Changed;
+
+		internal void OnChanged()
+		{
+			if (Changed != null)
+			{
+				Changed();
+			}
+		}
 
 		public HTMLDocumentClass(string html)
 		{
@@ -437,6 +474,10 @@ namespace mshtml
 		/// </summary>
 		public IHTMLElement elementFromPoint(int x, int y)
 		{
+			if (Layout != null)
+			{
+				Layout();
+			}
 			HTMLElement hit = null;
 			foreach (HTMLElement e in m_root.Descendants())
 			{

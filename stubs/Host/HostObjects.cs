@@ -331,6 +331,8 @@ namespace QuarovioHost
 			m_out = output;
 			m_translate = translate;
 			m_parser = parser;
+			project.Lists[0].Options.Properties[(int)enmFOProperties.SOURCEFILE] = file;
+			project.Lists[0].Options.Properties[(int)enmFOProperties.TARGETFILE] = project.TargetFile;
 		}
 
 		public IntPtr HandleResource(string restype, string resname, int langid, int flags)
@@ -393,6 +395,20 @@ namespace QuarovioHost
 	}
 
 	/// <summary>
+	/// The options of a string list's file.
+	/// </summary>
+	class FileOptions : IHostFileOptions
+	{
+		public readonly Dictionary<int, object> Properties = new Dictionary<int, object>();
+
+		public object GetProperty(int prop)
+		{
+			object value;
+			return Properties.TryGetValue(prop, out value) ? value : null;
+		}
+	}
+
+	/// <summary>
 	/// A string list: its list info block and its tokens.
 	/// </summary>
 	class StringList : TokenHolder, IHostStringList
@@ -433,9 +449,12 @@ namespace QuarovioHost
 			return Files.TryGetValue(name, out path) ? path : null;
 		}
 
+		/// <summary>The options of the list's file, by enmFOProperties.</summary>
+		public readonly FileOptions Options = new FileOptions();
+
 		public IntPtr GetFileOptions()
 		{
-			return IntPtr.Zero;
+			return Blocks.Of(Options);
 		}
 
 		public string GetDescription(int index)

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using MelneZo;
 
 namespace QuarovioHost
@@ -89,6 +90,12 @@ namespace QuarovioHost
 							return Rsc(args[1], args[2], args[3], args.Length >= 5 ? ProjectFile.Read(args[4]) : ProjectFile.Default(), args.Length == 6 ? args[5] : null);
 						}
 						break;
+					case "editor":
+						if (args.Length == 3 || args.Length == 4)
+						{
+							return Editor(args[1], args[2], args.Length == 4 ? ProjectFile.Read(args[3]) : ProjectFile.Default());
+						}
+						break;
 					case "tag":
 					case "untag":
 						if (args.Length == 4)
@@ -115,6 +122,7 @@ namespace QuarovioHost
 				m_out.WriteLine("       QuarovioHost.exe setup ADDIN.dll");
 				m_out.WriteLine("       QuarovioHost.exe parse PARSER.dll ACTION FILE [PROJECT.txt]");
 				m_out.WriteLine("       QuarovioHost.exe rsc PARSER.dll TYPE FILE [PROJECT.txt [OUTPUT]]");
+				m_out.WriteLine("       QuarovioHost.exe editor PARSER.dll FILE [PROJECT.txt]");
 				m_out.WriteLine("       QuarovioHost.exe tag|untag ADDIN.dll REASON TEXT");
 				m_out.WriteLine("       QuarovioHost.exe commontags ADDIN.dll");
 				return 2;
@@ -369,6 +377,45 @@ namespace QuarovioHost
 				File.WriteAllBytes(output, data.Data);
 				m_out.WriteLine("resource data written to " + output + ": " + data.Data.Length + " bytes");
 			}
+			return Exit();
+		}
+
+		/// <summary>
+		/// The window that the editor command shows, once it is there.
+		/// </summary>
+		public EditorForm EditorWindow;
+
+		/// <summary>
+		/// Scans the file, puts the project's translations into the tokens' target texts, and
+		/// shows the resource in a window standing for the host's resource editor, with the
+		/// add-in's custom editor in it, until the window is closed.
+		/// </summary>
+		int Editor(string addInPath, string file, ProjectFile project)
+		{
+			if (Load(addInPath, "PAIFN_ParseFile", "PAIFN_CreateCustomEditor") != 0)
+			{
+				return 1;
+			}
+			file = Path.GetFullPath(file);
+			CustomFile customFile = new CustomFile(project, file, m_out, null, "AddIn:" + m_name);
+			m_out.WriteLine(string.Format("ParseFile SCAN_SOURCE: 0x{0:X8}", Call("PAIFN_ParseFile", Str(file), (int)enmParsingTypes.SCAN_SOURCE, Blocks.Of(customFile))));
+			Resource resource = customFile.Resources[0];
+			foreach (Token token in resource.Tokens)
+			{
+				token.Target[(int)enmTokenProperties.TEXT] = project.Translate((string)token.Source[(int)enmTokenProperties.TEXT]);
+			}
+			EditorForm form = new EditorForm((name, args) => Call(name, args), resource, project.Lists[0], m_out);
+			form.Show();
+			IntPtr slot = Blocks.Zeroed(IntPtr.Size);
+			Report("CreateCustomEditor", Call("PAIFN_CreateCustomEditor", Blocks.Of(form), Blocks.Of(resource), slot));
+			IntPtr info = Blocks.Zeroed(Marshal.SizeOf(typeof(PAISTRUCT_CEINFO)));
+			Report("EditorGetInfoData", Call("EditorGetInfoData", Marshal.ReadIntPtr(slot), info));
+			CPAICEInfo ceInfo = Blocks.Wrap<CPAICEInfo>(info);
+			m_out.WriteLine("  size mode " + Names(ceInfo.SizeMode) + ", flags " + Names(ceInfo.Flags));
+			form.Editor = Marshal.ReadIntPtr(slot);
+			EditorWindow = form;
+			Application.Run(form);
+			EditorWindow = null;
 			return Exit();
 		}
 
