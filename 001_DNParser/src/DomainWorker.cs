@@ -16,15 +16,24 @@ unsafe internal class DomainWorker
     }
     
     /// <summary>
-    /// Pointers are held as UInt32, so only 32-bit addresses fit.
+    /// Pointers are held as nint, so 64-bit addresses fit.
     /// </summary>
-    public UInt32 CustomFile;
-    public UInt32 AppTools;
-    public UInt32 AddIn;
-    public UInt32 SourceFile;
-    public UInt32 SuccessPtr;
-    public UInt32 ConfigPath;
-    public UInt32 CallBackPtr;
-    public UInt32 DataPtr;
+    public nint CustomFile;
+    public nint AppTools;
+    public nint AddIn;
+    public nint SourceFile;
+    public nint SuccessPtr;
+    public nint ConfigPath;
+    public nint CallBackPtr;
+    public nint DataPtr;
     public int Action;
+
+    /// <summary>
+    /// Parses the source file with the action for the host's custom file and application tools.
+    /// </summary>
+    public int Run()
+    {
+        NetParser parser = new NetParser((ushort*)SourceFile, Action, (MelneZo.IPAICustomFile*)CustomFile, (MelneZo.IPAIApplicationTools*)AppTools);
+        return parser.ParseFile();
+    }
 }

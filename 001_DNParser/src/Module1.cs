@@ -2,6 +2,9 @@ using System;
 
 partial class Module1
 {
+	// The ATL string, PE-resource and Delphi helpers and the native imports they use are called
+	// by nothing here; they stay out of the build.
+#if NATIVE_HELPERS
 	public unsafe static void AfxSetResourceHandle(HINSTANCE__* hInstResource)
 	{
 		*(int*)((int)AfxGetModuleState() + 12) = (int)hInstResource;
@@ -1416,6 +1419,7 @@ partial class Module1
 		return (num2 != 0 && num2 <= num) ? ((wcsicmp((ushort*)((num - num2) * 2 + (int)source), substring) == 0) ? 1 : 0) : 0;
 	}
 
+#endif
 
 	public static string GetResType(string filename)
 	{
@@ -1450,6 +1454,32 @@ partial class Module1
 		return filename.Substring(num2 + 1, num1 - num2 - 1);
 	}
 
+	/// <summary>
+	/// The language of a file from the culture part of its name, the part before the extension:
+	/// 1031 for "Form1.de-DE.resx", 7 for "Lib.Strings.de.resources"; 0 where that part names no
+	/// culture.
+	/// </summary>
+	public static int GetLangID(string filename)
+	{
+		string[] parts = filename.Substring(filename.LastIndexOfAny(new char[] { '\\', '/' }) + 1).Split('.');
+		if (parts.Length < 3)
+		{
+			return 0;
+		}
+		try
+		{
+			int lcid = System.Globalization.CultureInfo.GetCultureInfo(parts[parts.Length - 2]).LCID;
+			// The invariant culture (127) and names the system only knows as custom cultures
+			// (4096) are no language.
+			return (lcid == 127 || lcid == 4096) ? 0 : lcid;
+		}
+		catch (ArgumentException)
+		{
+			return 0;
+		}
+	}
+
+#if NATIVE_HELPERS
 	[System.Runtime.InteropServices.DllImport("DelphiDLL8.dll", ExactSpelling = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
 	[System.Security.SuppressUnmanagedCodeSecurity()]
 	[System.Runtime.InteropServices.PreserveSig()]
@@ -1831,4 +1861,5 @@ partial class Module1
 
 
 
+#endif
 }

@@ -10,6 +10,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Xml.XPath;
+using MelneZo;
 
 unsafe internal partial class NetParser
 {

@@ -366,6 +366,8 @@ namespace QuarovioHost
 					return m_project.TargetCodePage;
 				case enmCFProperties.TARGETFILE:
 					return m_project.TargetFile;
+				case enmCFProperties.TARGETLANGUAGE:
+					return (int)Blocks.Wrap<CPAIListInfo>(m_project.Lists[0].ListInfo).Lang2;
 			}
 			return null;
 		}

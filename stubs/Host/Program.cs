@@ -150,21 +150,34 @@ namespace QuarovioHost
 		}
 
 		/// <summary>
-		/// Loads the add-in through the module, asks which functions it disregards and
-		/// initializes it; prints what it put into the init block.
+		/// Whether the module has the function, as a native host finds an export or not.
+		/// </summary>
+		bool Has(string name)
+		{
+			return m_module.GetMethod(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic) != null;
+		}
+
+		/// <summary>
+		/// Loads the add-in through its module (the add-in itself where it carries the PAIFN_
+		/// functions, else MelneZo's bridge), asks which functions it disregards and initializes
+		/// it; prints what it put into the init block. A function that the module lacks is not
+		/// called.
 		/// </summary>
 		int Load(string addInPath, params string[] functions)
 		{
 			addInPath = Path.GetFullPath(addInPath);
 			AppDomain.CurrentDomain.SetData("PAIFN_AddIn", addInPath);
-			m_module = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MelneZo.dll")).GetType("Module1", true);
-			int rc = Call("PAIFN_LoadAddIn", Blocks.Zeroed(Marshal.SizeOf(typeof(PAISTRUCT_INTERFACE_VERSION))));
-			m_out.WriteLine("LoadAddIn: " + rc);
+			m_module = Assembly.LoadFrom(addInPath).GetType("Module1");
+			if (m_module == null || !Has("PAIFN_Initialize"))
+			{
+				m_module = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MelneZo.dll")).GetType("Module1", true);
+			}
+			int rc = Has("PAIFN_LoadAddIn") ? Report("LoadAddIn", Call("PAIFN_LoadAddIn", Blocks.Zeroed(Marshal.SizeOf(typeof(PAISTRUCT_INTERFACE_VERSION))))) : 0;
 			if (rc != 0)
 			{
 				return rc;
 			}
-			foreach (string function in functions)
+			foreach (string function in Has("PAIFN_DisregardFunction") ? functions : new string[0])
 			{
 				IntPtr flag = Blocks.Zeroed(4);
 				Call("PAIFN_DisregardFunction", Str(function), flag);
@@ -279,7 +292,7 @@ namespace QuarovioHost
 			CustomFile customFile = new CustomFile(project, file, m_out, translate, "AddIn:" + m_name);
 			int rc = Call("PAIFN_ParseFile", Str(file), action, Blocks.Of(customFile));
 			m_out.WriteLine(string.Format("ParseFile {0}: 0x{1:X8}", (enmParsingTypes)action, rc));
-			if (rc != 0 && rc != 1)
+			if (rc != 0 && rc != 1 && Has("PAIFN_GetErrorText"))
 			{
 				IntPtr text = Blocks.Zeroed(1024);
 				if (Report("GetErrorText", Call("PAIFN_GetErrorText", rc, text, 512)) == 0)
@@ -308,14 +321,18 @@ namespace QuarovioHost
 			{
 				string text = (string)token.GetProperty((int)enmTokenProperties.TEXT, PropSelectionType.Source);
 				IntPtr slot = Blocks.Zeroed(IntPtr.Size);
-				Call("PAIFN_TagString", Str(text), slot, (int)enmTagReasons.Edit, 0u);
-				m_out.WriteLine("  token " + token.GetProperty((int)enmTokenProperties.INDEX, PropSelectionType.Source) + ": " + ProjectFile.Escape(Bstr(slot) ?? text));
+				if (Has("PAIFN_TagString"))
+				{
+					Call("PAIFN_TagString", Str(text), slot, (int)enmTagReasons.Edit, 0u);
+				}
+				object key = token.GetProperty((int)enmTokenProperties.INDEX, PropSelectionType.Source) ?? token.GetProperty((int)enmTokenProperties.EXTID, PropSelectionType.Source);
+				m_out.WriteLine("  token " + key + ": " + ProjectFile.Escape(Bstr(slot) ?? text));
 				if (translated)
 				{
 					m_out.WriteLine("    -> " + ProjectFile.Escape((string)token.GetProperty((int)enmTokenProperties.TEXT, PropSelectionType.Target)));
 				}
 			}
-			if (m_disregarded.Contains("PAIFN_GetResourceDisplays"))
+			if (m_disregarded.Contains("PAIFN_GetResourceDisplays") || !Has("PAIFN_GetResourceDisplays"))
 			{
 				return;
 			}
@@ -464,9 +481,7 @@ namespace QuarovioHost
 
 		int Exit()
 		{
-			int rc = Call("PAIFN_Exit");
-			m_out.WriteLine("Exit: " + rc);
-			return rc;
+			return Has("PAIFN_Exit") ? Report("Exit", Call("PAIFN_Exit")) : 0;
 		}
 
 		/// <summary>
