@@ -1,4 +1,6 @@
 using System;
+using System.CodeDom.Compiler;
+using Microsoft.CSharp;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
@@ -66,6 +68,24 @@ namespace Tests
 			File.WriteAllText(path, File.ReadAllText(path).Replace("</root>", "<data name=\"Widget\" mimetype=\"application/x-microsoft.net.object.binary.base64\"><value>"
 				+ Convert.ToBase64String(Unloadable(out typeName)) + "</value></data></root>"));
 			return path;
+		}
+
+		/// <summary>
+		/// Compiles a class library named name holding the given .resources files, which
+		/// derives a class from each reference's class M.
+		/// </summary>
+		public static string Library(string folder, string name, string[] resources, params string[] references)
+		{
+			CompilerParameters parameters = new CompilerParameters { OutputAssembly = Path.Combine(folder, name + ".dll") };
+			parameters.EmbeddedResources.AddRange(resources);
+			parameters.ReferencedAssemblies.AddRange(references);
+			string source = "[assembly: System.Reflection.AssemblyVersion(\"1.0.0.0\")] public class M { }";
+			if (references.Length > 0)
+				source = "public class C : M { }";
+			CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parameters, source);
+			if (results.Errors.HasErrors)
+				throw new InvalidOperationException(results.Errors[0].ToString());
+			return parameters.OutputAssembly;
 		}
 
 		/// <summary>
