@@ -22,6 +22,7 @@ namespace AxSHDocVw
 		HTMLDocumentClass m_document;
 		readonly List<KeyValuePair<Rectangle, string>> m_texts = new List<KeyValuePair<Rectangle, string>>();
 		int m_scroll;
+		int m_spaceWidth;
 
 		public event EventHandler DocumentComplete;
 
@@ -60,6 +61,7 @@ namespace AxSHDocVw
 		/// </summary>
 		void LayoutDocument()
 		{
+			m_spaceWidth = TextRenderer.MeasureText("a a", Font).Width - TextRenderer.MeasureText("aa", Font).Width;
 			m_texts.Clear();
 			int x = 8, y = 8 - m_scroll, lineHeight = Font.Height;
 			Place(m_document.Root, ref x, ref y, lineHeight, false);
@@ -124,7 +126,7 @@ namespace AxSHDocVw
 					}
 					// Measuring leaves a trailing space out, so its width is added.
 					Size size = TextRenderer.MeasureText(word.TrimEnd(' '), Font, Size.Empty, TextFormatFlags.NoPadding);
-					size.Width += word.EndsWith(" ") ? TextRenderer.MeasureText("a a", Font).Width - TextRenderer.MeasureText("aa", Font).Width : 0;
+					size.Width += word.EndsWith(" ") ? m_spaceWidth : 0;
 					if (x > 8 && x + size.Width > ClientSize.Width - 8)
 					{
 						x = 8;
