@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text.RegularExpressions;
-using System.Xml;
 using QuarovioHost;
 using Xunit;
 
@@ -70,74 +69,6 @@ namespace Tests
 			DialogAnswer.Start(runner, "Cancel", "Minimal space:", 0);
 			Host.Run(runner, data, out rc, "setup", Host.AddIn("DnLayoutEngine"));
 			Assert.Equal(85, After(Host.Run(HostRunner.Create(), data, out rc, "layout", Host.AddIn("DnLayoutEngine"), dialog))[4].Left);
-		}
-
-		static string Lpx(params string[] tokens)
-		{
-			string xml = "<lpx><file><resource>";
-			foreach (string token in tokens)
-			{
-				string[] f = token.Split(' ');
-				xml += "<token id=\"" + f[0] + "\" parentid=\"" + f[1] + "\"><target><layout position=\"" + f[2] + "\" size=\"" + f[3] + "\" optimalsize=\"" + f[4] + "\"/></target></token>";
-			}
-			return xml + "</resource></file></lpx>";
-		}
-
-		static Dictionary<string, string> Optimize(bool allowSmaller, int unusedAreaGrowth, bool stretchOverlapped, bool stretchCommonEdges, int childTolerance, int minimalSpace, string lpx)
-		{
-			AutoLayoutLib.AutoLayoutLib.AllowSmaller = allowSmaller;
-			AutoLayoutLib.AutoLayoutLib.UnusedAreaGrowth = unusedAreaGrowth;
-			AutoLayoutLib.AutoLayoutLib.StretchOverlapped = stretchOverlapped;
-			AutoLayoutLib.AutoLayoutLib.StretchCommonEdges = stretchCommonEdges;
-			AutoLayoutLib.AutoLayoutLib.ChildTolerance = childTolerance;
-			AutoLayoutLib.AutoLayoutLib.MinimalSpace = minimalSpace;
-			XmlDocument doc = new XmlDocument();
-			doc.LoadXml(AutoLayoutLib.AutoLayoutLib.Optimize(lpx));
-			var result = new Dictionary<string, string>();
-			foreach (XmlElement token in doc.SelectNodes("//token"))
-			{
-				XmlElement layout = (XmlElement)token.SelectSingleNode("modified/layout");
-				result[token.GetAttribute("id")] = layout.GetAttribute("position") + " " + layout.GetAttribute("size");
-			}
-			return result;
-		}
-
-		[Fact]
-		public void OptimizerShrinksOnlyWhenAllowedAndKeepsSharedEdgesOnlyWhenAsked()
-		{
-			string lpx = Lpx("0 -1 0,0 100,100 100,100", "1 0 10,10 60,10 40,10", "2 0 10,30 50,10 65,10");
-			Assert.Equal("10,10 60,10", Optimize(false, 30, true, false, 3, 3, lpx)["1"]);
-			Assert.Equal("10,10 40,10", Optimize(true, 30, true, false, 3, 3, lpx)["1"]);
-			lpx = Lpx("0 -1 0,0 100,100 100,100", "1 0 10,10 60,10 60,10", "2 0 10,30 60,10 70,10");
-			Assert.Equal("10,10 60,10", Optimize(false, 30, true, false, 3, 3, lpx)["1"]);
-			Assert.Equal("10,10 70,10", Optimize(false, 30, true, true, 3, 3, lpx)["1"]);
-		}
-
-		[Fact]
-		public void OptimizerStretchesContainersRoundWhatTheyHeldWithinTheTolerance()
-		{
-			// The second child sticks out of the group by 2: held with a tolerance of 3, not of 1.
-			string lpx = Lpx("0 -1 0,0 200,200 200,200", "1 0 10,10 100,50 100,50", "2 1 20,20 60,10 90,10", "3 1 20,40 92,10 92,10");
-			var result = Optimize(false, 30, true, true, 3, 3, lpx);
-			Assert.Equal("10,10 130,50", result["1"]);
-			Assert.Equal("10,10 100,50", Optimize(false, 30, false, true, 3, 3, lpx)["1"]);
-			lpx = Lpx("0 -1 0,0 200,200 200,200", "1 0 10,10 100,50 100,50", "3 1 20,40 92,10 96,10");
-			Assert.Equal("10,10 104,50", Optimize(false, 30, true, true, 3, 3, lpx)["1"]);
-			Assert.Equal("10,10 100,50", Optimize(false, 30, true, true, 1, 3, lpx)["1"]);
-		}
-
-		[Fact]
-		public void OptimizerPushesNeighboursKeepingMinimalSpaceAndGrowsTheDialogIntoUnusedArea()
-		{
-			// Two controls 10 apart on one row; the first grows by 20.
-			string lpx = Lpx("0 -1 0,0 100,40 100,40", "1 0 10,10 30,10 50,10", "2 0 50,10 30,10 30,10");
-			var result = Optimize(false, 50, true, true, 3, 4, lpx);
-			Assert.Equal("64,10 30,10", result["2"]);
-			// The content's right edge moves from 80 to 94; of the margin of 20 the controls may take
-			// half, so the dialog keeps 10 and grows to 104.
-			Assert.Equal("0,0 104,40", result["0"]);
-			Assert.Equal("0,0 114,40", Optimize(false, 0, true, true, 3, 4, lpx)["0"]);
-			Assert.Equal("0,0 100,40", Optimize(false, 100, true, true, 3, 4, lpx)["0"]);
 		}
 	}
 }

@@ -125,7 +125,7 @@ namespace AxSHDocVw
 						continue;
 					}
 					// Measuring leaves a trailing space out, so its width is added.
-					Size size = TextRenderer.MeasureText(word.TrimEnd(' '), Font, Size.Empty, TextFormatFlags.NoPadding);
+					Size size = TextRenderer.MeasureText(word.TrimEnd(' '), Font, Size.Empty, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix);
 					size.Width += word.EndsWith(" ") ? m_spaceWidth : 0;
 					if (x > 8 && x + size.Width > ClientSize.Width - 8)
 					{
@@ -154,7 +154,7 @@ namespace AxSHDocVw
 			LayoutDocument();
 			foreach (var text in m_texts)
 			{
-				TextRenderer.DrawText(e.Graphics, text.Value, Font, text.Key.Location, ForeColor, TextFormatFlags.NoPadding);
+				TextRenderer.DrawText(e.Graphics, text.Value, Font, text.Key.Location, ForeColor, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix);
 			}
 			foreach (HTMLElement element in (IEnumerable<HTMLElement>)m_document.all)
 			{
