@@ -81,6 +81,31 @@ namespace Tests
 		}
 
 		[Fact]
+		public void QUAROVIOReaderKeepsATypeThatResourcesDontHoldAsABlob()
+		{
+			MemoryStream source = new MemoryStream(), target = new MemoryStream();
+			using (ResourceWriter writer = new ResourceWriter(source))
+				writer.AddResource("Widget", new Widget());
+			string typeName;
+			byte[] data, expected;
+			new ResourceReader(new MemoryStream(source.ToArray())).GetResourceData("Widget", out typeName, out expected);
+			ResourceStream stream = new ResourceStream(new MemoryStream(source.ToArray()), target, true);
+			Assert.Null(((Resource)Entries(stream)["Widget"]).Value);
+			stream.CopyUnknownBlobData();
+			stream.Close();
+			new ResourceReader(new MemoryStream(target.ToArray())).GetResourceData("Widget", out typeName, out data);
+			Assert.Equal(expected, data);
+		}
+
+		[Fact]
+		public void MakeSerializableMemoryStreamCopiesFromThePositionToTheEnd()
+		{
+			MemoryStream source = new MemoryStream(new byte[] { 1, 2, 3, 4 });
+			source.Position = 1;
+			Assert.Equal(new byte[] { 2, 3, 4 }, CSharpTools.MakeSerializableMemoryStream(source).ToArray());
+		}
+
+		[Fact]
 		public void ResourceStreamCFXReadsAResxAndWritesTheChangesBack()
 		{
 			string folder = Host.TempFolder();

@@ -19,7 +19,7 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
         public Object SetObjectData(Object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
         {
             this.FontName = info.GetString("Name");
-            this.FullTypeName = info.AssemblyName;
+            this.FullTypeName = info.FullTypeName;
             return null;
         }
     }

@@ -52,12 +52,38 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 
         #region Deserializer
 
+        /// <summary>
+        /// Binds only the types that resources hold: primitives, enums, strings and the drawing and
+        /// forms values listed. Any other type is refused as a missing type, so its entry is kept
+        /// as a blob and carried over as it was.
+        /// </summary>
+        private class ResourceTypeBinder : SerializationBinder
+        {
+            private static readonly string[] AllowedTypes = {
+                "System.Drawing.Bitmap", "System.Drawing.Icon", "System.Drawing.Font", "System.Drawing.Color",
+                "System.Drawing.Point", "System.Drawing.PointF", "System.Drawing.Size", "System.Drawing.SizeF",
+                "System.Drawing.Rectangle", "System.Drawing.RectangleF", "System.Drawing.Imaging.Metafile",
+                "System.Windows.Forms.ImageListStreamer", "System.Windows.Forms.Padding", "System.Windows.Forms.LinkArea",
+                "System.Windows.Forms.ListViewItem", "System.Windows.Forms.ListViewItem+ListViewSubItem",
+                "System.Windows.Forms.ListViewItem+ListViewSubItem+SubItemStyle", "System.Windows.Forms.ListViewGroup",
+                "System.Windows.Forms.TreeNode", "System.Windows.Forms.OwnerDrawPropertyBag" };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type == null || !(type.IsPrimitive || type.IsEnum || type == typeof(string) || Array.IndexOf(AllowedTypes, type.FullName) >= 0))
+                    throw new SerializationException("Unable to load type " + typeName + ", " + assemblyName + " from a resource.");
+                return type;
+            }
+        }
+
         private void Deserialize(Resource resource, Stream stream)
         {
             try
             {
                 StreamingContext ctx = new StreamingContext(StreamingContextStates.File | StreamingContextStates.Persistence);
                 BinaryFormatter formatter = new BinaryFormatter(null, ctx);
+                formatter.Binder = new ResourceTypeBinder();
 
                 long Offset = stream.Position;
                 resource.Value = formatter.Deserialize(stream);
@@ -69,6 +95,7 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
                     FontSurrogate fsg = new FontSurrogate();
 
                     BinaryFormatter bf = new BinaryFormatter(null, ctx);
+                    bf.Binder = formatter.Binder;
 
                     selector.AddSurrogate(resource.Value.GetType(), ctx, fsg);
                     bf.SurrogateSelector = selector;

@@ -25,8 +25,9 @@ namespace ELNEMEX.DotNetSupport.Tools
 		{
 			MemoryStream memStr = new System.IO.MemoryStream();
 			byte [] buf = new byte[ums.Length];
-			ums.Read(buf, 0, (int)ums.Length);
-			memStr.Write(buf, 0, (int)ums.Length);
+			int count;
+			while ((count = ums.Read(buf, 0, buf.Length)) > 0)
+				memStr.Write(buf, 0, count);
 			memStr.Flush();
 			return memStr;
 
@@ -210,8 +211,8 @@ namespace ELNEMEX.DotNetSupport.Tools
 			aRegPath = @"SOFTWARE\Microsoft\.NETFramework\policy\v"+aVersion;
 			RegistryKey regKey = Registry.LocalMachine;
 
-			regKey = regKey.OpenSubKey(aRegPath);
-			return (regKey!=null);
+			using (RegistryKey policyKey = regKey.OpenSubKey(aRegPath))
+				return (policyKey!=null);
 		}
 
 		/// <summary>
