@@ -563,7 +563,7 @@ partial class Module1
 		{
 			if (delta < 0)
 			{
-				memmove(num + ptr2, num + ptr, (uint)num);
+				memmove(ptr, ptr - delta, (uint)(num + delta));
 			}
 			else
 			{
