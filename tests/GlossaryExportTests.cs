@@ -52,6 +52,7 @@ namespace Tests
 			Assert.Equal(2, rows.Length);
 			Assert.Equal(new[] { "One", "Eins", "Un" }, rows[0]);
 			Assert.Equal(new[] { "Two", "Zwei", "Deux" }, rows[1]);
+			Assert.Equal(rows, Rows(container));
 		}
 
 		[Fact]

@@ -189,12 +189,14 @@ namespace DnGloExport
         #region IEnumerable Members
 
         /// <summary>
-        /// The container is its own enumerator and does not reset itself, so it can be enumerated
-        /// once unless Reset is called.
+        /// Each enumeration gets its own copy of the container as enumerator, over the same lists
+        /// and with its own counter, so the container can be enumerated again and in nested loops.
         /// </summary>
         public IEnumerator GetEnumerator()
         {
-            return this;
+            StringContainer enumerator = (StringContainer)MemberwiseClone();
+            enumerator.Reset();
+            return enumerator;
         }
 
         #endregion
