@@ -106,18 +106,20 @@ namespace Tests
 			output = Parse("SCAN_TARGET", target);
 			Assert.Contains("  token 0: Beispielseite\n", output);
 			Assert.Contains("  token 5: \u03a9mega\n", output);
+			Assert.Contains("ParseFile GENERATE_TARGET: 0x00000001\n", Parse("GENERATE_TARGET", Host.TempFile("page.htm", Page),
+				Host.TempFile("project.txt", Project + "targetfile " + Path.Combine(folder, "missing", "out.htm") + "\n")));
 		}
 
 		[Fact]
 		public void TagStringAndUntagStringRoundTripThroughTheHost()
 		{
-			const string text = "a > b <input type=\"checkbox\" checked> <a href=\"x.htm\" title=\"y\">link</a>&nbsp;c";
+			const string text = "a > b <!-- c --> & d <input type=\"checkbox\" checked> <a href=\"x.htm\" title=\"y\">link</a>;&nbsp;c < e";
 			int rc;
 			string tagged = Run(out rc, "tag", Host.AddIn("DnHtmlParser"), "Edit", text);
 			Assert.Contains("TagString: 0\n", tagged);
 			tagged = tagged.Substring(tagged.IndexOf("result: ") + 8);
 			tagged = tagged.Substring(0, tagged.IndexOf('\n'));
-			Assert.StartsWith("a > b \\x02s0100cinput>", tagged);
+			Assert.StartsWith("a > b <!-- c --> & d \\x02s0100cinput>", tagged);
 			string untagged = Run(out rc, "untag", Host.AddIn("DnHtmlParser"), "Edit", tagged);
 			Assert.Contains("result: " + text + "\n", untagged);
 		}
@@ -139,18 +141,25 @@ namespace Tests
 				+ " <b> \u0002p0300ccopy\u0004x:=&copy;\u0003\u0002e0001n<p\u0004x:=</p>\u0003", tagged);
 			Assert.Equal("<p><img src=\"x.png\" alt=\"Pic\" border> <b> &copy;</p>", Tagging.CreateUntaggedString(tagged, enmTagReasons.Statistics));
 			Assert.Equal("&lt;b&gt; x", Tagging.CreateUntaggedString("<b> x", enmTagReasons.TransformTag));
+			Assert.Contains("<td colspan=\"2\">", Tagging.CreateTaggedString("<td colspan=2>", enmTagReasons.Statistics));
 		}
 
 		[Fact]
 		public void EntitiesBecomeCharactersAndCharactersTheTargetLacksBecomeEntities()
 		{
-			string text = "&eacute;&#65;&#x42;&#128512;&#;&nbsp;&#160;&euro;&#60; a & b";
+			string text = "&eacute;&#65;&#x42;&#128512;&#;&#1114112;&nbsp;&#160;&euro;&#60; a & b";
 			Parsing.EntitiesToString(ref text);
-			Assert.Equal("\u00e9AB\U0001F600&#;&nbsp;&nbsp;&euro;&lt; a & b", text);
+			Assert.Equal("\u00e9AB\U0001F600&#;&#1114112;&nbsp;&nbsp;&euro;&lt; a & b", text);
 			text = "\u00e9 \u03a9 \U0001F600 \u00a0?";
 			new EntityConverter(Encoding.GetEncoding(1252)).ConvertText(ref text);
 			Assert.Equal("\u00e9 &#937; &#128512; \u00a0?", text);
+			text = "\U0001F600 \u4e2d";
+			new EntityConverter(Encoding.GetEncoding(54936)).ConvertText(ref text);
+			Assert.Equal("\U0001F600 \u4e2d", text);
 			text = "a\r\n   b \n c";
+			Parsing.ClearWhitespace(ref text);
+			Assert.Equal("a b c", text);
+			text = "a \nb\nc";
 			Parsing.ClearWhitespace(ref text);
 			Assert.Equal("a b c", text);
 		}

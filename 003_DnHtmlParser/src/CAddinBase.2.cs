@@ -170,20 +170,26 @@ namespace DnHtmlParser
 					if(File.Exists(targetfile))
 						File.Delete(targetfile);
 					FileStream outStream = new FileStream(targetfile, FileMode.OpenOrCreate);
-					bool entireFile = true;
-					CPAIListInfo listInfo = new CPAIListInfo();
-					resource.GetListInfo(ref entireFile, ref listInfo);
-					// The two-letter language code of the target language is passed on to the
-					// export.
-					string encName = CultureInfo.GetCultureInfo(listInfo.Lang2).TwoLetterISOLanguageName;
-					m_doc.Export(outStream, enc, encName);
-					outStream.Close();
+					try
+					{
+						bool entireFile = true;
+						CPAIListInfo listInfo = new CPAIListInfo();
+						resource.GetListInfo(ref entireFile, ref listInfo);
+						// The two-letter language code of the target language is passed on to the
+						// export.
+						string encName = CultureInfo.GetCultureInfo(listInfo.Lang2).TwoLetterISOLanguageName;
+						m_doc.Export(outStream, enc, encName);
+					}
+					finally
+					{
+						outStream.Close();
+					}
 				}
 			}
 			catch(Exception ex)
 			{
 				resource.Log(ATLogType.CA_LOG_TYPE_ERROR, ex.Message);
-				return;
+				throw;
 			}			
 		}
 
@@ -293,6 +299,10 @@ namespace DnHtmlParser
                     }
                     m_apptools.WriteLog(Strings.ParserFailed, ATLogType.CA_LOG_TYPE_ERROR);
                     throw ex;
+                }
+                finally
+                {
+                    fs.Close();
                 }
 				int FileCP = (int)customFile.GetProperty(enmCFProperties.CA_PROP_FILECP,
 					PropSelectionType.SEL_CURRENT);
@@ -460,6 +470,10 @@ namespace DnHtmlParser
 				}
 				m_apptools.WriteLog(Strings.ParserFailed, ATLogType.CA_LOG_TYPE_ERROR);
 				throw ex;
+			}
+			finally
+			{
+				fs.Close();
 			}
 			
 			int FileCP = listInfo.CodePage2;			

@@ -172,22 +172,28 @@ namespace DnHtmlParser
 					 if (System.IO.File.Exists(targetfile))
 						 System.IO.File.Delete(targetfile);
 					 FileStream fs = new FileStream(targetfile, FileMode.OpenOrCreate);
-
-					 bool reslistNotFile = true;
-					 CPAIListInfo listinfo = new CPAIListInfo();
-					 resource.GetListInfo(ref reslistNotFile, ref listinfo);
-					 // Lang2 is read as a Windows culture ID and reduced to a two-letter code,
-					 // which Export receives with the stream. For example, 1031 gives "de".
-					 string lang2code = CultureInfo.GetCultureInfo((int)listinfo.Lang2).TwoLetterISOLanguageName;
-					 m_doc.Export(fs, trnEncoding, lang2code);
-					 fs.Close();
+					 try
+					 {
+						 bool reslistNotFile = true;
+						 CPAIListInfo listinfo = new CPAIListInfo();
+						 resource.GetListInfo(ref reslistNotFile, ref listinfo);
+						 // Lang2 is read as a Windows culture ID and reduced to a two-letter code,
+						 // which Export receives with the stream. For example, 1031 gives "de".
+						 string lang2code = CultureInfo.GetCultureInfo((int)listinfo.Lang2).TwoLetterISOLanguageName;
+						 m_doc.Export(fs, trnEncoding, lang2code);
+					 }
+					 finally
+					 {
+						 fs.Close();
+					 }
 				 }
 			}
             catch (Exception ex)
             {
-                // Failures are logged to the resource and never passed on, so the caller sees a
-                // normal return.
+                // Failures are logged to the resource and passed on, so that the caller neither
+                // reports success nor takes an unwritten target.
                 resource.Log(ATLogType.PAILOG_ERROR, ex.Message);
+                throw;
 			}
 		}
 
@@ -392,6 +398,10 @@ namespace DnHtmlParser
                     // Cleanup do not run.
                     throw ex;
                 }
+                finally
+                {
+                    fileStream.Close();
+                }
 
                 int trnEncoding = (int)customFile.GetProperty(enmCFProperties.TARGETCODEPAGE);
                 string outfile = customFile.GetProperty(enmCFProperties.TARGETFILE) as string;
@@ -551,6 +561,10 @@ namespace DnHtmlParser
                     m_apptools.WriteLog(ex.InnerException.Message, ATLogType.PAILOG_ERROR);
                 m_apptools.WriteLog(Strings.ParserFailed, ATLogType.PAILOG_ERROR);
                 throw ex;
+            }
+            finally
+            {
+                fileStream.Close();
             }
             //是否为导入操作
             int trnEncoding = list.CodePage2;

@@ -117,7 +117,8 @@ namespace DnHtmlParser
 								}
 							}
 						}
-						else
+						// A value may end where it starts: one character at the tag's end.
+						if (index != 0 && (index != i || i == str.Length - 1))
 						{
 							//found second quote
 							if (chr == quote || (quote == " " && char.IsWhiteSpace(chr, 0) || i == str.Length - 1))

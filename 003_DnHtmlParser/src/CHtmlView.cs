@@ -116,6 +116,8 @@ namespace DnHtmlParser
             catch (Exception ex)
             {
                 string msg = ex.Message;
+                // A view that could not load its page is no view: the failure goes on to the caller.
+                throw;
             }
         }
 

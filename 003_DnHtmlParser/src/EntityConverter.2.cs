@@ -24,7 +24,8 @@ namespace DnHtmlParser
         {
             for (int i = 0; i < srcText.Length; i++)
             {
-                string srcChar = srcText[i].ToString();
+                // A character outside the BMP is a surrogate pair and is taken whole.
+                string srcChar = char.IsSurrogatePair(srcText, i) ? srcText.Substring(i, 2) : srcText[i].ToString();
                 string dstChar = m_trn_enc.GetString(m_trn_enc.GetBytes(srcChar));
                 // A literal '?' is excluded because it round-trips to itself. Compared with the
                 // fallback '?', it would otherwise look identical.
@@ -42,13 +43,16 @@ namespace DnHtmlParser
                     if (entity == "") //not found
                     {
                         char[] arr = srcChar.ToCharArray();
-                        entity = "&#" + (int)arr[0] + ";";
+                        entity = "&#" + (arr.Length == 2 ? char.ConvertToUtf32(srcChar, 0) : arr[0]) + ";";
                     }
                     // Replace changes every later occurrence of the same character too. The index
                     // then skips past the inserted entity text, so it is not scanned again.
                     srcText = srcText.Replace(srcChar, entity);
                     i += (entity.Length - 1);
                 }
+                // A pair that the target encoding holds is passed over whole.
+                else if (srcChar.Length == 2)
+                    i++;
             }
         }
     }    

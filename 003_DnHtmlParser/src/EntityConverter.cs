@@ -46,6 +46,9 @@ namespace DnHtmlParser
                     srcText = srcText.Replace(unicodeStr, htmlEntity);
                     i += htmlEntity.Length - 1;
                 }
+                // A pair that the target encoding holds is passed over whole.
+                else if (unicodeStr.Length == 2)
+                    i++;
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Resources;
 using System.Text;
 
@@ -40,7 +41,8 @@ namespace DnHtmlParser
 						// the break was already whitespace, so the result has no doubled spaces.
 						if(!char.IsWhiteSpace(prev))
 							sb.Append(' ');
-						sb.Append(str[i]);
+						prev = str[i];
+						sb.Append(prev);
 						state = 0;
 					}
 				}
@@ -99,8 +101,16 @@ namespace DnHtmlParser
                         // The length subtracts the prefix and the trailing ';'. For "&#x41;",
                         // startidx is 3 and the length is 6 - 4 = 2, so "41" is read in base 16,
                         // which gives 65.
-                        int32 = Convert.ToInt32(Value.Substring(startidx, Value.Length - (startidx + 1)), fromBase);
-                        ReplaceString += (char)int32;
+                        // A reference without valid digits or beyond U+10FFFF is kept as written.
+                        if (!int.TryParse(Value.Substring(startidx, Value.Length - (startidx + 1)),
+                            fromBase == 16 ? NumberStyles.AllowHexSpecifier : NumberStyles.None, CultureInfo.InvariantCulture, out int32)
+                            || int32 > 0x10FFFF)
+                        {
+                            sb.Append(Value);
+                            state = 0;
+                            continue;
+                        }
+                        ReplaceString += int32 > 0xFFFF ? char.ConvertFromUtf32(int32) : ((char)int32).ToString();
                         for (int j = 0; j < Tagging.m_entityXMLTable.GetLength(0); j++)
                         {
                             if (Tagging.m_entityXMLTable[j, 1] == ReplaceString)

@@ -50,6 +50,7 @@ namespace DnHtmlParser
 						if (!Char.IsWhiteSpace(last_non_whitespace))
 							returnvalue.Append(' ');
 
+						last_non_whitespace = str[i];
 						returnvalue.Append(str[i]);
 						state = 0;
 					}
@@ -121,9 +122,11 @@ namespace DnHtmlParser
 						}
 
 						// "&#x41;": start 3, length 6-4 = 2, so "41" in base 16 gives 65. A
-						// reference without valid digits, such as "&#;", is kept verbatim.
+						// reference without valid digits, such as "&#;", or beyond U+10FFFF is kept
+						// verbatim.
 						if (!int.TryParse(concordance.Substring(stringStart, concordance.Length - (stringStart + 1)),
-							numBase == 16 ? NumberStyles.AllowHexSpecifier : NumberStyles.None, CultureInfo.InvariantCulture, out convertedValue))
+							numBase == 16 ? NumberStyles.AllowHexSpecifier : NumberStyles.None, CultureInfo.InvariantCulture, out convertedValue)
+							|| convertedValue > 0x10FFFF)
 						{
 							returnvalue.Append(concordance);
 							state = 0;

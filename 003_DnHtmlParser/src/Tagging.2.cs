@@ -150,7 +150,7 @@ namespace DnHtmlParser
 			{
 				if (m_curstat == 0)
 				{
-					if(str[i] != '<' && str[i] != '>' && str[i] != '&')
+					if(str[i] != '<' && str[i] != '&')
 					{
 						m_curstat = 0;
 						strTag.Append(str[i]);
@@ -169,9 +169,9 @@ namespace DnHtmlParser
 					}
 					else if(str[i] == '&')
 					{
-						// An '&' starts an entity only if a ';' appears somewhere later in the
-						// input, so a bare '&' with no later ';' is copied through as text.
-						if(ForcheckChar(';', str, i))
+						// An '&' starts an entity only if a ';' after it closes a name of letters,
+						// digits or '#'; any other '&' is copied through as text.
+						if(ForcheckChar(';', str, i) && IsEntityName(str, i + 1))
 						{
 							m_curstat = 3;  //'&'
 							fIndex = i;
@@ -193,6 +193,7 @@ namespace DnHtmlParser
 					if(str[i] == '!' && fIndex == i - 1)
 					{
 						m_curstat = 0 ;
+						strTag.Append(str[fIndex]);
 						strTag.Append(str[i]);
 
 						continue;
@@ -280,8 +281,26 @@ namespace DnHtmlParser
 				}
 
 			}
+			// A '<' that no '>' closes is plain text.
+			if (m_curstat == 1)
+				strTag.Append(str.Substring(fIndex));
 
 			return strTag.ToString();
+		}
+
+		/// <summary>
+		/// True where the characters from start up to the next ';' are letters, digits or '#', as
+		/// in "amp" or "#60".
+		/// </summary>
+		private static bool IsEntityName(string str, int start)
+		{
+			int end = str.IndexOf(';', start);
+			for(int i = start; i < end; i++)
+			{
+				if(!char.IsLetterOrDigit(str[i]) && str[i] != '#')
+					return false;
+			}
+			return end > start;
 		}
 
 		/// <summary>

@@ -204,7 +204,7 @@ namespace DnHtmlParser
 
 			//this state machine works like this:
 			//start in state 0
-			//read characters from source and append them until finding a tag start marker i.e: a '<' or '>' or '&'
+			//read characters from source and append them until finding a tag start marker i.e: a '<' or '&'
 			//set beginpoint to current position
 			//switch to state 1
 			//loop reading in characters until either a '"' or "'" or '>' are encountered
@@ -232,9 +232,9 @@ namespace DnHtmlParser
 					}
 					else if (str[i] == '&')
 					{
-						// An '&' with no ';' anywhere after it is copied as plain text; otherwise
-						// everything up to the next ';' is taken as the entity.
-						if (ForcheckChar(';', str, i))
+						// An '&' is copied as plain text unless a ';' after it closes a name of
+						// letters, digits or '#', which is taken as the entity.
+						if (ForcheckChar(';', str, i) && IsEntityName(str, i + 1))
 						{
 							state = 3;
 							beginpoint = i;
@@ -253,6 +253,7 @@ namespace DnHtmlParser
 					if (str[i] == '!' && beginpoint == i - 1)
 					{
 						state = 0;
+						returnstring.Append(str[beginpoint]);
 						returnstring.Append(str[i]);
 						continue;
 					}
@@ -376,6 +377,9 @@ namespace DnHtmlParser
 					}
 				}
 			}
+			// A '<' that no '>' closes is plain text.
+			if (state == 1)
+				returnstring.Append(str.Substring(beginpoint));
 
 			return returnstring.ToString();
 		}
@@ -419,6 +423,21 @@ namespace DnHtmlParser
 					return true;
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// True where the characters from start up to the next ';' are letters, digits or '#', as
+		/// in "amp" or "#60".
+		/// </summary>
+		private static bool IsEntityName(string str, int start)
+		{
+			int end = str.IndexOf(';', start);
+			for (int i = start; i < end; i++)
+			{
+				if (!Char.IsLetterOrDigit(str[i]) && str[i] != '#')
+					return false;
+			}
+			return end > start;
 		}
 
 		/// <summary>
