@@ -29,6 +29,7 @@ namespace MelneZo
 						// The destination holds 16 wide chars, so 32 bytes, which is why the mode
 						// field sits at offset 32.
 						Module1.wcsncpy_s((char*)ptr, 16u, (char*)ptr2, 4294967295u);
+						Marshal.FreeHGlobal(intPtr);
 					}
 				}
 			}

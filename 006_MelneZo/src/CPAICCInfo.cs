@@ -25,6 +25,7 @@ namespace MelneZo
 						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
 						void* ptr2 = intPtr.ToPointer();
 						Module1.wcsncpy_s((char*)ptr, 8u, (char*)ptr2, 4294967295u);
+						Marshal.FreeHGlobal(intPtr);
 					}
 				}
 			}

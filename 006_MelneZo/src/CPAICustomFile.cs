@@ -4,20 +4,20 @@ namespace MelneZo
 	public partial class CPAICustomFile : CPAIWrapperBase
 	{
 		/// <summary>
-		/// Each int id is cast to 16 bits and then used as a char pointer, so an id such as 5
-		/// becomes address 5 and never points at real text. These overloads pass it on as a string.
+		/// Each int id is passed on as a string in the form that names an integer resource id,
+		/// "#" and its decimal value: 23 becomes "#23".
 		/// </summary>
 		public unsafe CPAIResource HandleResource(int restype, int resname, int langid, int flags)
 		{
-			return this.HandleResource(new string((char*)(ushort)restype), new string((char*)(ushort)resname), langid, flags);
+			return this.HandleResource("#" + (ushort)restype, "#" + (ushort)resname, langid, flags);
 		}
 		public unsafe int HandleInternalResource(int restype, int resname, CPAIResData resdata)
 		{
-			return this.HandleInternalResource(new string((char*)(ushort)restype), new string((char*)(ushort)resname), resdata, null);
+			return this.HandleInternalResource("#" + (ushort)restype, "#" + (ushort)resname, resdata, null);
 		}
 		public unsafe int HandleInternalResource(int restype, int resname, CPAIResData resdata, CPAIResource resource)
 		{
-			return this.HandleInternalResource(new string((char*)(ushort)restype), new string((char*)(ushort)resname), resdata, resource);
+			return this.HandleInternalResource("#" + (ushort)restype, "#" + (ushort)resname, resdata, resource);
 		}
 		/// <summary>
 		/// Forwards with a null resource.

@@ -20,6 +20,7 @@ namespace MelneZo
 						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
 						void* ptr2 = intPtr.ToPointer();
 						Module1.wcsncpy_s((char*)ptr, 256u, (char*)ptr2, 4294967295u);
+						Marshal.FreeHGlobal(intPtr);
 					}
 				}
 			}
@@ -44,6 +45,7 @@ namespace MelneZo
 						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
 						void* ptr2 = intPtr.ToPointer();
 						Module1.wcsncpy_s((char*)ptr, 256u, (char*)ptr2, 4294967295u);
+						Marshal.FreeHGlobal(intPtr);
 					}
 				}
 			}
@@ -85,6 +87,7 @@ namespace MelneZo
 						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
 						void* ptr2 = intPtr.ToPointer();
 						Module1.wcsncpy_s((char*)ptr, 50u, (char*)ptr2, 4294967295u);
+						Marshal.FreeHGlobal(intPtr);
 					}
 				}
 			}

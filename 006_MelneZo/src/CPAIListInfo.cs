@@ -132,6 +132,7 @@ namespace MelneZo
 				{
 					void* ptr2 = Marshal.StringToHGlobalUni(value).ToPointer();
 					Module1.wcsncpy_s((char*)((byte*)ptr + 16), 8u, (char*)ptr2, 4294967295u);
+					Marshal.FreeHGlobal(new System.IntPtr(ptr2));
 				}
 			}
 			get
@@ -157,6 +158,7 @@ namespace MelneZo
 				{
 					void* ptr2 = Marshal.StringToHGlobalUni(value).ToPointer();
 					Module1.wcsncpy_s((char*)((byte*)ptr + 32), 8u, (char*)ptr2, 4294967295u);
+					Marshal.FreeHGlobal(new System.IntPtr(ptr2));
 				}
 			}
 			get

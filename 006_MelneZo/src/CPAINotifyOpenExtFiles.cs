@@ -28,6 +28,7 @@ namespace MelneZo
 						void* ptr2 = intPtr.ToPointer();
 						// The message holds at most 256 wide chars, terminator included.
 						Module1.wcsncpy_s((char*)ptr, 256u, (char*)ptr2, 4294967295u);
+						Marshal.FreeHGlobal(intPtr);
 					}
 				}
 			}

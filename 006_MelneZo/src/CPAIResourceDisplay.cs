@@ -42,6 +42,7 @@ namespace MelneZo
 						void* ptr2 = intPtr.ToPointer();
 						// 32 wide chars take 64 bytes, which is where ID begins.
 						Module1.wcsncpy_s((char*)ptr, 32u, (char*)ptr2, 4294967295u);
+						Marshal.FreeHGlobal(intPtr);
 					}
 				}
 			}

@@ -137,12 +137,8 @@ namespace MelneZo
 				{
 					throw new CPAIException();
 				}
-				// A null value throws here, at value.Length.
-				void* src = Marshal.StringToHGlobalUni(value).ToPointer();
-				// Copies Length*2 bytes and no terminator, so a shorter new string leaves the tail
-				// of the old text; "ab" writes 4 bytes.
-				uint num = (uint)value.Length << 1;
-				Module1.memmove((void*)((byte*)ptr + 16), src, num);
+				// At most 119 chars and the terminator fit between offsets 16 and 256.
+				Module1.CopyToBuffer((char*)((byte*)ptr + 16), value, 120);
 			}
 		}
 		public unsafe enmTokenFlags Flags

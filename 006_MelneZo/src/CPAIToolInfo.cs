@@ -12,11 +12,8 @@ namespace MelneZo
 		{
 			set
 			{
-				void* destination = this.m_Wrapped;
-				void* ptr = Marshal.StringToHGlobalUni(value).ToPointer();
-				// Copies Length*2 bytes with no terminator and no bound, so a null value throws at
-				// value.Length.
-				Module1.memmove(destination, ptr, (uint)value.Length * 2u);
+				// At most 79 chars and the terminator fit in the 160 bytes.
+				Module1.CopyToBuffer((char*)this.m_Wrapped, value, 80);
 			}
 			get
 			{
@@ -27,9 +24,7 @@ namespace MelneZo
 		{
 			set
 			{
-				void* destination = (void*)((byte*)this.m_Wrapped + 160);
-				void* ptr = Marshal.StringToHGlobalUni(value).ToPointer();
-				Module1.memmove(destination, ptr, (uint)value.Length * 2u);
+				Module1.CopyToBuffer((char*)((byte*)this.m_Wrapped + 160), value, 256);
 			}
 			get
 			{

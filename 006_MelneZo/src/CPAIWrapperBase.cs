@@ -33,13 +33,14 @@ namespace MelneZo
 			}
 		}
 		/// <summary>
-		/// A zero pointer is ignored and leaves any earlier state as it was. An attached block is
-		/// borrowed, so it is never freed here.
+		/// A zero pointer is ignored and leaves any earlier state as it was. A block that this
+		/// wrapper owned is freed first; an attached block is borrowed, so it is never freed here.
 		/// </summary>
 		public unsafe void Attach(IntPtr ptr)
 		{
 			if (!(ptr == IntPtr.Zero))
 			{
+				this.DestroyWrapped();
 				this.m_Wrapped = ptr.ToPointer();
 				this.m_Attached = true;
 				this.m_Encapsulates = false;
@@ -85,15 +86,11 @@ namespace MelneZo
 			}
 		}
 		/// <summary>
-		/// Only the finalizer path (b false) frees the wrapped block; explicit Dispose frees
-		/// nothing.
+		/// Dispose and the finalizer alike free the wrapped block that this wrapper owns.
 		/// </summary>
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
 		{
-			if (!b)
-			{
-				this.DestroyWrapped();
-			}
+			this.DestroyWrapped();
 		}
 		public void Dispose()
 		{

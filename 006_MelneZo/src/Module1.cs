@@ -544,7 +544,7 @@ internal partial class Module1
 		if (num != 0)
 		{
 			IntPtr value = new IntPtr(num);
-			return (System.ValueType)GCHandle.FromIntPtr(value);
+			return (System.ValueType)GCHandle.FromIntPtr(value).Target;
 		}
 		return null;
 	}
@@ -1160,6 +1160,7 @@ internal partial class Module1
 			// Copies into a fixed 256-char buffer; the count uint.MaxValue asks wcsncpy_s to copy
 			// up to the terminator, so a longer path does not fit in that buffer.
 			wcsncpy_s(filepath, 256u, (char*)value2, uint.MaxValue);
+			Marshal.FreeHGlobal(intPtr);
 		}
 		*bTemporary = temporary ? 1 : 0;
 		return result;
@@ -1368,6 +1369,7 @@ internal partial class Module1
 			// ntext is the caller's buffer size in chars and bounds the copy; a null error text
 			// leaves the buffer unchanged.
 			wcsncpy_s(text, (uint)ntext, (char*)value2, uint.MaxValue);
+			Marshal.FreeHGlobal(intPtr);
 		}
 		return result;
 	}
@@ -1510,14 +1512,17 @@ internal partial class Module1
 		IntPtr intPtr = Marshal.StringToHGlobalUni(text);
 		void* value2 = intPtr.ToPointer();
 		*name = SysAllocStringByteLen((sbyte*)value2, (uint)(text4.Length << 1));
+		Marshal.FreeHGlobal(intPtr);
 		string text5 = text2;
 		intPtr = Marshal.StringToHGlobalUni(text2);
 		value2 = intPtr.ToPointer();
 		*desc = SysAllocStringByteLen((sbyte*)value2, (uint)(text5.Length << 1));
+		Marshal.FreeHGlobal(intPtr);
 		string text6 = text3;
 		intPtr = Marshal.StringToHGlobalUni(text3);
 		value2 = intPtr.ToPointer();
 		*path = SysAllocStringByteLen((sbyte*)value2, (uint)(text6.Length << 1));
+		Marshal.FreeHGlobal(intPtr);
 		return result;
 	}
 
@@ -1537,6 +1542,7 @@ internal partial class Module1
 			IntPtr intPtr = Marshal.StringToHGlobalUni(text);
 			void* value2 = intPtr.ToPointer();
 			*result = SysAllocStringByteLen((sbyte*)value2, (uint)(text2.Length << 1));
+			Marshal.FreeHGlobal(intPtr);
 		}
 		return result2;
 	}
@@ -1555,6 +1561,7 @@ internal partial class Module1
 		IntPtr intPtr = Marshal.StringToHGlobalUni(text);
 		void* value2 = intPtr.ToPointer();
 		*tagstr = SysAllocStringByteLen((sbyte*)value2, (uint)(text.Length << 1));
+		Marshal.FreeHGlobal(intPtr);
 		return 0;
 	}
 
@@ -1571,6 +1578,7 @@ internal partial class Module1
 		IntPtr intPtr = Marshal.StringToHGlobalUni(text);
 		void* value2 = intPtr.ToPointer();
 		*orig_string = SysAllocStringByteLen((sbyte*)value2, (uint)(text.Length << 1));
+		Marshal.FreeHGlobal(intPtr);
 		return 0;
 	}
 
@@ -1591,6 +1599,7 @@ internal partial class Module1
 		IntPtr intPtr = Marshal.StringToHGlobalUni(text);
 		void* value2 = intPtr.ToPointer();
 		*tagstr = SysAllocStringByteLen((sbyte*)value2, (uint)(text2.Length << 1));
+		Marshal.FreeHGlobal(intPtr);
 		return 0;
 	}
 
@@ -1801,6 +1810,7 @@ internal partial class Module1
 			IntPtr intPtr = Marshal.StringToHGlobalUni(text2);
 			void* value2 = intPtr.ToPointer();
 			*text = SysAllocStringByteLen((sbyte*)value2, (uint)(text3.Length << 1));
+			Marshal.FreeHGlobal(intPtr);
 		}
 		return (int)result;
 	}
@@ -2130,6 +2140,7 @@ internal partial class Module1
 			// maxelements is the destination size in chars. A null source writes nothing, so dest
 			// keeps its earlier contents.
 			wcsncpy_s((char*)dest, (uint)maxelements, (char*)value, uint.MaxValue);
+			Marshal.FreeHGlobal(intPtr);
 		}
 	}
 
@@ -2138,6 +2149,8 @@ internal partial class Module1
 		IntPtr intPtr = Marshal.StringToHGlobalUni(data);
 		// Byte length is twice the char count, so a five-char string gives a ten-byte BSTR. A null
 		// data string throws on the Length read.
-		return SysAllocStringByteLen((sbyte*)intPtr.ToPointer(), (uint)(data.Length << 1));
+		char* bstr = SysAllocStringByteLen((sbyte*)intPtr.ToPointer(), (uint)(data.Length << 1));
+		Marshal.FreeHGlobal(intPtr);
+		return bstr;
 	}
 }
