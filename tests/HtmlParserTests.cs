@@ -84,11 +84,13 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ScanSourceReadsAnUnquotedCharsetAfterAByteOrderMark()
+		public void ScanSourceTakesTheMetaCharsetOrElseTheDefault()
 		{
 			string file = Path.Combine(Host.TempFolder(), "utf8.htm");
 			File.WriteAllText(file, "<html>\n<head><meta http-equiv=Content-Type content=text/html;charset=utf-8></head>\n<body><p>Gr\u00fc\u00dfe &#; &#128512;</p></body></html>", new UTF8Encoding(true));
 			Assert.Contains("  token 0: Gr\u00fc\u00dfe &#; \U0001F600\n", Parse("SCAN_SOURCE", file));
+			file = Host.TempFile("unknown.htm", "<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=no-such-set\"></head><body><p>Gr\u00fc\u00dfe</p></body></html>");
+			Assert.Contains("  token 0: Gr\u00c3\u00bc\u00c3\u0178e\n", Parse("SCAN_SOURCE", file));
 		}
 
 		[Fact]

@@ -209,6 +209,8 @@ namespace Pass.HtmlEditor
 			catch (IOException) 
 			{
 				Garbage.AddFile(this.tempFile);
+				// The page is not loaded: the caller must not go on with an empty document.
+				throw;
 			} 
 			catch (Exception ex) 
 			{
@@ -580,7 +582,7 @@ namespace Pass.HtmlEditor
 						t = pci.IndexOf("charset=");
 						int b = t;
 						char cr = '*';
-						while (cr != '"' && cr != ' ' && cr != '>')
+						while (cr != '"' && cr != '\'' && cr != ' ' && cr != '>')
 						{
 							cr = pci.Substring(++t, 1).ToCharArray()[0];
 						}
@@ -613,7 +615,7 @@ namespace Pass.HtmlEditor
 
 						char cr = '*';
 						int h = t;
-						while (cr != '\"' && cr != ' ' && cr != '>')
+						while (cr != '\"' && cr != '\'' && cr != ' ' && cr != '>')
 						{
 							cr = pci.Substring(h++, 1).ToCharArray()[0];
 						}
@@ -700,8 +702,15 @@ namespace Pass.HtmlEditor
                 }
 				
 				str = charset.Substring(0, b);
-				Encoding e = Encoding.GetEncoding(str);
-				return e;
+				try
+				{
+					Encoding e = Encoding.GetEncoding(str);
+					return e;
+				}
+				catch (ArgumentException)
+				{
+					// A charset name the framework does not know is no encoding.
+				}
 			}
 			// if invalid syntax is detected, or no encoding is detected, return <defaultEncoding>
 			return defaultEncoding;
