@@ -6,7 +6,7 @@ namespace MelneZo
     public enum enmPredefinedResourceTypes
     {
         /// <summary>
-        /// The values 14, 15 and 18 are not used.
+        /// The values 13, 15 and 18 are not used.
         /// </summary>
         CURSOR = 1,
         BITMAP = 2,
@@ -20,7 +20,7 @@ namespace MelneZo
         RCDATA = 10,
         MESSAGETABLE = 11,
         GROUP_CURSOR = 12,
-        GROUP_ICON = 13,
+        GROUP_ICON = 14,
         VERSION = 16,
         DLGINCLUDE = 17,
         PLUGPLAY = 19,

@@ -264,9 +264,8 @@ namespace MelneZo
 			{
 				PAISTRUCT_LISTINFO* l = (PAISTRUCT_LISTINFO*)m_Wrapped;
 				if (l == null) throw new CPAIException();
-				// The limit passed is value.Length, so a null value throws here before anything is
-				// written.
-				NativeHelpers.MarshalString(value, (byte*)l + 16, value.Length);
+				// The limit is given in bytes: LangCode1 holds 8 UTF-16 chars, 16 bytes.
+				NativeHelpers.MarshalString(value, (byte*)l + 16, 8 * sizeof(char));
 			}
 			get
 			{
@@ -283,7 +282,7 @@ namespace MelneZo
 			{
 				PAISTRUCT_LISTINFO* l = (PAISTRUCT_LISTINFO*)m_Wrapped;
 				if (l == null) throw new CPAIException();
-				NativeHelpers.MarshalString(value, (byte*)l + 32, value.Length);
+				NativeHelpers.MarshalString(value, (byte*)l + 32, 8 * sizeof(char));
 			}
 			get
 			{
@@ -440,12 +439,8 @@ namespace MelneZo
 			{
 				PAISTRUCT_TOKENINFO* l = (PAISTRUCT_TOKENINFO*)m_Wrapped;
 				if (l == null) throw new CPAIException();
-				// Copies value.Length chars without the terminator, so a shorter new string leaves
-				// the tail of the old text in place.
-				System.IntPtr lpStr = Marshal.StringToHGlobalUni(value); 
-				void* cpStr = lpStr.ToPointer();	
-				NativeHelpers.memmove((byte*)l + 16, cpStr, (uint) (value.Length*sizeof(char)));
-				Marshal.FreeHGlobal(lpStr);
+				// Info holds 120 chars, terminator included, up to Flags at byte 256.
+				NativeHelpers.CopyString((char*)((byte*)l + 16), value, 120);
 			}
 		}
 		public enmTokenFlags Flags
@@ -631,13 +626,7 @@ namespace MelneZo
 		{
 			set
 			{
-				void* cpwrapped = m_Wrapped;
-				System.IntPtr lpStr = Marshal.StringToHGlobalUni(value); 
-				void* cpStr = lpStr.ToPointer();	
-				// No terminator is copied, so a shorter new name leaves the tail of the old text
-				// in place.
-				NativeHelpers.memmove(cpwrapped, cpStr, (uint) (value.Length*sizeof(char)));
-				Marshal.FreeHGlobal(lpStr);
+				NativeHelpers.CopyString((char*)m_Wrapped, value, 80);
 			}
 			get
 			{
@@ -648,12 +637,8 @@ namespace MelneZo
 		{
 			set
 			{
-				void* cpwrapped = m_Wrapped;
-				System.IntPtr lpStr = Marshal.StringToHGlobalUni(value); 
-				void* cpStr = lpStr.ToPointer();	
 				// MenuName holds 80 chars, so InfoText begins at byte 80 * 2 = 160.
-				NativeHelpers.memmove((byte*)cpwrapped+80*sizeof(char), cpStr, (uint) (value.Length*sizeof(char)));
-				Marshal.FreeHGlobal(lpStr);
+				NativeHelpers.CopyString((char*)((byte*)m_Wrapped+80*sizeof(char)), value, 256);
 			}
 			get
 			{

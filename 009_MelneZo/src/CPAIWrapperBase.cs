@@ -32,6 +32,8 @@ namespace MelneZo
         {
             if (ptr != IntPtr.Zero)
             {
+                // A pointer this wrapper owned is deleted before another is adopted.
+                ls();
                 m_Wrapped = ptr.ToPointer();
                 m_Attached = true;
                 // An adopted pointer is not owned, so ls will not delete it.
@@ -45,12 +47,8 @@ namespace MelneZo
         protected bool Encapsulates => m_Encapsulates;
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
         {
-            // Native cleanup runs only when b is false; Dispose() passes true, so it never deletes
-            // the object.
-            if (!b)
-            {
-                ls();
-            }
+            // Dispose() and the finalizer alike delete the object that this wrapper owns.
+            ls();
         }
 
         public void Dispose()
