@@ -22,15 +22,9 @@ namespace MelneZo
 				if (this.Attached)
 				{
 					void* ptr = this.m_Wrapped;
-					if (value != null)
-					{
-						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
-						void* ptr2 = intPtr.ToPointer();
-						// The destination holds 16 wide chars, so 32 bytes, which is why the mode
-						// field sits at offset 32.
-						Module1.wcsncpy_s((char*)ptr, 16u, (char*)ptr2, 4294967295u);
-						Marshal.FreeHGlobal(intPtr);
-					}
+					// The destination holds 16 wide chars, so 32 bytes, which is why the mode
+					// field sits at offset 32.
+					Module1.CopyStringTruncated(value, ptr, 16);
 				}
 			}
 		}

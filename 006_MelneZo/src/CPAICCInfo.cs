@@ -20,13 +20,7 @@ namespace MelneZo
 				if (value != null)
 				{
 					void* ptr = this.m_Wrapped;
-					if (value != null)
-					{
-						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
-						void* ptr2 = intPtr.ToPointer();
-						Module1.wcsncpy_s((char*)ptr, 8u, (char*)ptr2, 4294967295u);
-						Marshal.FreeHGlobal(intPtr);
-					}
+					Module1.CopyStringTruncated(value, ptr, 8);
 				}
 			}
 		}

@@ -15,13 +15,7 @@ namespace MelneZo
 				if (this.Attached)
 				{
 					void* ptr = this.m_Wrapped;
-					if (value != null)
-					{
-						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
-						void* ptr2 = intPtr.ToPointer();
-						Module1.wcsncpy_s((char*)ptr, 256u, (char*)ptr2, 4294967295u);
-						Marshal.FreeHGlobal(intPtr);
-					}
+					Module1.CopyStringTruncated(value, ptr, 256);
 				}
 			}
 			get
@@ -40,13 +34,7 @@ namespace MelneZo
 				if (this.Attached)
 				{
 					void* ptr = (void*)((byte*)this.m_Wrapped + 512);
-					if (value != null)
-					{
-						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
-						void* ptr2 = intPtr.ToPointer();
-						Module1.wcsncpy_s((char*)ptr, 256u, (char*)ptr2, 4294967295u);
-						Marshal.FreeHGlobal(intPtr);
-					}
+					Module1.CopyStringTruncated(value, ptr, 256);
 				}
 			}
 			get
@@ -82,13 +70,7 @@ namespace MelneZo
 				if (this.Attached)
 				{
 					void* ptr = (void*)((byte*)this.m_Wrapped + 1024);
-					if (value != null)
-					{
-						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
-						void* ptr2 = intPtr.ToPointer();
-						Module1.wcsncpy_s((char*)ptr, 50u, (char*)ptr2, 4294967295u);
-						Marshal.FreeHGlobal(intPtr);
-					}
+					Module1.CopyStringTruncated(value, ptr, 50);
 				}
 			}
 			get

@@ -128,12 +128,7 @@ namespace MelneZo
 					throw new CPAIException();
 				}
 				// A null value leaves the stored code unchanged.
-				if (value != null)
-				{
-					void* ptr2 = Marshal.StringToHGlobalUni(value).ToPointer();
-					Module1.wcsncpy_s((char*)((byte*)ptr + 16), 8u, (char*)ptr2, 4294967295u);
-					Marshal.FreeHGlobal(new System.IntPtr(ptr2));
-				}
+				Module1.CopyStringTruncated(value, (byte*)ptr + 16, 8);
 			}
 			get
 			{
@@ -154,12 +149,7 @@ namespace MelneZo
 				{
 					throw new CPAIException();
 				}
-				if (value != null)
-				{
-					void* ptr2 = Marshal.StringToHGlobalUni(value).ToPointer();
-					Module1.wcsncpy_s((char*)((byte*)ptr + 32), 8u, (char*)ptr2, 4294967295u);
-					Marshal.FreeHGlobal(new System.IntPtr(ptr2));
-				}
+				Module1.CopyStringTruncated(value, (byte*)ptr + 32, 8);
 			}
 			get
 			{

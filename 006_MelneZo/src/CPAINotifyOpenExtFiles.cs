@@ -22,14 +22,8 @@ namespace MelneZo
 				if (this.Attached)
 				{
 					void* ptr = (void*)((byte*)this.m_Wrapped + 4);
-					if (value != null)
-					{
-						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
-						void* ptr2 = intPtr.ToPointer();
-						// The message holds at most 256 wide chars, terminator included.
-						Module1.wcsncpy_s((char*)ptr, 256u, (char*)ptr2, 4294967295u);
-						Marshal.FreeHGlobal(intPtr);
-					}
+					// The message holds at most 256 wide chars, terminator included.
+					Module1.CopyStringTruncated(value, ptr, 256);
 				}
 			}
 		}

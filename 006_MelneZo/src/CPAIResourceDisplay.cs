@@ -36,14 +36,8 @@ namespace MelneZo
 				if (this.Attached)
 				{
 					void* ptr = this.m_Wrapped;
-					if (value != null)
-					{
-						IntPtr intPtr = Marshal.StringToHGlobalUni(value);
-						void* ptr2 = intPtr.ToPointer();
-						// 32 wide chars take 64 bytes, which is where ID begins.
-						Module1.wcsncpy_s((char*)ptr, 32u, (char*)ptr2, 4294967295u);
-						Marshal.FreeHGlobal(intPtr);
-					}
+					// 32 wide chars take 64 bytes, which is where ID begins.
+					Module1.CopyStringTruncated(value, ptr, 32);
 				}
 			}
 		}

@@ -1153,15 +1153,9 @@ internal partial class Module1
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
 		int result = ((IPAINetStandardResourceInfo)gCHandle.Target).GetData(ref text, ref temporary);
-		if (text != null)
-		{
-			IntPtr intPtr = Marshal.StringToHGlobalUni(text);
-			void* value2 = intPtr.ToPointer();
-			// Copies into a fixed 256-char buffer; the count uint.MaxValue asks wcsncpy_s to copy
-			// up to the terminator, so a longer path does not fit in that buffer.
-			wcsncpy_s(filepath, 256u, (char*)value2, uint.MaxValue);
-			Marshal.FreeHGlobal(intPtr);
-		}
+		// Copies into a fixed 256-char buffer, cut short to fit, so a longer path does not fit in
+		// that buffer.
+		CopyStringTruncated(text, filepath, 256);
 		*bTemporary = temporary ? 1 : 0;
 		return result;
 	}
@@ -1362,15 +1356,9 @@ internal partial class Module1
 		IPAINetAddInBase iQUASATONetAddInBase = (IPAINetAddInBase)gCHandle.Target;
 		errorText = string.Empty;
 		int result = iQUASATONetAddInBase.GetErrorText(hr, ref errorText);
-		if (errorText != null)
-		{
-			IntPtr intPtr = Marshal.StringToHGlobalUni(errorText);
-			void* value2 = intPtr.ToPointer();
-			// ntext is the caller's buffer size in chars and bounds the copy; a null error text
-			// leaves the buffer unchanged.
-			wcsncpy_s(text, (uint)ntext, (char*)value2, uint.MaxValue);
-			Marshal.FreeHGlobal(intPtr);
-		}
+		// ntext is the caller's buffer size in chars and bounds the copy; a null error text
+		// leaves the buffer unchanged.
+		CopyStringTruncated(errorText, text, ntext);
 		return result;
 	}
 
@@ -1508,21 +1496,9 @@ internal partial class Module1
 		text2 = new string(*desc);
 		text3 = new string(*path);
 		int result = iQUASATONetParser.GetTargetPathRule(index, ref text, ref text2, ref text3);
-		string text4 = text;
-		IntPtr intPtr = Marshal.StringToHGlobalUni(text);
-		void* value2 = intPtr.ToPointer();
-		*name = SysAllocStringByteLen((sbyte*)value2, (uint)(text4.Length << 1));
-		Marshal.FreeHGlobal(intPtr);
-		string text5 = text2;
-		intPtr = Marshal.StringToHGlobalUni(text2);
-		value2 = intPtr.ToPointer();
-		*desc = SysAllocStringByteLen((sbyte*)value2, (uint)(text5.Length << 1));
-		Marshal.FreeHGlobal(intPtr);
-		string text6 = text3;
-		intPtr = Marshal.StringToHGlobalUni(text3);
-		value2 = intPtr.ToPointer();
-		*path = SysAllocStringByteLen((sbyte*)value2, (uint)(text6.Length << 1));
-		Marshal.FreeHGlobal(intPtr);
+		*name = ToBstr(text);
+		*desc = ToBstr(text2);
+		*path = ToBstr(text3);
 		return result;
 	}
 
@@ -1538,11 +1514,7 @@ internal partial class Module1
 		// unchanged pointer as "no path".
 		if (text != string.Empty)
 		{
-			string text2 = text;
-			IntPtr intPtr = Marshal.StringToHGlobalUni(text);
-			void* value2 = intPtr.ToPointer();
-			*result = SysAllocStringByteLen((sbyte*)value2, (uint)(text2.Length << 1));
-			Marshal.FreeHGlobal(intPtr);
+			*result = ToBstr(text);
 		}
 		return result2;
 	}
@@ -1558,10 +1530,7 @@ internal partial class Module1
 		{
 			return 1;
 		}
-		IntPtr intPtr = Marshal.StringToHGlobalUni(text);
-		void* value2 = intPtr.ToPointer();
-		*tagstr = SysAllocStringByteLen((sbyte*)value2, (uint)(text.Length << 1));
-		Marshal.FreeHGlobal(intPtr);
+		*tagstr = ToBstr(text);
 		return 0;
 	}
 
@@ -1575,10 +1544,7 @@ internal partial class Module1
 		{
 			return 1;
 		}
-		IntPtr intPtr = Marshal.StringToHGlobalUni(text);
-		void* value2 = intPtr.ToPointer();
-		*orig_string = SysAllocStringByteLen((sbyte*)value2, (uint)(text.Length << 1));
-		Marshal.FreeHGlobal(intPtr);
+		*orig_string = ToBstr(text);
 		return 0;
 	}
 
@@ -1595,11 +1561,7 @@ internal partial class Module1
 		{
 			return 1;
 		}
-		string text2 = text;
-		IntPtr intPtr = Marshal.StringToHGlobalUni(text);
-		void* value2 = intPtr.ToPointer();
-		*tagstr = SysAllocStringByteLen((sbyte*)value2, (uint)(text2.Length << 1));
-		Marshal.FreeHGlobal(intPtr);
+		*tagstr = ToBstr(text);
 		return 0;
 	}
 
@@ -1806,11 +1768,7 @@ internal partial class Module1
 		// pointer.
 		if (text2 != string.Empty)
 		{
-			string text3 = text2;
-			IntPtr intPtr = Marshal.StringToHGlobalUni(text2);
-			void* value2 = intPtr.ToPointer();
-			*text = SysAllocStringByteLen((sbyte*)value2, (uint)(text3.Length << 1));
-			Marshal.FreeHGlobal(intPtr);
+			*text = ToBstr(text2);
 		}
 		return (int)result;
 	}
