@@ -91,6 +91,8 @@ namespace Tests
 			Assert.Contains("  token 0: Gr\u00fc\u00dfe &#; \U0001F600\n", Parse("SCAN_SOURCE", file));
 			file = Host.TempFile("unknown.htm", "<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=no-such-set\"></head><body><p>Gr\u00fc\u00dfe</p></body></html>");
 			Assert.Contains("  token 0: Gr\u00c3\u00bc\u00c3\u0178e\n", Parse("SCAN_SOURCE", file));
+			file = Host.TempFile("nodata.htm", "<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=hz-gb-2312\"></head><body><p>Gr\u00fc\u00dfe</p></body></html>");
+			Assert.Contains("  token 0: Gr\u00c3\u00bc\u00c3\u0178e\n", Parse("SCAN_SOURCE", file));
 		}
 
 		[Fact]

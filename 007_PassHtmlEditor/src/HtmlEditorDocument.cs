@@ -365,7 +365,16 @@ namespace Pass.HtmlEditor
 			// detect encoding of the file - this encoding is used for reading from the file.
 			// When import completed, the encoding value can be read by 
 			// public property SourceFileEncoding.
-			this.htmlEncoding = detectEncoding(inputStream, defaultEncoding);
+			try
+			{
+				this.htmlEncoding = detectEncoding(inputStream, defaultEncoding);
+			}
+			catch
+			{
+				// Nothing is written then: the temporary file is closed so that it can be deleted.
+				outputFile.Close();
+				throw;
+			}
 
 			using (StreamReader sr = new StreamReader(inputStream, this.htmlEncoding)) 
 			{
@@ -710,6 +719,10 @@ namespace Pass.HtmlEditor
 				catch (ArgumentException)
 				{
 					// A charset name the framework does not know is no encoding.
+				}
+				catch (NotSupportedException)
+				{
+					// Nor is one that it knows but holds no data for, e.g. hz-gb-2312 under Mono.
 				}
 			}
 			// if invalid syntax is detected, or no encoding is detected, return <defaultEncoding>
