@@ -1,7 +1,7 @@
 // Stand-in for the browser's document object model (mshtml), outside code that can't be had:
-// only the members that the HTML editor (007) calls. HTMLDocumentClass parses the page file that
-// the browser stand-in loads into a plain element tree; elements give their attributes, their
-// inner HTML (read and written), their style and their place in the page.
+// only the members that the HTML editor (Pass.HtmlEditor) calls. HTMLDocumentClass parses the
+// page file that the browser stand-in loads into a plain element tree; elements give their
+// attributes, their inner HTML (read and written), their style and their place in the page.
 using System;
 using System.Collections;
 using System.Collections.Generic;
