@@ -652,35 +652,36 @@ internal partial class Module1
 		int result = ((IPAINetCustomControls)gCHandle.Target).GetCtrlRect(inx, ref rectangle, (enmCtrlRectQueryType)type);
 		// The form's border widths are worked out from the gap between its desktop bounds and its
 		// client area placed at the stored client position.
-		Rectangle clientRect = MelneZo.Internal.GlobalGUIInfo.customEditor_Form.ClientRectangle;
-		Rectangle bounds = MelneZo.Internal.GlobalGUIInfo.customEditor_Form.DesktopBounds;
-		clientRect.X = MelneZo.Internal.GlobalGUIInfo.pt_client_pos.X + bounds.X;
-		clientRect.Y = MelneZo.Internal.GlobalGUIInfo.pt_client_pos.Y + bounds.Y;
+		Rectangle clientRect = GlobalGUIInfo.customEditor_Form.ClientRectangle;
+		Rectangle bounds = GlobalGUIInfo.customEditor_Form.DesktopBounds;
+		clientRect.X = GlobalGUIInfo.pt_client_pos.X + bounds.X;
+		clientRect.Y = GlobalGUIInfo.pt_client_pos.Y + bounds.Y;
 		int topBorder = clientRect.Top - bounds.Top;
 		int leftBorder = clientRect.Left - bounds.Left;
 		int rightBorder = bounds.Right - clientRect.Right;
 		int bottomBorder = bounds.Bottom - clientRect.Bottom;
-		// Index 0 or less with bit 1 clear means the rectangle describes the client area: the form
-		// is resized to it and the rectangle is widened by the borders into window coordinates.
+		// Index 0 or less without GCF_CLIENT means the rectangle describes the client area: the
+		// form is resized to it and the rectangle is widened by the borders into window
+		// coordinates.
 		// Example: borders of 4 left/right and 30 top/4 bottom turn a 200x100 client into 208x134
 		// moved by (-4,-30).
-		if (inx <= 0 && (flags & 1u) == 0u)
+		if (inx <= 0 && (flags & (uint)enmCtrlRectFlags.GCF_CLIENT) == 0u)
 		{
 			Size size = new Size(rectangle.Width, rectangle.Height);
-			MelneZo.Internal.GlobalGUIInfo.customEditor_Form.ClientSize = size;
+			GlobalGUIInfo.customEditor_Form.ClientSize = size;
 			rectangle.X = rectangle.X - leftBorder;
 			rectangle.Y = rectangle.Y - topBorder;
 			rectangle.Width = rectangle.Width + rightBorder + leftBorder;
 			rectangle.Height = rectangle.Height + bottomBorder + topBorder;
 		}
-		// Bit 2 shifts the rectangle by the client position and then by the resource editor
+		// GCF_PIXELS shifts the rectangle by the client position and then by the resource editor
 		// offset, in that order.
-		if ((flags & 2u) != 0u)
+		if ((flags & (uint)enmCtrlRectFlags.GCF_PIXELS) != 0u)
 		{
-			rectangle.Y = MelneZo.Internal.GlobalGUIInfo.pt_client_pos.Y + rectangle.Y;
-			rectangle.X = MelneZo.Internal.GlobalGUIInfo.pt_client_pos.X + rectangle.X;
-			rectangle.Y = MelneZo.Internal.GlobalGUIInfo.pt_resedit_offset.Y + rectangle.Y;
-			rectangle.X = MelneZo.Internal.GlobalGUIInfo.pt_resedit_offset.X + rectangle.X;
+			rectangle.Y = GlobalGUIInfo.pt_client_pos.Y + rectangle.Y;
+			rectangle.X = GlobalGUIInfo.pt_client_pos.X + rectangle.X;
+			rectangle.Y = GlobalGUIInfo.pt_resedit_offset.Y + rectangle.Y;
+			rectangle.X = GlobalGUIInfo.pt_resedit_offset.X + rectangle.X;
 		}
 		coords[3] = rectangle.Bottom;
 		coords[0] = rectangle.Left;
@@ -708,25 +709,22 @@ internal partial class Module1
 
 	internal unsafe static int ControlsGetInfoData(CInternalCustomControls* b, PAISTRUCT_CCINFO* t)
 	{
-		CPAICCInfo cPAICCInfo = null;
-		cPAICCInfo = new CPAICCInfo();
-		IntPtr intPtr = new IntPtr((void*)t);
-		cPAICCInfo.Attach(intPtr);
+		CPAICCInfo info = new CPAICCInfo();
+		info.Attach(new IntPtr((void*)t));
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		return ((IPAINetCustomControls)gCHandle.Target).GetInfoData(ref cPAICCInfo);
+		return ((IPAINetCustomControls)gCHandle.Target).GetInfoData(ref info);
 	}
 
 	internal unsafe static int ControlsOnSelChange(CInternalCustomControls* b, IPAITokenSelection* toksel, int* bRedraw)
 	{
 		// Only the exact value 1 counts as true here.
 		bool redraw = *bRedraw == 1;
-		CPAITokenSelection cQUASATOTokenSelection = new CPAITokenSelection();
-		IntPtr intPtr = new IntPtr((void*)toksel);
-		cQUASATOTokenSelection.Attach(intPtr);
+		CPAITokenSelection selection = new CPAITokenSelection();
+		selection.Attach(new IntPtr((void*)toksel));
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		int result = ((IPAINetCustomControls)gCHandle.Target).OnSelChange(cQUASATOTokenSelection, ref redraw);
+		int result = ((IPAINetCustomControls)gCHandle.Target).OnSelChange(selection, ref redraw);
 		*bRedraw = redraw ? 1 : 0;
 		return result;
 	}
@@ -764,12 +762,11 @@ internal partial class Module1
 
 	internal unsafe static int ControlsOnTextInput(CInternalCustomControls* b, IPAITokenSelection* toksel, char* text)
 	{
-		CPAITokenSelection cQUASATOTokenSelection = new CPAITokenSelection();
-		IntPtr intPtr = new IntPtr((void*)toksel);
-		cQUASATOTokenSelection.Attach(intPtr);
+		CPAITokenSelection selection = new CPAITokenSelection();
+		selection.Attach(new IntPtr((void*)toksel));
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		return ((IPAINetCustomControls)gCHandle.Target).OnTextInput(cQUASATOTokenSelection, new string(text));
+		return ((IPAINetCustomControls)gCHandle.Target).OnTextInput(selection, new string(text));
 	}
 
 	[DebuggerStepThrough]
@@ -798,13 +795,11 @@ internal partial class Module1
 
 	internal unsafe static int EditorGetInfoData(CInternalCustomEditor* b, PAISTRUCT_CEINFO* ceinfo)
 	{
-		CPAICEInfo cPAICEInfo = null;
-		cPAICEInfo = new CPAICEInfo();
-		IntPtr intPtr = new IntPtr((void*)ceinfo);
-		cPAICEInfo.Attach(intPtr);
+		CPAICEInfo info = new CPAICEInfo();
+		info.Attach(new IntPtr((void*)ceinfo));
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		return ((IPAINetCustomEditor)gCHandle.Target).GetInfoData(ref cPAICEInfo);
+		return ((IPAINetCustomEditor)gCHandle.Target).GetInfoData(ref info);
 	}
 
 	internal unsafe static int EditorGetSize(CInternalCustomEditor* b, tagSIZE* size)
@@ -840,12 +835,11 @@ internal partial class Module1
 	internal unsafe static int EditorOnSelChange(CInternalCustomEditor* b, IPAITokenSelection* toksel, int* bRedraw)
 	{
 		bool redraw = *bRedraw == 1;
-		CPAITokenSelection cQUASATOTokenSelection = new CPAITokenSelection();
-		IntPtr intPtr = new IntPtr((void*)toksel);
-		cQUASATOTokenSelection.Attach(intPtr);
+		CPAITokenSelection selection = new CPAITokenSelection();
+		selection.Attach(new IntPtr((void*)toksel));
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		int result = ((IPAINetCustomEditor)gCHandle.Target).OnSelChange(cQUASATOTokenSelection, ref redraw);
+		int result = ((IPAINetCustomEditor)gCHandle.Target).OnSelChange(selection, ref redraw);
 		*bRedraw = redraw ? 1 : 0;
 		return result;
 	}
@@ -867,12 +861,11 @@ internal partial class Module1
 
 	internal unsafe static int EditorOnTextInput(CInternalCustomEditor* b, IPAITokenSelection* toksel, char* text)
 	{
-		CPAITokenSelection cQUASATOTokenSelection = new CPAITokenSelection();
-		IntPtr intPtr = new IntPtr((void*)toksel);
-		cQUASATOTokenSelection.Attach(intPtr);
+		CPAITokenSelection selection = new CPAITokenSelection();
+		selection.Attach(new IntPtr((void*)toksel));
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		return ((IPAINetCustomEditor)gCHandle.Target).OnTextInput(cQUASATOTokenSelection, new string(text));
+		return ((IPAINetCustomEditor)gCHandle.Target).OnTextInput(selection, new string(text));
 	}
 
 	[DebuggerStepThrough]
@@ -899,7 +892,7 @@ internal partial class Module1
 		return (IPAINetCustomEditor)gCHandle.Target;
 	}
 
-	internal unsafe static int ExportWriterOpen(MelneZo.Internal.CInternalExportWriter* b, char* filename)
+	internal unsafe static int ExportWriterOpen(CInternalExportWriter* b, char* filename)
 	{
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
@@ -907,21 +900,19 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static int ExportWriterWrite(MelneZo.Internal.CInternalExportWriter* b, char* filename, IPAIStringList* stringlist, IPAIExportOptions* exportoptions)
+	internal unsafe static int ExportWriterWrite(CInternalExportWriter* b, char* filename, IPAIStringList* stringlist, IPAIExportOptions* exportoptions)
 	{
-		CPAIStringList cQUASATOStringList = new CPAIStringList();
-		IntPtr intPtr = new IntPtr((void*)stringlist);
-		cQUASATOStringList.Attach(intPtr);
-		CPAIExportOptions cQUASATOExportOptions = new CPAIExportOptions();
-		IntPtr intPtr2 = new IntPtr((void*)exportoptions);
-		cQUASATOExportOptions.Attach(intPtr2);
+		CPAIStringList list = new CPAIStringList();
+		list.Attach(new IntPtr((void*)stringlist));
+		CPAIExportOptions options = new CPAIExportOptions();
+		options.Attach(new IntPtr((void*)exportoptions));
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		((IPAINetExportWriter)gCHandle.Target).Write(new string(filename), cQUASATOStringList, cQUASATOExportOptions);
+		((IPAINetExportWriter)gCHandle.Target).Write(new string(filename), list, options);
 		return 0;
 	}
 
-	internal unsafe static int ExportWriterClose(MelneZo.Internal.CInternalExportWriter* b, char* filename)
+	internal unsafe static int ExportWriterClose(CInternalExportWriter* b, char* filename)
 	{
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
@@ -955,22 +946,20 @@ internal partial class Module1
 
 	internal unsafe static int ExtProjectConnect(CInternalExtProject* b, IPAIProject* project)
 	{
-		CPAIProject cQUASATOProject = new CPAIProject();
-		IntPtr intPtr = new IntPtr((void*)project);
-		cQUASATOProject.Attach(intPtr);
+		CPAIProject proj = new CPAIProject();
+		proj.Attach(new IntPtr((void*)project));
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		return (int)((IPAINetExtProject)gCHandle.Target).Connect(cQUASATOProject);
+		return (int)((IPAINetExtProject)gCHandle.Target).Connect(proj);
 	}
 
 	internal unsafe static int ExtProjectGetInfo(CInternalExtProject* b, PAISTRUCT_EXTPROJECT* data)
 	{
-		CPAIExtProject cQUASATOExtProject = new CPAIExtProject();
-		IntPtr intPtr = new IntPtr((void*)data);
-		cQUASATOExtProject.Attach(intPtr);
+		CPAIExtProject info = new CPAIExtProject();
+		info.Attach(new IntPtr((void*)data));
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		return (int)((IPAINetExtProject)gCHandle.Target).GetInfo(cQUASATOExtProject);
+		return (int)((IPAINetExtProject)gCHandle.Target).GetInfo(info);
 	}
 
 	internal unsafe static int ExtProjectOpenFiles(CInternalExtProject* b, char* fileid, char* targetfolder, int cookie)
@@ -1013,24 +1002,22 @@ internal partial class Module1
 
 	internal unsafe static int SegmenterMakeSegments(CInternalSegmenter* b, IPAIToken* token, int action, IPAITokenSegments* segments)
 	{
-		CPAIToken cQUASATOToken = new CPAIToken();
-		IntPtr intPtr = new IntPtr((void*)token);
-		cQUASATOToken.Attach(intPtr);
+		CPAIToken tok = new CPAIToken();
+		tok.Attach(new IntPtr((void*)token));
 		// Stops with 1 when the native token cannot be attached, before the add-in is called.
-		if (!cQUASATOToken.Attached)
+		if (!tok.Attached)
 		{
 			return 1;
 		}
-		CPAITokenSegments cQUASATOTokenSegments = new CPAITokenSegments();
-		IntPtr intPtr2 = new IntPtr((void*)segments);
-		cQUASATOTokenSegments.Attach(intPtr2);
-		if (!cQUASATOTokenSegments.Attached)
+		CPAITokenSegments tokenSegments = new CPAITokenSegments();
+		tokenSegments.Attach(new IntPtr((void*)segments));
+		if (!tokenSegments.Attached)
 		{
 			return 1;
 		}
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		return (int)((IPAINetSegmenter)gCHandle.Target).MakeSegments(cQUASATOToken, (enmParsingTypes)action, cQUASATOTokenSegments);
+		return (int)((IPAINetSegmenter)gCHandle.Target).MakeSegments(tok, (enmParsingTypes)action, tokenSegments);
 	}
 
 	[DebuggerStepThrough]
@@ -1057,17 +1044,17 @@ internal partial class Module1
 		return (IPAINetSegmenter)gCHandle.Target;
 	}
 
-	internal unsafe static int SpellCheckSetLanguage(MelneZo.Internal.CInternalSpellCheck* b, ushort langid, uint codepage)
+	internal unsafe static int SpellCheckSetLanguage(CInternalSpellCheck* b, ushort langid, uint codepage)
 	{
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
 		return (int)((IPAINetSpellCheck)gCHandle.Target).SetLanguage(langid, codepage);
 	}
 
-	internal unsafe static int SpellCheckSetCustomDictionaries(MelneZo.Internal.CInternalSpellCheck* b, int count, char** paths)
+	internal unsafe static int SpellCheckSetCustomDictionaries(CInternalSpellCheck* b, int count, char** paths)
 	{
 		string[] array = new string[count];
-		int num = 0;
+		int i = 0;
 		// A count of zero or less calls the add-in with an empty array; a negative count throws
 		// when the array is created.
 		if (0 < count)
@@ -1075,42 +1062,40 @@ internal partial class Module1
 			do
 			{
 				// Each path must be a zero-terminated wide string.
-				array[num] = new string(paths[num]);
-				num++;
+				array[i] = new string(paths[i]);
+				i++;
 			}
-			while (num < count);
+			while (i < count);
 		}
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
 		return (int)((IPAINetSpellCheck)gCHandle.Target).SetCustomDictionaries(array);
 	}
 
-	internal unsafe static int SpellCheckCheckSpelling(MelneZo.Internal.CInternalSpellCheck* b, char* word, uint flags, IPAISpellCheckResult* result)
+	internal unsafe static int SpellCheckCheckSpelling(CInternalSpellCheck* b, char* word, uint flags, IPAISpellCheckResult* result)
 	{
-		CPAISpellCheckResult cQUASATOSpellCheckResult = new CPAISpellCheckResult();
-		IntPtr intPtr = new IntPtr((void*)result);
-		cQUASATOSpellCheckResult.Attach(intPtr);
-		if (!cQUASATOSpellCheckResult.Attached)
+		CPAISpellCheckResult checkResult = new CPAISpellCheckResult();
+		checkResult.Attach(new IntPtr((void*)result));
+		if (!checkResult.Attached)
 		{
 			return 1;
 		}
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		return (int)((IPAINetSpellCheck)gCHandle.Target).CheckSpelling(new string(word), flags, cQUASATOSpellCheckResult);
+		return (int)((IPAINetSpellCheck)gCHandle.Target).CheckSpelling(new string(word), flags, checkResult);
 	}
 
-	internal unsafe static int SpellCheckCheckWithDialog(MelneZo.Internal.CInternalSpellCheck* b, char* text, IPAISpellCheckResult* result)
+	internal unsafe static int SpellCheckCheckWithDialog(CInternalSpellCheck* b, char* text, IPAISpellCheckResult* result)
 	{
-		CPAISpellCheckResult cQUASATOSpellCheckResult = new CPAISpellCheckResult();
-		IntPtr intPtr = new IntPtr((void*)result);
-		cQUASATOSpellCheckResult.Attach(intPtr);
-		if (!cQUASATOSpellCheckResult.Attached)
+		CPAISpellCheckResult checkResult = new CPAISpellCheckResult();
+		checkResult.Attach(new IntPtr((void*)result));
+		if (!checkResult.Attached)
 		{
 			return 1;
 		}
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		return (int)((IPAINetSpellCheck)gCHandle.Target).CheckWithDialog(new string(text), cQUASATOSpellCheckResult);
+		return (int)((IPAINetSpellCheck)gCHandle.Target).CheckWithDialog(new string(text), checkResult);
 	}
 
 	[DebuggerStepThrough]
@@ -1162,15 +1147,14 @@ internal partial class Module1
 
 	internal unsafe static int ResourceInfoGetTokenTextPosition(CInternalStandardResourceInfo* b, IPAIToken* token, int* line, int* col, int* len)
 	{
-		CPAIToken cQUASATOToken = new CPAIToken();
-		IntPtr intPtr = new IntPtr((void*)token);
-		cQUASATOToken.Attach(intPtr);
+		CPAIToken tok = new CPAIToken();
+		tok.Attach(new IntPtr((void*)token));
 		int lineValue = -1;
 		int colValue = -1;
 		int lenValue = -1;
 		IntPtr value = new IntPtr(*(int*)((nint)b + 4));
 		GCHandle gCHandle = (GCHandle)value;
-		int result = ((IPAINetStandardResourceInfo)gCHandle.Target).GetTokenTextPosition(cQUASATOToken, ref lineValue, ref colValue, ref lenValue);
+		int result = ((IPAINetStandardResourceInfo)gCHandle.Target).GetTokenTextPosition(tok, ref lineValue, ref colValue, ref lenValue);
 		// The out values are written only when the add-in returns 0; otherwise the caller's line,
 		// col and len keep what they held before.
 		if (result == 0)
@@ -1271,7 +1255,7 @@ internal partial class Module1
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
 		object target = gCHandle.Target;
-		IPAINetAddInBase iQUASATONetAddInBase = (IPAINetAddInBase)target;
+		IPAINetAddInBase netAddIn = (IPAINetAddInBase)target;
 		// When the add-in's public LoadAddIn carries the DisregardFunction attribute, its
 		// LoadAddIn is skipped and success is reported. GetMethod returns null when no such public
 		// instance method exists, and the following call would then throw.
@@ -1280,13 +1264,11 @@ internal partial class Module1
 		{
 			return 0;
 		}
-		return iQUASATONetAddInBase.LoadAddIn();
+		return netAddIn.LoadAddIn();
 	}
 
 	internal unsafe static int PAIFN_Initialize(PAISTRUCT_INIT* init, IPAIApplicationTools* apptools, IPAIAddIn* addin)
 	{
-		CPAIInit cQUASATOInit;
-		CPAIApplicationTools cQUASATOApplicationTools;
 		// Initialization is refused outside the default AppDomain with a failure HRESULT, before
 		// any global state is touched.
 		if (!"DefaultDomain".Equals(AppDomain.CurrentDomain.FriendlyName))
@@ -1299,42 +1281,27 @@ internal partial class Module1
 		{
 			return 1;
 		}
-		cQUASATOInit = null;
-		cQUASATOApplicationTools = null;
-		CPAIAddIn cQUASATOAddIn = new CPAIAddIn();
+		CPAIAddIn hostAddIn = new CPAIAddIn();
 		// The global block keeps GCHandles at fixed offsets: 0 the add-in object, 4 the
 		// application tools, 8 the add-in wrapper, 12 the referenced file name string.
-		IntPtr intPtr = new IntPtr(*(int*)((nint)m_global + 8));
-		GCHandle gCHandle = (GCHandle)intPtr;
+		GCHandle addInHandle = (GCHandle)new IntPtr(*(int*)((nint)m_global + 8));
 		// The wrapper is stored in its handle before Attach is called, so the attach works on the
 		// same rooted instance that is later read back at offset 8.
-		gCHandle.Target = cQUASATOAddIn;
-		IntPtr intPtr3 = new IntPtr((void*)addin);
-		IntPtr value = new IntPtr(*(int*)((nint)m_global + 8));
-		GCHandle gCHandle2 = (GCHandle)value;
-		((CPAIWrapperBase)gCHandle2.Target).Attach(intPtr3);
-		cQUASATOApplicationTools = new CPAIApplicationTools();
-		IntPtr intPtr5 = new IntPtr((void*)apptools);
-		cQUASATOApplicationTools.Attach(intPtr5);
-		IntPtr intPtr7 = new IntPtr(*(int*)((nint)m_global + 4));
-		GCHandle gCHandle3 = (GCHandle)intPtr7;
-		gCHandle3.Target = cQUASATOApplicationTools;
-		cQUASATOInit = new CPAIInit();
-		IntPtr intPtr9 = new IntPtr((void*)init);
-		cQUASATOInit.Attach(intPtr9);
-		IntPtr value2 = new IntPtr(*(int*)((nint)m_global + 12));
-		GCHandle gCHandle4 = (GCHandle)value2;
-		cQUASATOInit.ReferFile = (string)gCHandle4.Target;
-		IntPtr value3 = new IntPtr(*(int*)m_global);
-		GCHandle gCHandle5 = (GCHandle)value3;
-		IPAINetAddInBase iQUASATONetAddInBase = (IPAINetAddInBase)gCHandle5.Target;
-		IntPtr value4 = new IntPtr(*(int*)((nint)m_global + 8));
-		GCHandle gCHandle6 = (GCHandle)value4;
-		cQUASATOAddIn = (CPAIAddIn)gCHandle6.Target;
-		IntPtr value5 = new IntPtr(*(int*)((nint)m_global + 4));
-		GCHandle gCHandle7 = (GCHandle)value5;
-		cQUASATOApplicationTools = (CPAIApplicationTools)gCHandle7.Target;
-		return iQUASATONetAddInBase.Initialize(cQUASATOInit, cQUASATOApplicationTools, cQUASATOAddIn);
+		addInHandle.Target = hostAddIn;
+		((CPAIWrapperBase)addInHandle.Target).Attach(new IntPtr((void*)addin));
+		CPAIApplicationTools tools = new CPAIApplicationTools();
+		tools.Attach(new IntPtr((void*)apptools));
+		GCHandle toolsHandle = (GCHandle)new IntPtr(*(int*)((nint)m_global + 4));
+		toolsHandle.Target = tools;
+		CPAIInit info = new CPAIInit();
+		info.Attach(new IntPtr((void*)init));
+		GCHandle fileHandle = (GCHandle)new IntPtr(*(int*)((nint)m_global + 12));
+		info.ReferFile = (string)fileHandle.Target;
+		GCHandle netAddInHandle = (GCHandle)new IntPtr(*(int*)m_global);
+		IPAINetAddInBase netAddIn = (IPAINetAddInBase)netAddInHandle.Target;
+		hostAddIn = (CPAIAddIn)addInHandle.Target;
+		tools = (CPAIApplicationTools)toolsHandle.Target;
+		return netAddIn.Initialize(info, tools, hostAddIn);
 	}
 
 	internal unsafe static int PAIFN_Exit()
@@ -1350,12 +1317,11 @@ internal partial class Module1
 
 	internal unsafe static int PAIFN_GetErrorText(int hr, char* text, int ntext)
 	{
-		string errorText = null;
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetAddInBase iQUASATONetAddInBase = (IPAINetAddInBase)gCHandle.Target;
-		errorText = string.Empty;
-		int result = iQUASATONetAddInBase.GetErrorText(hr, ref errorText);
+		IPAINetAddInBase netAddIn = (IPAINetAddInBase)gCHandle.Target;
+		string errorText = string.Empty;
+		int result = netAddIn.GetErrorText(hr, ref errorText);
 		// ntext is the caller's buffer size in chars and bounds the copy; a null error text
 		// leaves the buffer unchanged.
 		CopyStringTruncated(errorText, text, ntext);
@@ -1367,10 +1333,9 @@ internal partial class Module1
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
 		object target = gCHandle.Target;
-		CExpImpData cExpImpData = new CExpImpData();
-		IntPtr intPtr = new IntPtr((void*)expimpdata);
-		cExpImpData.Attach(intPtr);
-		((IPAINetExportImport)target).GetExpImpData(cExpImpData);
+		CExpImpData data = new CExpImpData();
+		data.Attach(new IntPtr((void*)expimpdata));
+		((IPAINetExportImport)target).GetExpImpData(data);
 		return 0;
 	}
 
@@ -1423,145 +1388,134 @@ internal partial class Module1
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetExportImport iQUASATONetExportImport = (IPAINetExportImport)gCHandle.Target;
-		CPAIImport cQUASATOImport = new CPAIImport();
-		IntPtr intPtr = new IntPtr((void*)import);
-		cQUASATOImport.Attach(intPtr);
+		IPAINetExportImport netExportImport = (IPAINetExportImport)gCHandle.Target;
+		CPAIImport importData = new CPAIImport();
+		importData.Attach(new IntPtr((void*)import));
 		// The data key is dropped here as well; Import gets null for it.
-		return iQUASATONetExportImport.Import(new string(filename), null, cQUASATOImport);
+		return netExportImport.Import(new string(filename), null, importData);
 	}
 
 	internal unsafe static int PAIFN_ParseFile(char* filename, int action, IPAICustomFile* customfile)
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetParser iQUASATONetParser = (IPAINetParser)gCHandle.Target;
-		CPAICustomFile cQUASATOCustomFile = null;
+		IPAINetParser netParser = (IPAINetParser)gCHandle.Target;
+		CPAICustomFile file = null;
 		// A null custom file pointer is passed on as a null wrapper, not as an empty one.
 		if (customfile != null)
 		{
-			cQUASATOCustomFile = new CPAICustomFile();
-			IntPtr intPtr = new IntPtr((void*)customfile);
-			cQUASATOCustomFile.Attach(intPtr);
+			file = new CPAICustomFile();
+				file.Attach(new IntPtr((void*)customfile));
 		}
-		return (int)iQUASATONetParser.ParseFile(new string(filename), (enmParsingTypes)action, cQUASATOCustomFile);
+		return (int)netParser.ParseFile(new string(filename), (enmParsingTypes)action, file);
 	}
 
 	internal unsafe static int PAIFN_GetCustomParserData(PAISTRUCT_CUSTOMPARSERDATA* customparserdata)
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetParser iQUASATONetParser = (IPAINetParser)gCHandle.Target;
-		CPAICustomParserData cQUASATOCustomParserData = null;
-		cQUASATOCustomParserData = new CPAICustomParserData();
-		IntPtr intPtr = new IntPtr((void*)customparserdata);
-		cQUASATOCustomParserData.Attach(intPtr);
-		return iQUASATONetParser.GetCustomParserData(ref cQUASATOCustomParserData);
+		IPAINetParser netParser = (IPAINetParser)gCHandle.Target;
+		CPAICustomParserData data = new CPAICustomParserData();
+		data.Attach(new IntPtr((void*)customparserdata));
+		return netParser.GetCustomParserData(ref data);
 	}
 
 	internal unsafe static int PAIFN_EditCustomFileOptions(IPAIFileOptions** opts, int numopts, int select)
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetParser iQUASATONetParser = (IPAINetParser)gCHandle.Target;
+		IPAINetParser netParser = (IPAINetParser)gCHandle.Target;
 		CPAIFileOptions[] array = new CPAIFileOptions[numopts];
-		int num = 0;
+		int i = 0;
 		if (0 < numopts)
 		{
 			do
 			{
-				CPAIFileOptions cQUASATOFileOptions = new CPAIFileOptions();
+				CPAIFileOptions options = new CPAIFileOptions();
 				// opts is an array of 32-bit pointers, so element i is read at byte offset i*4.
-				IntPtr intPtr = new IntPtr(*(int*)(num * 4 + (nint)opts));
-				cQUASATOFileOptions.Attach(intPtr);
-				array[num] = cQUASATOFileOptions;
-				num++;
+				IntPtr intPtr = new IntPtr(*(int*)(i * 4 + (nint)opts));
+				options.Attach(intPtr);
+				array[i] = options;
+				i++;
 			}
-			while (num < numopts);
+			while (i < numopts);
 		}
-		return iQUASATONetParser.EditCustomFileOptions(array, select);
+		return netParser.EditCustomFileOptions(array, select);
 	}
 
 	internal unsafe static int PAIFN_GetTargetPathRule(int index, char** name, char** desc, char** path)
 	{
-		string text = null;
-		string text2 = null;
-		string text3 = null;
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetParser iQUASATONetParser = (IPAINetParser)gCHandle.Target;
+		IPAINetParser netParser = (IPAINetParser)gCHandle.Target;
 		// The current values are read from the caller's pointers first and passed in by ref, so
 		// each pointer must point to a readable string on entry.
-		text = new string(*name);
-		text2 = new string(*desc);
-		text3 = new string(*path);
-		int result = iQUASATONetParser.GetTargetPathRule(index, ref text, ref text2, ref text3);
-		*name = ToBstr(text);
-		*desc = ToBstr(text2);
-		*path = ToBstr(text3);
+		string ruleName = new string(*name);
+		string ruleDesc = new string(*desc);
+		string rulePath = new string(*path);
+		int result = netParser.GetTargetPathRule(index, ref ruleName, ref ruleDesc, ref rulePath);
+		*name = ToBstr(ruleName);
+		*desc = ToBstr(ruleDesc);
+		*path = ToBstr(rulePath);
 		return result;
 	}
 
 	internal unsafe static int PAIFN_QueryTargetPath(char* par, char* projectpath, char* srcpath, ushort langid, char** result)
 	{
-		string text = null;
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetParser iQUASATONetParser = (IPAINetParser)gCHandle.Target;
-		text = string.Empty;
-		int result2 = iQUASATONetParser.QueryTargetPath(new string(par), new string(projectpath), new string(srcpath), langid, ref text);
+		IPAINetParser netParser = (IPAINetParser)gCHandle.Target;
+		string targetPath = string.Empty;
+		int status = netParser.QueryTargetPath(new string(par), new string(projectpath), new string(srcpath), langid, ref targetPath);
 		// An empty result leaves the caller's pointer untouched, so the native side must treat an
 		// unchanged pointer as "no path".
-		if (text != string.Empty)
+		if (targetPath != string.Empty)
 		{
-			*result = ToBstr(text);
+			*result = ToBstr(targetPath);
 		}
-		return result2;
+		return status;
 	}
 
 	internal unsafe static int PAIFN_TagString(char* str, char** tagstr, int reason, uint flags)
 	{
-		string text = null;
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		text = ((IPAINetTagging)gCHandle.Target).TagString(new string(str), (enmTagReasons)reason, (int)flags);
+		string tagged = ((IPAINetTagging)gCHandle.Target).TagString(new string(str), (enmTagReasons)reason, (int)flags);
 		// A null result from the add-in is reported as 1 and leaves the out pointer unwritten.
-		if (text == null)
+		if (tagged == null)
 		{
 			return 1;
 		}
-		*tagstr = ToBstr(text);
+		*tagstr = ToBstr(tagged);
 		return 0;
 	}
 
 	internal unsafe static int PAIFN_UntagString(char* tagged_str, char** orig_string, int reason, uint flags)
 	{
-		string text = null;
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		text = ((IPAINetTagging)gCHandle.Target).UntagString(new string(tagged_str), (enmTagReasons)reason, (int)flags);
-		if (text == null)
+		string untagged = ((IPAINetTagging)gCHandle.Target).UntagString(new string(tagged_str), (enmTagReasons)reason, (int)flags);
+		if (untagged == null)
 		{
 			return 1;
 		}
-		*orig_string = ToBstr(text);
+		*orig_string = ToBstr(untagged);
 		return 0;
 	}
 
 	internal unsafe static int PAIFN_GetCommonTag(int index, char** tagstr, int reason, uint flags)
 	{
-		string text = null;
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetCustomResource iQUASATONetCustomResource = (IPAINetCustomResource)gCHandle.Target;
-		text = string.Empty;
+		IPAINetCustomResource netCustomResource = (IPAINetCustomResource)gCHandle.Target;
+		string tag = string.Empty;
 		// Any nonzero result from the add-in is reduced to 1, and the out pointer is written only
 		// on success.
-		if (iQUASATONetCustomResource.GetCommonTag(index, ref text, reason, (int)flags) != 0)
+		if (netCustomResource.GetCommonTag(index, ref tag, reason, (int)flags) != 0)
 		{
 			return 1;
 		}
-		*tagstr = ToBstr(text);
+		*tagstr = ToBstr(tag);
 		return 0;
 	}
 
@@ -1579,34 +1533,30 @@ internal partial class Module1
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		CPAIResData cQUASATOResData = new CPAIResData();
-		IntPtr intPtr = new IntPtr((void*)resdata);
-		cQUASATOResData.Attach(intPtr);
-		return (int)((IPAINetCustomResource)gCHandle.Target).RscCheckType(ToResourceType(restype), cQUASATOResData);
+		CPAIResData resData = new CPAIResData();
+		resData.Attach(new IntPtr((void*)resdata));
+		return (int)((IPAINetCustomResource)gCHandle.Target).RscCheckType(ToResourceType(restype), resData);
 	}
 
 	internal unsafe static int PAIFN_RscScan(char* restype, IPAIResource* resource, IPAIResData* resdata, int action)
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		CPAIResource cQUASATOResource = new CPAIResource();
-		IntPtr intPtr = new IntPtr((void*)resource);
-		cQUASATOResource.Attach(intPtr);
-		CPAIResData cQUASATOResData = new CPAIResData();
-		IntPtr intPtr2 = new IntPtr((void*)resdata);
-		cQUASATOResData.Attach(intPtr2);
-		return (int)((IPAINetCustomResource)gCHandle.Target).RscScan(ToResourceType(restype), cQUASATOResource, cQUASATOResData, action);
+		CPAIResource res = new CPAIResource();
+		res.Attach(new IntPtr((void*)resource));
+		CPAIResData resData = new CPAIResData();
+		resData.Attach(new IntPtr((void*)resdata));
+		return (int)((IPAINetCustomResource)gCHandle.Target).RscScan(ToResourceType(restype), res, resData, action);
 	}
 
 	internal unsafe static int PAIFN_GetResourceDisplays(IPAIResource* resource, PAISTRUCT_RESOURCEDISPLAY*** displays, int* count)
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		CPAIResource cQUASATOResource = new CPAIResource();
-		IntPtr intPtr = new IntPtr((void*)resource);
-		cQUASATOResource.Attach(intPtr);
+		CPAIResource res = new CPAIResource();
+		res.Attach(new IntPtr((void*)resource));
 		System.Collections.Generic.List<CPAIResourceDisplay> list = new System.Collections.Generic.List<CPAIResourceDisplay>();
-		int result = (int)((IPAINetResourceDisplays)gCHandle.Target).GetResourceDisplays(cQUASATOResource, ref list);
+		int result = (int)((IPAINetResourceDisplays)gCHandle.Target).GetResourceDisplays(res, ref list);
 		// Each display holds its own block; a root keeps them alive while the host reads the
 		// array of their addresses.
 		GCHandle.Alloc(list);
@@ -1624,10 +1574,9 @@ internal partial class Module1
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		CPAIResource cQUASATOResource = new CPAIResource();
-		IntPtr intPtr = new IntPtr((void*)resource);
-		cQUASATOResource.Attach(intPtr);
-		IPAINetStandardResourceInfo resourceInfo = ((IPAINetResourceDisplays)gCHandle.Target).GetStandardResourceInfo(cQUASATOResource, displayId);
+		CPAIResource res = new CPAIResource();
+		res.Attach(new IntPtr((void*)resource));
+		IPAINetStandardResourceInfo resourceInfo = ((IPAINetResourceDisplays)gCHandle.Target).GetStandardResourceInfo(res, displayId);
 		// The host gets a block whose GCHandle at +4 holds the info, as ResourceInfoGetType,
 		// ResourceInfoGetData and ResourceInfoGetTokenTextPosition read it.
 		CInternalStandardResourceInfo* block = (CInternalStandardResourceInfo*)Marshal.AllocHGlobal(sizeof(CInternalStandardResourceInfo)).ToPointer();
@@ -1642,13 +1591,11 @@ internal partial class Module1
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		CPAIResourceEditor cQUASATOResourceEditor = new CPAIResourceEditor();
-		IntPtr intPtr = new IntPtr((void*)editor);
-		cQUASATOResourceEditor.Attach(intPtr);
-		CPAIResource cQUASATOResource = new CPAIResource();
-		IntPtr intPtr2 = new IntPtr((void*)resource);
-		cQUASATOResource.Attach(intPtr2);
-		IPAINetCustomEditor customEditor = ((IPAINetCustomGUI)gCHandle.Target).CreateCustomEditor(cQUASATOResourceEditor, cQUASATOResource);
+		CPAIResourceEditor resEditor = new CPAIResourceEditor();
+		resEditor.Attach(new IntPtr((void*)editor));
+		CPAIResource res = new CPAIResource();
+		res.Attach(new IntPtr((void*)resource));
+		IPAINetCustomEditor customEditor = ((IPAINetCustomGUI)gCHandle.Target).CreateCustomEditor(resEditor, res);
 		// The host gets a block whose GCHandle at +4 holds the editor, as the Editor* functions
 		// read it.
 		CInternalCustomEditor* block = (CInternalCustomEditor*)Marshal.AllocHGlobal(sizeof(CInternalCustomEditor)).ToPointer();
@@ -1663,12 +1610,9 @@ internal partial class Module1
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		CPAIToolInfo cQUASATOToolInfo = new CPAIToolInfo();
-		IntPtr intPtr = new IntPtr((void*)toolinfo);
-		cQUASATOToolInfo.Attach(intPtr);
-		uint result = ((IPAINetTools)gCHandle.Target).GetToolInfo(nIndex, ref cQUASATOToolInfo);
-		intPtr = cQUASATOToolInfo.GetPtr();
-		intPtr.ToPointer();
+		CPAIToolInfo info = new CPAIToolInfo();
+		info.Attach(new IntPtr((void*)toolinfo));
+		uint result = ((IPAINetTools)gCHandle.Target).GetToolInfo(nIndex, ref info);
 		return (int)result;
 	}
 
@@ -1676,43 +1620,38 @@ internal partial class Module1
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetTools iQUASATONetTools = (IPAINetTools)gCHandle.Target;
-		CPAIOptimizeLayout cQUASATOOptimizeLayout = new CPAIOptimizeLayout();
-		IntPtr intPtr = new IntPtr((void*)options);
-		cQUASATOOptimizeLayout.Attach(intPtr);
-		CPAIResource cQUASATOResource = new CPAIResource();
-		IntPtr intPtr3 = new IntPtr((void*)resource);
-		cQUASATOResource.Attach(intPtr3);
-		return (int)iQUASATONetTools.ToolOptimizeLayout(nIndex, cQUASATOResource, cQUASATOOptimizeLayout);
+		IPAINetTools netTools = (IPAINetTools)gCHandle.Target;
+		CPAIOptimizeLayout layoutOptions = new CPAIOptimizeLayout();
+		layoutOptions.Attach(new IntPtr((void*)options));
+		CPAIResource res = new CPAIResource();
+		res.Attach(new IntPtr((void*)resource));
+		return (int)netTools.ToolOptimizeLayout(nIndex, res, layoutOptions);
 	}
 
 	internal unsafe static int PAIFN_ExecuteTool(int nIndex, IPAIApplicationTools* apptools)
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetTools iQUASATONetTools = (IPAINetTools)gCHandle.Target;
-		CPAIApplicationTools cQUASATOApplicationTools = new CPAIApplicationTools();
-		IntPtr intPtr = new IntPtr((void*)apptools);
-		cQUASATOApplicationTools.Attach(intPtr);
-		return (int)iQUASATONetTools.ExecuteTool(nIndex, cQUASATOApplicationTools);
+		IPAINetTools netTools = (IPAINetTools)gCHandle.Target;
+		CPAIApplicationTools tools = new CPAIApplicationTools();
+		tools.Attach(new IntPtr((void*)apptools));
+		return (int)netTools.ExecuteTool(nIndex, tools);
 	}
 
 	internal unsafe static int PAIFN_BeginCheckTokens(IPAIResource* resource, IPAITokenCheck* checker)
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetTokenCheck iQUASATONetTokenCheck = (IPAINetTokenCheck)gCHandle.Target;
-		CPAIResource cQUASATOResource = new CPAIResource();
-		IntPtr intPtr = new IntPtr((void*)resource);
-		cQUASATOResource.Attach(intPtr);
-		CPAITokenCheck cQUASATOTokenCheck = new CPAITokenCheck();
-		IntPtr intPtr3 = new IntPtr((void*)checker);
-		cQUASATOTokenCheck.Attach(intPtr3);
+		IPAINetTokenCheck netTokenCheck = (IPAINetTokenCheck)gCHandle.Target;
+		CPAIResource res = new CPAIResource();
+		res.Attach(new IntPtr((void*)resource));
+		CPAITokenCheck check = new CPAITokenCheck();
+		check.Attach(new IntPtr((void*)checker));
 		// The add-in is called only when every native object attached; otherwise 1 is returned
 		// without a call.
-		if (cQUASATOResource.Attached && cQUASATOTokenCheck.Attached)
+		if (res.Attached && check.Attached)
 		{
-			return (int)iQUASATONetTokenCheck.BeginCheckTokens(cQUASATOResource, cQUASATOTokenCheck);
+			return (int)netTokenCheck.BeginCheckTokens(res, check);
 		}
 		return 1;
 	}
@@ -1721,19 +1660,16 @@ internal partial class Module1
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetTokenCheck iQUASATONetTokenCheck = (IPAINetTokenCheck)gCHandle.Target;
-		CPAIToken cQUASATOToken = new CPAIToken();
-		IntPtr intPtr = new IntPtr((void*)tok);
-		cQUASATOToken.Attach(intPtr);
-		CPAIResource cQUASATOResource = new CPAIResource();
-		IntPtr intPtr3 = new IntPtr((void*)resource);
-		cQUASATOResource.Attach(intPtr3);
-		CPAITokenCheck cQUASATOTokenCheck = new CPAITokenCheck();
-		IntPtr intPtr5 = new IntPtr((void*)checker);
-		cQUASATOTokenCheck.Attach(intPtr5);
-		if (cQUASATOResource.Attached && cQUASATOTokenCheck.Attached && cQUASATOToken.Attached)
+		IPAINetTokenCheck netTokenCheck = (IPAINetTokenCheck)gCHandle.Target;
+		CPAIToken token = new CPAIToken();
+		token.Attach(new IntPtr((void*)tok));
+		CPAIResource res = new CPAIResource();
+		res.Attach(new IntPtr((void*)resource));
+		CPAITokenCheck check = new CPAITokenCheck();
+		check.Attach(new IntPtr((void*)checker));
+		if (res.Attached && check.Attached && token.Attached)
 		{
-			return (int)iQUASATONetTokenCheck.CheckToken(cQUASATOToken, cQUASATOResource, cQUASATOTokenCheck);
+			return (int)netTokenCheck.CheckToken(token, res, check);
 		}
 		return 1;
 	}
@@ -1742,33 +1678,30 @@ internal partial class Module1
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetTokenCheck iQUASATONetTokenCheck = (IPAINetTokenCheck)gCHandle.Target;
-		CPAIResource cQUASATOResource = new CPAIResource();
-		IntPtr intPtr = new IntPtr((void*)resource);
-		cQUASATOResource.Attach(intPtr);
-		CPAITokenCheck cQUASATOTokenCheck = new CPAITokenCheck();
-		IntPtr intPtr3 = new IntPtr((void*)checker);
-		cQUASATOTokenCheck.Attach(intPtr3);
-		if (cQUASATOResource.Attached && cQUASATOTokenCheck.Attached)
+		IPAINetTokenCheck netTokenCheck = (IPAINetTokenCheck)gCHandle.Target;
+		CPAIResource res = new CPAIResource();
+		res.Attach(new IntPtr((void*)resource));
+		CPAITokenCheck check = new CPAITokenCheck();
+		check.Attach(new IntPtr((void*)checker));
+		if (res.Attached && check.Attached)
 		{
-			return (int)iQUASATONetTokenCheck.EndCheckTokens(cQUASATOResource, cQUASATOTokenCheck);
+			return (int)netTokenCheck.EndCheckTokens(res, check);
 		}
 		return 1;
 	}
 
 	internal unsafe static int PAIFN_GetCustomCheckOption(int check, char** text)
 	{
-		string text2 = null;
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetTokenCheck iQUASATONetTokenCheck = (IPAINetTokenCheck)gCHandle.Target;
-		text2 = string.Empty;
-		uint result = iQUASATONetTokenCheck.GetCustomCheckOption(check, ref text2);
+		IPAINetTokenCheck netTokenCheck = (IPAINetTokenCheck)gCHandle.Target;
+		string option = string.Empty;
+		uint result = netTokenCheck.GetCustomCheckOption(check, ref option);
 		// As in the target path query, an empty option text means no BSTR is written to the out
 		// pointer.
-		if (text2 != string.Empty)
+		if (option != string.Empty)
 		{
-			*text = ToBstr(text2);
+			*text = ToBstr(option);
 		}
 		return (int)result;
 	}
@@ -1777,45 +1710,42 @@ internal partial class Module1
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetTranslations iQUASATONetTranslations = (IPAINetTranslations)gCHandle.Target;
-		CPAITranslations cQUASATOTranslations = new CPAITranslations();
-		IntPtr intPtr = new IntPtr((void*)trans);
-		cQUASATOTranslations.Attach(intPtr);
-		if (!cQUASATOTranslations.Attached)
+		IPAINetTranslations netTranslations = (IPAINetTranslations)gCHandle.Target;
+		CPAITranslations translations = new CPAITranslations();
+		translations.Attach(new IntPtr((void*)trans));
+		if (!translations.Attached)
 		{
 			return 1;
 		}
-		return (int)iQUASATONetTranslations.Translate(new string(str), minmatch, maxcount, cQUASATOTranslations);
+		return (int)netTranslations.Translate(new string(str), minmatch, maxcount, translations);
 	}
 
 	internal unsafe static int PAIFN_GetTerminology(char* str, IPAITranslations* trans, int cookie)
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetTranslations iQUASATONetTranslations = (IPAINetTranslations)gCHandle.Target;
-		CPAITranslations cQUASATOTranslations = new CPAITranslations();
-		IntPtr intPtr = new IntPtr((void*)trans);
-		cQUASATOTranslations.Attach(intPtr);
-		if (!cQUASATOTranslations.Attached)
+		IPAINetTranslations netTranslations = (IPAINetTranslations)gCHandle.Target;
+		CPAITranslations translations = new CPAITranslations();
+		translations.Attach(new IntPtr((void*)trans));
+		if (!translations.Attached)
 		{
 			return 1;
 		}
-		return (int)iQUASATONetTranslations.GetTerminology(new string(str), cQUASATOTranslations, cookie);
+		return (int)netTranslations.GetTerminology(new string(str), translations, cookie);
 	}
 
 	internal unsafe static int PAIFN_GetConcordances(char* str, int minmatch, int maxcount, IPAITranslations* trans)
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetTranslations iQUASATONetTranslations = (IPAINetTranslations)gCHandle.Target;
-		CPAITranslations cQUASATOTranslations = new CPAITranslations();
-		IntPtr intPtr = new IntPtr((void*)trans);
-		cQUASATOTranslations.Attach(intPtr);
-		if (!cQUASATOTranslations.Attached)
+		IPAINetTranslations netTranslations = (IPAINetTranslations)gCHandle.Target;
+		CPAITranslations translations = new CPAITranslations();
+		translations.Attach(new IntPtr((void*)trans));
+		if (!translations.Attached)
 		{
 			return 1;
 		}
-		return (int)iQUASATONetTranslations.GetConcordances(new string(str), minmatch, maxcount, cQUASATOTranslations);
+		return (int)netTranslations.GetConcordances(new string(str), minmatch, maxcount, translations);
 	}
 
 	internal unsafe static int PAIFN_StoreTranslation(char* scstr, char* trnstr, ushort lang1, ushort lang2, int cat)
@@ -1829,15 +1759,14 @@ internal partial class Module1
 	{
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetSpelling iQUASATONetSpelling = (IPAINetSpelling)gCHandle.Target;
-		CPAISpellCheckData cQUASATOSpellCheckData = new CPAISpellCheckData();
-		IntPtr intPtr = new IntPtr((void*)spellcheckdata);
-		cQUASATOSpellCheckData.Attach(intPtr);
-		if (!cQUASATOSpellCheckData.Attached)
+		IPAINetSpelling netSpelling = (IPAINetSpelling)gCHandle.Target;
+		CPAISpellCheckData data = new CPAISpellCheckData();
+		data.Attach(new IntPtr((void*)spellcheckdata));
+		if (!data.Attached)
 		{
 			return 1;
 		}
-		return (int)iQUASATONetSpelling.GetSpellCheckData(langid, cQUASATOSpellCheckData);
+		return (int)netSpelling.GetSpellCheckData(langid, data);
 	}
 
 	internal unsafe static int PAIFN_AbortFunction(int cookie)
@@ -1849,20 +1778,16 @@ internal partial class Module1
 
 	internal unsafe static int PAIFN_ToolGetTaggingData(int tagFormat, PAISTRUCT_TAGGING* data)
 	{
-		CPAITagging cQUASATOTagging = null;
-		int result = 0;
 		IntPtr value = new IntPtr(*(int*)m_global);
 		GCHandle gCHandle = (GCHandle)value;
-		IPAINetTools iQUASATONetTools = (IPAINetTools)gCHandle.Target;
-		cQUASATOTagging = null;
-		result = (int)iQUASATONetTools.GetTaggingData(tagFormat, ref cQUASATOTagging);
+		IPAINetTools netTools = (IPAINetTools)gCHandle.Target;
+		CPAITagging tagging = null;
+		int result = (int)netTools.GetTaggingData(tagFormat, ref tagging);
 		// A null tagging object from the add-in gives 1, whatever status the add-in returned.
-		if (cQUASATOTagging == null)
+		if (tagging == null)
 		{
 			return 1;
 		}
-		IntPtr intPtr = cQUASATOTagging.GetPtr();
-		intPtr.ToPointer();
 		return result;
 	}
 
@@ -1993,23 +1918,23 @@ internal partial class Module1
 
 	internal unsafe static void CopyToBuffer(char* buffer, string data, int bufferlen)
 	{
-		int num;
+		int length;
 		IntPtr intPtr = Marshal.StringToHGlobalUni(data);
 		// The copy length counts the terminator; when the string plus terminator does not fit, the
 		// buffer length is used and the text is cut short. A bufferlen of zero or less gives a
 		// negative length, so callers must pass at least 1.
 		if (data.Length + 1 <= bufferlen)
 		{
-			num = data.Length + 1;
+			length = data.Length + 1;
 		}
 		else
 		{
-			num = bufferlen;
+			length = bufferlen;
 		}
-		// Copies num-1 UTF-16 chars, 2 bytes each; example: "abc" into a 10-char buffer gives num
-		// 4 and copies 6 bytes.
-		memmove(buffer, (void*)intPtr, (uint)(num * 2 - 2));
-		*(short*)((long)(num - 1) * 2L + (nint)buffer) = 0;
+		// Copies length-1 UTF-16 chars, 2 bytes each; example: "abc" into a 10-char buffer gives
+		// length 4 and copies 6 bytes.
+		memmove(buffer, (void*)intPtr, (uint)(length * 2 - 2));
+		*(short*)((long)(length - 1) * 2L + (nint)buffer) = 0;
 		// The unmanaged copy from StringToHGlobalUni is freed here once its bytes have been moved
 		// into the caller's buffer.
 		Marshal.FreeHGlobal(intPtr);
@@ -2024,9 +1949,7 @@ internal partial class Module1
 	internal unsafe static void WriteUShort(ushort* val, short data)
 	{
 		IntPtr intPtr = new IntPtr(val);
-		// data is already a short, so the conversion does not change it.
-		short val2 = Convert.ToInt16(data);
-		Marshal.WriteInt16(intPtr, val2);
+		Marshal.WriteInt16(intPtr, data);
 	}
 
 	internal unsafe static char* ToUnicodePointer(string data)
@@ -2060,11 +1983,9 @@ internal partial class Module1
 	internal unsafe static void ToVariant(object obj, tagVARIANT* variant)
 	{
 		IntPtr intPtr = new IntPtr(variant);
-		IntPtr ptr = intPtr;
 		// This fills the caller's VARIANT in place; a VARIANT already holding data is overwritten
 		// without being cleared.
 		Marshal.GetNativeVariantForObject(obj, intPtr);
-		ptr.ToPointer();
 	}
 
 	internal unsafe static byte[] ToByteArray(void* source, int size)
