@@ -21,10 +21,9 @@ namespace MelneZo
 			{
 				if (this.Attached)
 				{
-					void* ptr = this.m_Wrapped;
 					// The destination holds 16 wide chars, so 32 bytes, which is why the mode
 					// field sits at offset 32.
-					Module1.CopyStringTruncated(value, ptr, 16);
+					Module1.CopyStringTruncated(value, this.m_Wrapped, 16);
 				}
 			}
 		}

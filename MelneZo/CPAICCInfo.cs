@@ -19,8 +19,7 @@ namespace MelneZo
 				// bytes), then MinStepX at 16, MinStepY at 20 and Flags at 24.
 				if (value != null)
 				{
-					void* ptr = this.m_Wrapped;
-					Module1.CopyStringTruncated(value, ptr, 8);
+					Module1.CopyStringTruncated(value, this.m_Wrapped, 8);
 				}
 			}
 		}

@@ -21,23 +21,22 @@ namespace MelneZo
 		{
 			get
 			{
-				// 256 / sizeof(byte) * 2 is 512 bytes, which is 256 wide chars.
-				return new string((char*)((byte*)this.m_Wrapped + 256 / sizeof(byte) * 2));
+				return new string((char*)((byte*)this.m_Wrapped + 512));
 			}
 			set
 			{
-				Module1.CopyToBuffer((char*)((byte*)this.m_Wrapped + 256 / sizeof(byte) * 2), value, 256);
+				Module1.CopyToBuffer((char*)((byte*)this.m_Wrapped + 512), value, 256);
 			}
 		}
 		public unsafe int Flags
 		{
 			get
 			{
-				return *(int*)((byte*)this.m_Wrapped + 512 / sizeof(byte) * 2);
+				return *(int*)((byte*)this.m_Wrapped + 1024);
 			}
 			set
 			{
-				*(int*)((byte*)this.m_Wrapped + 512 / sizeof(byte) * 2) = value;
+				*(int*)((byte*)this.m_Wrapped + 1024) = value;
 			}
 		}
 	}

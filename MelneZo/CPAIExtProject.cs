@@ -14,8 +14,7 @@ namespace MelneZo
 			{
 				if (this.Attached)
 				{
-					void* ptr = this.m_Wrapped;
-					Module1.CopyStringTruncated(value, ptr, 256);
+					Module1.CopyStringTruncated(value, this.m_Wrapped, 256);
 				}
 			}
 			get
@@ -33,8 +32,7 @@ namespace MelneZo
 			{
 				if (this.Attached)
 				{
-					void* ptr = (void*)((byte*)this.m_Wrapped + 512);
-					Module1.CopyStringTruncated(value, ptr, 256);
+					Module1.CopyStringTruncated(value, (byte*)this.m_Wrapped + 512, 256);
 				}
 			}
 			get
@@ -69,8 +67,7 @@ namespace MelneZo
 			{
 				if (this.Attached)
 				{
-					void* ptr = (void*)((byte*)this.m_Wrapped + 1024);
-					Module1.CopyStringTruncated(value, ptr, 50);
+					Module1.CopyStringTruncated(value, (byte*)this.m_Wrapped + 1024, 50);
 				}
 			}
 			get

@@ -75,7 +75,7 @@ namespace MelneZo
 			}
 			set
 			{
-				IntPtr destination = new IntPtr((void*)((byte*)this.m_Wrapped + 8));
+				IntPtr destination = new IntPtr((byte*)this.m_Wrapped + 8);
 				Marshal.WriteInt32(destination, (int)value);
 			}
 		}
@@ -87,7 +87,7 @@ namespace MelneZo
 			}
 			set
 			{
-				IntPtr destination = new IntPtr((void*)((byte*)this.m_Wrapped + 12));
+				IntPtr destination = new IntPtr((byte*)this.m_Wrapped + 12);
 				Marshal.WriteInt32(destination, (int)value);
 			}
 		}
@@ -103,9 +103,7 @@ namespace MelneZo
 			set
 			{
 				IntPtr destination = new IntPtr(this.m_Wrapped);
-				// Convert.ToInt16 on a short changes nothing; the write stores two bytes.
-				short val = Convert.ToInt16(value);
-				Marshal.WriteInt16(destination, val);
+				Marshal.WriteInt16(destination, value);
 			}
 		}
 		public unsafe LoadTypes FirstLoadType

@@ -10,7 +10,7 @@ namespace MelneZo
 		{
 			get
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -19,7 +19,7 @@ namespace MelneZo
 			}
 			set
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -35,7 +35,7 @@ namespace MelneZo
 		{
 			get
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -44,7 +44,7 @@ namespace MelneZo
 			}
 			set
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -56,7 +56,7 @@ namespace MelneZo
 		{
 			get
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -65,7 +65,7 @@ namespace MelneZo
 			}
 			set
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -77,7 +77,7 @@ namespace MelneZo
 		{
 			get
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -86,7 +86,7 @@ namespace MelneZo
 			}
 			set
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -98,7 +98,7 @@ namespace MelneZo
 		{
 			get
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -107,7 +107,7 @@ namespace MelneZo
 			}
 			set
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -122,7 +122,7 @@ namespace MelneZo
 		{
 			set
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -132,7 +132,7 @@ namespace MelneZo
 			}
 			get
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -144,7 +144,7 @@ namespace MelneZo
 		{
 			set
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -153,7 +153,7 @@ namespace MelneZo
 			}
 			get
 			{
-				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_LISTINFO* ptr = (PAISTRUCT_LISTINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();

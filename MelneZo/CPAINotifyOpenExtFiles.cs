@@ -21,9 +21,8 @@ namespace MelneZo
 			{
 				if (this.Attached)
 				{
-					void* ptr = (void*)((byte*)this.m_Wrapped + 4);
 					// The message holds at most 256 wide chars, terminator included.
-					Module1.CopyStringTruncated(value, ptr, 256);
+					Module1.CopyStringTruncated(value, (byte*)this.m_Wrapped + 4, 256);
 				}
 			}
 		}

@@ -35,9 +35,8 @@ namespace MelneZo
 			{
 				if (this.Attached)
 				{
-					void* ptr = this.m_Wrapped;
 					// 32 wide chars take 64 bytes, which is where ID begins.
-					Module1.CopyStringTruncated(value, ptr, 32);
+					Module1.CopyStringTruncated(value, this.m_Wrapped, 32);
 				}
 			}
 		}

@@ -11,7 +11,7 @@ namespace MelneZo
 		{
 			get
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -20,7 +20,7 @@ namespace MelneZo
 			}
 			set
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -32,7 +32,7 @@ namespace MelneZo
 		{
 			get
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -41,7 +41,7 @@ namespace MelneZo
 			}
 			set
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -54,7 +54,7 @@ namespace MelneZo
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -65,7 +65,7 @@ namespace MelneZo
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -74,14 +74,14 @@ namespace MelneZo
 			}
 		}
 		/// <summary>
-		/// Resource type and control type are 16-bit fields at offsets 14 and 12 is the other way
-		/// round: resource type at 12, control type at 14.
+		/// Resource type and control type are 16-bit fields: resource type at 12, control type at
+		/// 14.
 		/// </summary>
 		public unsafe enmResType ResType
 		{
 			get
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -90,7 +90,7 @@ namespace MelneZo
 			}
 			set
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -102,7 +102,7 @@ namespace MelneZo
 		{
 			get
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -111,7 +111,7 @@ namespace MelneZo
 			}
 			set
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -123,7 +123,7 @@ namespace MelneZo
 		{
 			get
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -132,7 +132,7 @@ namespace MelneZo
 			}
 			set
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -145,7 +145,7 @@ namespace MelneZo
 		{
 			get
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();
@@ -156,7 +156,7 @@ namespace MelneZo
 			}
 			set
 			{
-				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)((void*)this.m_Wrapped);
+				PAISTRUCT_TOKENINFO* ptr = (PAISTRUCT_TOKENINFO*)this.m_Wrapped;
 				if (ptr == null)
 				{
 					throw new CPAIException();

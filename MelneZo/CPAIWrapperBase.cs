@@ -88,7 +88,7 @@ namespace MelneZo
 		/// <summary>
 		/// Dispose and the finalizer alike free the wrapped block that this wrapper owns.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			this.DestroyWrapped();
 		}

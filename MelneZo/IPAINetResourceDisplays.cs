@@ -11,6 +11,6 @@ namespace MelneZo
         /// The displays list is passed by ref and filled by the add-in.
         /// </summary>
         uint GetResourceDisplays(CPAIResource resource, ref List<CPAIResourceDisplay> displays);
-        IPAINetStandardResourceInfo GetStandardResourceInfo(CPAIResource resoure, int displayId);
+        IPAINetStandardResourceInfo GetStandardResourceInfo(CPAIResource resource, int displayId);
     }
 }

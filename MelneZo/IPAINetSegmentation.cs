@@ -8,6 +8,6 @@ namespace MelneZo
         /// <summary>
         /// This returns a segmenter for the given language id.
         /// </summary>
-        IPAINetSegmenter GetSegmenter(int landid);
+        IPAINetSegmenter GetSegmenter(int langid);
     }
 }
