@@ -114,7 +114,7 @@ namespace MelneZo
 			get	{ return (AddinType)(*((int*)m_Wrapped+2)); }
 			set	
 			{
-				IntPtr wrapped = new IntPtr((void*) ( ((int*)m_Wrapped)+2) );
+				IntPtr wrapped = new IntPtr((int*)m_Wrapped + 2);
 				Marshal.WriteInt32(wrapped, (int)value);
 			}
 		}
@@ -124,7 +124,7 @@ namespace MelneZo
 			get { return (enmQUASATOStyle)(*((int*)m_Wrapped+3)); }
 			set 
 			{
-				IntPtr wrapped = new IntPtr((void*) (((int*)m_Wrapped)+3) );
+				IntPtr wrapped = new IntPtr((int*)m_Wrapped + 3);
 				Marshal.WriteInt32(wrapped, (int)value);
 			}
 		}
@@ -136,8 +136,8 @@ namespace MelneZo
 			get {return ((short)*((ushort*)m_Wrapped));}
 			set 
 			{
-				IntPtr wrapped = new IntPtr( (void*)(m_Wrapped));
-				Marshal.WriteInt16(wrapped, System.Convert.ToInt16(value) );
+				IntPtr wrapped = new IntPtr(m_Wrapped);
+				Marshal.WriteInt16(wrapped, value);
 			}
 		}
 	}
@@ -233,7 +233,7 @@ namespace MelneZo
 			{
 				PAISTRUCT_LISTINFO* l = (PAISTRUCT_LISTINFO*)m_Wrapped;
 				if (l == null) throw new CPAIException();
-				return (int)*((int*)((byte*)l + 8));
+				return *((int*)((byte*)l + 8));
 			}
 			set
 			{
@@ -248,7 +248,7 @@ namespace MelneZo
 			{
 				PAISTRUCT_LISTINFO* l = (PAISTRUCT_LISTINFO*)m_Wrapped;
 				if (l == null) throw new CPAIException();
-				return (int)*((int*)((byte*)l + 12));
+				return *((int*)((byte*)l + 12));
 			}
 			set
 			{
@@ -489,7 +489,7 @@ namespace MelneZo
 		{
 			get
 			{
-				return new string((char*) (((int*)m_Wrapped)));
+				return new string((char*)m_Wrapped);
 			}
 			set
 			{
@@ -662,11 +662,11 @@ namespace MelneZo
 		{
 			get
 			{
-				return (uint)( *((uint*)m_Wrapped+169) );
+				return *((uint*)m_Wrapped+169);
 			}
 			set
 			{
-				*((uint*)m_Wrapped+169) = (uint) value;
+				*((uint*)m_Wrapped+169) = value;
 			}
 		}
 

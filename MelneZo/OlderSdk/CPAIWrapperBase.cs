@@ -18,7 +18,7 @@ namespace MelneZo
 
         private void lr() { }
 
-        private unsafe void ls()
+        private unsafe void DestroyWrapped()
         {
             if (m_Encapsulates)
             {
@@ -33,10 +33,10 @@ namespace MelneZo
             if (ptr != IntPtr.Zero)
             {
                 // A pointer this wrapper owned is deleted before another is adopted.
-                ls();
+                DestroyWrapped();
                 m_Wrapped = ptr.ToPointer();
                 m_Attached = true;
-                // An adopted pointer is not owned, so ls will not delete it.
+                // An adopted pointer is not owned, so DestroyWrapped will not delete it.
                 m_Encapsulates = false;
             }
         }
@@ -45,10 +45,10 @@ namespace MelneZo
             m_Attached;
         protected CPAIWrapperBase() { }
         protected bool Encapsulates => m_Encapsulates;
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Dispose() and the finalizer alike delete the object that this wrapper owns.
-            ls();
+            DestroyWrapped();
         }
 
         public void Dispose()

@@ -317,9 +317,9 @@ namespace MelneZo
             /// <summary>
             /// Gets the segmenter.
             /// </summary>
-            /// <param name="landid">language id</param>
+            /// <param name="langid">language id</param>
             /// <returns>segmenter object</returns>
-            IPAINetSegmenter GetSegmenter(int landid);
+            IPAINetSegmenter GetSegmenter(int langid);
 
         }
         /// <summary>
