@@ -170,7 +170,7 @@ public class OptionsData
 
 	public OptionsData ()
 	{
-		Data = new Hashtable();;
+		Data = new Hashtable();
 	}
     
 }
@@ -282,16 +282,16 @@ internal class MethodWrap
 	/// </summary>
 	public Stream GetBinResourcesStream()
 	{
-		MemoryStream tbinariesStream = null;
+		MemoryStream binariesStream = null;
         
 		if (BinResources != null)
 		{
-			tbinariesStream = new MemoryStream();
-			tbinariesStream.Write(BinResources, 0, BinResources.Length);
-			tbinariesStream.Flush();
-			tbinariesStream.Seek(0, SeekOrigin.Begin);
+			binariesStream = new MemoryStream();
+			binariesStream.Write(BinResources, 0, BinResources.Length);
+			binariesStream.Flush();
+			binariesStream.Seek(0, SeekOrigin.Begin);
 		}
-		return tbinariesStream;
+		return binariesStream;
 	}
 
 	public void  SetBinResourcesStream (Stream value)
@@ -325,29 +325,29 @@ internal class MethodWrap
 		Marshal.Copy((IntPtr) value, Code, 0, length);
 	}
 
-	public byte[] Serialize2()
+	public byte[] Serialize()
 	{
 		BinaryFormatter bf = new BinaryFormatter();
 		MemoryStream ms = new MemoryStream();
         
 		bf.Serialize(ms, this);
 		ms.Flush();
-		// GetBuffer can return more bytes than were written. Deserialize2 reads a single object
+		// GetBuffer can return more bytes than were written. Deserialize reads a single object
 		// graph, so trailing bytes are not read.
 		return ms.GetBuffer();
 	}
-	public void  Deserialize2 (byte[] value)
+	public void  Deserialize (byte[] value)
 	{
 		BinaryFormatter bf = new BinaryFormatter();
 		bf.Binder = new MethodWrapBinder();
 		MemoryStream ms = new MemoryStream(value);
 		// The formatter creates a new instance, so its fields are copied into this one.
-		MethodWrap m2 = (MethodWrap) bf.Deserialize(ms);
+		MethodWrap copy = (MethodWrap) bf.Deserialize(ms);
 
-		BaseFormName = m2.BaseFormName;
-		Signatures = m2.Signatures;
-		Code = m2.Code;
-		BinResources = m2.BinResources;
+		BaseFormName = copy.BaseFormName;
+		Signatures = copy.Signatures;
+		Code = copy.Code;
+		BinResources = copy.BinResources;
 	}
 
 	private sealed class MethodWrapBinder : SerializationBinder
