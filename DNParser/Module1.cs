@@ -1423,35 +1423,35 @@ partial class Module1
 
 	public static string GetResType(string filename)
 	{
-		int num1 = filename.LastIndexOf('.');
-		if (num1 < 0)
+		int dot = filename.LastIndexOf('.');
+		if (dot < 0)
 		{
 			throw new ParseException();
 		}
-		return filename.Substring(num1 + 1);
+		return filename.Substring(dot + 1);
 	}
 
 	public static string GetResName(string filename)
 	{
-		int num1 = filename.LastIndexOf('.');
-		if (num1 < 0)
+		int dot = filename.LastIndexOf('.');
+		if (dot < 0)
 		{
 			throw new ParseException();
 		}
 		if (GetLangID(filename) != 0)
 		{
-			num1 = filename.LastIndexOf('.', num1 - 1);
-			if (num1 < 0)
+			dot = filename.LastIndexOf('.', dot - 1);
+			if (dot < 0)
 			{
 				throw new ParseException();
 			}
 		}
-		int num2 = filename.LastIndexOf('\\', num1 - 1);
-		if (num2 < 0)
+		int separator = filename.LastIndexOf('\\', dot - 1);
+		if (separator < 0)
 		{
-			num2 = filename.LastIndexOf('/', num1 - 1);
+			separator = filename.LastIndexOf('/', dot - 1);
 		}
-		return filename.Substring(num2 + 1, num1 - num2 - 1);
+		return filename.Substring(separator + 1, dot - separator - 1);
 	}
 
 	/// <summary>

@@ -33,13 +33,13 @@ unsafe internal partial class NetParser
         ParseLang = (UInt32)Module1.GetLangID(new string((char*)FileName));
         // Any Action value not listed does no work and returns 0.
         switch (Action) {
-            case 0:
+            case (int)enmParsingTypes.CHECK_FILE:
                 s = CheckValidSourceFile();
                 break;
-            case 1:
-            case 2:
-            case 3:
-            case 4:
+            case (int)enmParsingTypes.LIST_CONTENT:
+            case (int)enmParsingTypes.SCAN_SOURCE:
+            case (int)enmParsingTypes.GENERATE_TARGET:
+            case (int)enmParsingTypes.SCAN_TARGET:
             case 98:
             case 99:
                 // Action is passed through, so UpdateGenerate tells apart the six listed values

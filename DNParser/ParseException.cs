@@ -13,7 +13,7 @@ internal class ParseException : Exception
     /// </summary>
     public ParseException()
     {
-        HResult = (int)0;
+        HResult = 0;
     }
 }
 
