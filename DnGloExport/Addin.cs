@@ -58,7 +58,8 @@ namespace DnGloExport
 
         public int GetExpImpData(CExpImpData eximpdata)
         {
-            // Buddy mode, together with the glo extension, is handed back to the host here.
+            // The mode that collects the languages into one file, together with the glo extension,
+            // is handed back to the host here.
             eximpdata.MultiFileMode = enmMultiFileMode.MFM_CAN_COLLECT_LANGUAGE;
             eximpdata.Extension = "glo";
             return 0;
@@ -99,14 +100,14 @@ namespace DnGloExport
         /// <summary>
         /// The explicit interface members only forward to the public methods.
         /// </summary>
-        int IPAINetAddInBase.Initialize(CPAIInit a, CPAIApplicationTools b, CPAIAddIn c)
+        int IPAINetAddInBase.Initialize(CPAIInit init, CPAIApplicationTools apptools, CPAIAddIn addin)
         {
-            return Initialize(a, b, c);
+            return Initialize(init, apptools, addin);
         }
 
-        int IPAINetAddInBase.Setup(RegistryKey a)
+        int IPAINetAddInBase.Setup(RegistryKey datakey)
         {
-            return Setup(a);
+            return Setup(datakey);
         }
 
         int IPAINetAddInBase.Exit()
@@ -114,14 +115,14 @@ namespace DnGloExport
             return Exit();
         }
 
-        int IPAINetAddInBase.GetErrorText(long a, ref string b)
+        int IPAINetAddInBase.GetErrorText(long err, ref string text)
         {
-            return GetErrorText(a, ref b);
+            return GetErrorText(err, ref text);
         }
 
-        int IPAINetAddInBase.AbortFunction(int a)
+        int IPAINetAddInBase.AbortFunction(int cookie)
         {
-            return AbortFunction(a);
+            return AbortFunction(cookie);
         }
 
         #endregion
@@ -135,9 +136,9 @@ namespace DnGloExport
         }
 
 
-        int IPAINetExportImport.Import(string a, RegistryKey b, CPAIImport c)
+        int IPAINetExportImport.Import(string filename, RegistryKey datakey, CPAIImport import)
         {
-            return this.Import(a, b, c);
+            return this.Import(filename, datakey, import);
         }
 
         #endregion

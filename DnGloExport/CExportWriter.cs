@@ -66,9 +66,9 @@ namespace DnGloExport
             CPAIListInfo list = stringlist.GetListInfo();
             if (m_Container == null)
             {
-                m_Container = new StringContainer(CultureInfo.GetCultureInfo((int)list.Lang1));
+                m_Container = new StringContainer(CultureInfo.GetCultureInfo(list.Lang1));
             }
-            CultureInfo targetci = CultureInfo.GetCultureInfo((int)list.Lang2);
+            CultureInfo targetci = CultureInfo.GetCultureInfo(list.Lang2);
             int tokencount = stringlist.GetTokenCount();
             for (int i = 0; i < tokencount; i++)
             {
@@ -77,10 +77,6 @@ namespace DnGloExport
                 string target = token.GetProperty(enmTokenProperties.TEXT, PropSelectionType.Target).ToString();
                 // Tokens whose source and current text are both empty add no row.
                 if (source.Length == 0 && target.Length == 0)
-                {
-                    continue;
-                }
-                if (source == string.Empty && target == string.Empty)
                 {
                     continue;
                 }

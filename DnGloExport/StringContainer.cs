@@ -7,7 +7,7 @@ using System.Globalization;
 namespace DnGloExport
 {
     /// <summary>
-    /// OrganizedStrings holds 1 list for 1 source language and as much lists, as targetlanguages are added.
+    /// StringContainer holds 1 list for 1 source language and as much lists, as targetlanguages are added.
     /// The lists are of the same size, but contain string.empty Strings, wherever it is for whatever reason necessary.
     /// </summary>
     public class StringContainer: IEnumerator, IEnumerable
@@ -26,7 +26,7 @@ namespace DnGloExport
         private int m_EnumCounter = -1;
 
         /// <summary>
-        /// Create OrganizedStrings with a empty List of source Language
+        /// Create a StringContainer with a empty List of source Language
         /// </summary>
         public StringContainer(CultureInfo sourceCi)
         {
@@ -102,7 +102,6 @@ namespace DnGloExport
         private void SetTarget(string target, CultureInfo targetCi, int index)
         {
             int ci = GetCol(targetCi);
-            string old = m_Strings[ci][index];
             // An empty target never overwrites an existing translation, so the first non-empty
             // value is kept until a later non-empty one replaces it.
             if (target != string.Empty)
