@@ -80,9 +80,8 @@ namespace DnLayoutEngine
 				LpxGenerator lpxgen = new LpxGenerator(resource, options);
 				string lpx = lpxgen.Generate();
 
-				// Flag bit 2 lets the optimizer shrink controls. The settings are static, so each
-				// run overwrites the previous run's values.
-				AutoLayoutLib.AutoLayoutLib.AllowSmaller = (((int)options.Flags & 2) != 0);
+				// The settings are static, so each run overwrites the previous run's values.
+				AutoLayoutLib.AutoLayoutLib.AllowSmaller = ((options.Flags & OptimizeLayoutFlags.OLF_ALLOWSMALLER) != 0);
 				AutoLayoutLib.AutoLayoutLib.UnusedAreaGrowth = m_Options.nUnusedAreaGrowth;
 				AutoLayoutLib.AutoLayoutLib.StretchOverlapped = m_Options.bStretchOverlapped;
 				AutoLayoutLib.AutoLayoutLib.StretchCommonEdges = m_Options.bStretchCommonEdges;

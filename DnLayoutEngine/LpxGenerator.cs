@@ -92,11 +92,9 @@ namespace DnLayoutEngine
 			object cx, cy, tokentype, id;
 
 			// do not optimize flag args, etc.
-			// As in WriteInnerTokenData, cx holds the height and cy the width, so optimalsize is
-			// written width first, like size.
-			cx = token.GetProperty(enmTokenProperties.CTL_OPTIMAL_CY, 
+			cy = token.GetProperty(enmTokenProperties.CTL_OPTIMAL_CY, 
 				PropSelectionType.Target);
-			cy = token.GetProperty(enmTokenProperties.CTL_OPTIMAL_CX, 
+			cx = token.GetProperty(enmTokenProperties.CTL_OPTIMAL_CX, 
 				PropSelectionType.Target);
 
 			// Tokens without target size are left out entirely, so Modify never sees them.
@@ -120,8 +118,9 @@ namespace DnLayoutEngine
 			
 			// 2. Write out target properties
 			PropSelectionType select;
-			// Flag bit 1 makes the target section repeat the source geometry and strings.
-			if( ((int)m_Options.Flags & 1) != 0)
+			// Starting from the source makes the target section repeat the source geometry and
+			// strings.
+			if((m_Options.Flags & OptimizeLayoutFlags.OLF_STARTFROMSOURCE) != 0)
 				select = PropSelectionType.Source;
 			else
 				select = PropSelectionType.Target;
@@ -140,20 +139,19 @@ namespace DnLayoutEngine
 
 			left = token.GetProperty(enmTokenProperties.CTL_X, select);
 			top = token.GetProperty(enmTokenProperties.CTL_Y, select);
-			// Height goes to cx and Width to cy; the size attribute below is written as cy,cx,
-			// which gives "width,height".
-			cx = token.GetProperty(enmTokenProperties.CTL_CY, select);
-			cy = token.GetProperty(enmTokenProperties.CTL_CX, select);
+			// The size attribute below is written as "width,height".
+			cy = token.GetProperty(enmTokenProperties.CTL_CY, select);
+			cx = token.GetProperty(enmTokenProperties.CTL_CX, select);
 
 			// Top, width and height are assumed present whenever Left is.
 			if(left != null)
 			{
 				m_Writer.WriteStartElement("layout");
 				m_Writer.WriteAttributeString("position", left.ToString() + "," + top.ToString());
-				m_Writer.WriteAttributeString("size", cy.ToString() + "," + cx.ToString());
+				m_Writer.WriteAttributeString("size", cx.ToString() + "," + cy.ToString());
 				
 				// 3. Write the optimal size as an extra.
-				m_Writer.WriteAttributeString("optimalsize", cyOpt.ToString() + "," + cxOpt.ToString());
+				m_Writer.WriteAttributeString("optimalsize", cxOpt.ToString() + "," + cyOpt.ToString());
 
 				m_Writer.WriteEndElement();
 			}

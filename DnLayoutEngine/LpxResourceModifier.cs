@@ -67,15 +67,14 @@ namespace DnLayoutEngine
 
 					x = splitpos[0].Trim();
 					y = splitpos[1].Trim();
-					// Size is written as "width,height", so index 1 is the height and index 0 the
-					// width; the cx/cy names are swapped to match the Height/Width setters below.
-					cx = splitsize[1].Trim();
-					cy = splitsize[0].Trim();
+					// Size is written as "width,height".
+					cy = splitsize[1].Trim();
+					cx = splitsize[0].Trim();
 
 					token.SetProperty(enmTokenProperties.CTL_X, int.Parse(x));
 					token.SetProperty(enmTokenProperties.CTL_Y, int.Parse(y));
-					token.SetProperty(enmTokenProperties.CTL_CY, int.Parse(cx));
-					token.SetProperty(enmTokenProperties.CTL_CX, int.Parse(cy));
+					token.SetProperty(enmTokenProperties.CTL_CY, int.Parse(cy));
+					token.SetProperty(enmTokenProperties.CTL_CX, int.Parse(cx));
 					token.Update(0);
 				}
 			}
