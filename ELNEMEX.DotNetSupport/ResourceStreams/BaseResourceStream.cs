@@ -11,7 +11,7 @@ using System.Collections.Specialized;
 namespace ELNEMEX.DotNetSupport.ResourceStreams
 {
 	/// <summary>
-	/// Classes for Reading and Writing Resources from/to .resx (ResXResourceReader/Writer) and from/to .resources(BinaryResourceReader/Writer).
+	/// Classes for Reading and Writing Resources from/to .resx (ResXResourceReader/Writer) and from/to .resources(ResourceReader/Writer).
 	/// </summary>
 
 	#region base class
@@ -76,7 +76,7 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 		{
 		}
 
-		public virtual void AddBlobResource( Object key, string typestring, byte[] serilaizeddata)
+		public virtual void AddBlobResource( Object key, string typestring, byte[] serializeddata)
 		{
 		}
 
@@ -88,11 +88,11 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 		{
 			if (this.WriteStream != null && this.BlobData != null && this.BlobData.Count > 0)
 			{
-				System.Collections.IDictionaryEnumerator en2 = this.BlobData.GetEnumerator();
+				System.Collections.IDictionaryEnumerator en = this.BlobData.GetEnumerator();
 
-				while (en2.MoveNext())
+				while (en.MoveNext())
 				{
-					this.AddBlobResource((string)en2.Key, ((ResBlobContainer)en2.Value).TypeName, ((ResBlobContainer)en2.Value).SerializedData);
+					this.AddBlobResource((string)en.Key, ((ResBlobContainer)en.Value).TypeName, ((ResBlobContainer)en.Value).SerializedData);
 				}
 			}
 		}

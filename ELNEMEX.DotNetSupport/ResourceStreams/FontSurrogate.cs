@@ -13,7 +13,7 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 
         public void GetObjectData(Object obj, SerializationInfo info, StreamingContext context)
         {
-            // noithing to do - this routines obviously never would be called from outside
+            // nothing to do - this routines obviously never would be called from outside
         }
 
         public Object SetObjectData(Object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)

@@ -111,9 +111,9 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
                         {
                             MissingFonts[fsg.FontName] = null;
 
-                            int FirstCommaPosition = FontTagValue.IndexOf('=');
-                            int SecondCommaPosition = FontTagValue.IndexOf(',');
-                            resource.MissingFont = FontTagValue.Substring(0, FirstCommaPosition + 1) + fsg.FontName + FontTagValue.Substring(SecondCommaPosition);
+                            int EqualsPosition = FontTagValue.IndexOf('=');
+                            int CommaPosition = FontTagValue.IndexOf(',');
+                            resource.MissingFont = FontTagValue.Substring(0, EqualsPosition + 1) + fsg.FontName + FontTagValue.Substring(CommaPosition);
                         }
                     }
                 }

@@ -68,7 +68,7 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
             {
                 // Assigning null is ignored, so an earlier font name is kept.
                 if (value != null)
-                    missingfont = value.ToString();
+                    missingfont = value;
             }
 		}
 
@@ -89,10 +89,10 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
                     if (this.value == null)
                         return "";
 
-                    string[] portions_s = this.value.GetType().AssemblyQualifiedName.Split(',');
-                    if ((portions_s.Length > 0) && (portions_s[1].Equals(" mscorlib")) )
+                    string[] portions = this.value.GetType().AssemblyQualifiedName.Split(',');
+                    if ((portions.Length > 0) && (portions[1].Equals(" mscorlib")) )
                     {
-                        return (portions_s[0] + "," + portions_s[1] + "," + portions_s[3] + "," + portions_s[4]);
+                        return (portions[0] + "," + portions[1] + "," + portions[3] + "," + portions[4]);
                     }
                     return this.value.GetType().AssemblyQualifiedName;
 

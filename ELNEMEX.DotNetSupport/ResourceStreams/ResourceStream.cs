@@ -130,10 +130,10 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 			AddResource(key, data);
 		}
 
-		public override void AddBlobResource(object key, string typestring, byte[] serilaizeddata)
+		public override void AddBlobResource(object key, string typestring, byte[] serializeddata)
 		{
 			if (ResWriter != null)
-				ResWriter.AddResourceData(key.ToString(), typestring, serilaizeddata);
+				ResWriter.AddResourceData(key.ToString(), typestring, serializeddata);
 		}
 
 		public override void Close()

@@ -7,15 +7,14 @@ using System.Collections;
 namespace ELNEMEX.DotNetSupport.ResourceStreams
 {
 	/// <summary>
-	/// Wraps a compact-framework resx file for reading and, when a target is given, for writing;
-	/// the reader and writer are held as object and cast back at each use.
+	/// Wraps a compact-framework resx file for reading and, when a target is given, for writing.
 	/// </summary>
 	public class ResourceStreamCFX : BaseResourceStream
 	{
-		#region Constructor
+		#region Fields
 
-		private object ResReader;
-		private object ResWriter;
+		private CFResXResourceReader ResReader;
+		private CFResXResourceWriter ResWriter;
 		protected Stream StreamData;
 
 		#endregion
@@ -96,7 +95,7 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 			if (ResReader == null)
 				return null;
 			else
-				return ((CFResXResourceReader)ResReader).GetEnumerator();
+				return ResReader.GetEnumerator();
 		}
 
 		/// <summary>
@@ -110,8 +109,7 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 			{
 				Hashtable hash = new Hashtable();
 
-				CFResXResourceReader ResExReader = (CFResXResourceReader)ResReader;
-				IDictionaryEnumerator im = ResExReader.GetEnumerator();
+				IDictionaryEnumerator im = ResReader.GetEnumerator();
 				Hashtable list = new Hashtable();
 				while (im.MoveNext())
 				{
@@ -119,7 +117,7 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 					re.Value = im.Value;
 					re.Name = (string)im.Key;
 					// hash is never filled, so OriginalFramework is never set here.
-					if (((Hashtable)hash)[re.Name]!=null)
+					if (hash[re.Name]!=null)
 						re.OriginalFramework = (string)hash[re.Name];
 					list[re.Name] = re;
 				}
@@ -135,7 +133,7 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 		public override void AddResource(object key, string data)
 		{
 			if (ResWriter!=null)
-				((CFResXResourceWriter)ResWriter).AddResource(key.ToString(), data);
+				ResWriter.AddResource(key.ToString(), data);
 		}
 
 		/// <summary>
@@ -150,13 +148,13 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 					return;
 
 			if (ResWriter!=null)
-				((CFResXResourceWriter)ResWriter).AddResource(key.ToString(), data);
+				ResWriter.AddResource(key.ToString(), data);
 		}
 
 		public override void AddResource(object key, object data)
 		{
 			if (ResWriter!=null)
-				((CFResXResourceWriter)ResWriter).AddResource(key.ToString(), data);
+				ResWriter.AddResource(key.ToString(), data);
 		}
 
 		/// <summary>
@@ -170,7 +168,7 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 					(data==null && original==null))
 					return;
 			if (ResWriter!=null)
-				((CFResXResourceWriter)ResWriter).AddResource(key.ToString(), data);
+				ResWriter.AddResource(key.ToString(), data);
 		}
 
 		#endregion
@@ -182,15 +180,15 @@ namespace ELNEMEX.DotNetSupport.ResourceStreams
 		{
 			if (ResReader != null)
 			{
-				((CFResXResourceReader)ResReader).Close();
+				ResReader.Close();
 				ResReader = null;
 			}
 			if (ResWriter != null)
 			{
-				((CFResXResourceWriter)ResWriter).Generate();
+				ResWriter.Generate();
 				if (WriteStream!=null)
 					_BytesWritten = (int)WriteStream.Length;
-				((CFResXResourceWriter)ResWriter).Close();
+				ResWriter.Close();
 				ResWriter = null;
 			}
 

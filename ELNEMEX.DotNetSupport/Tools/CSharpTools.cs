@@ -121,22 +121,22 @@ namespace ELNEMEX.DotNetSupport.Tools
 			{
 				if (ide.Value==null)
 					continue;
-				string b = ide.Value.GetType().AssemblyQualifiedName; // most of values are strings but sometimes images come though
+				string typeName = ide.Value.GetType().AssemblyQualifiedName; // most of values are strings but sometimes images come though
 
 				// sometimes images use another Framework ie referencing mscorlib V1.0
 				// but Framework is using V1.1 ->  all strings would crash anyway, all strings use Framework V1.*
 				// Therefore we look for drawing and forms types.
-				if (b.StartsWith("System.Drawing") ||
-					b.StartsWith("System.Windows.Forms") )
+				if (typeName.StartsWith("System.Drawing") ||
+					typeName.StartsWith("System.Windows.Forms") )
 				{
 					string srh = "Version=";
-					int idx = b.IndexOf(srh);
+					int idx = typeName.IndexOf(srh);
 					// A matching type without a version ends the search instead of trying further
 					// entries.
 					if (idx<0)
 						return definingFMString;
 
-					definingFMString = b.Substring(idx + srh.Length);
+					definingFMString = typeName.Substring(idx + srh.Length);
 
 					idx = definingFMString.IndexOf(',');
 					if (idx > 0)
@@ -162,7 +162,7 @@ namespace ELNEMEX.DotNetSupport.Tools
 			string search = "<value>System.Resources.ResXResourceReader, System.Windows.Forms, Version=";
 			string line = tr.ReadLine();
 			string ret = "";
-			int posmscorlib = search.Length;
+			int searchLength = search.Length;
 			try
 			{
 				while(line!=null)
@@ -173,7 +173,7 @@ namespace ELNEMEX.DotNetSupport.Tools
 						line = tr.ReadLine();
 						continue;
 					}
-					line = line.Substring(pos + posmscorlib);
+					line = line.Substring(pos + searchLength);
 					pos = line.IndexOf(',');
 					if (pos > 0)
 						ret = line.Substring(0, pos);
