@@ -44,7 +44,7 @@ namespace Pass.HtmlEditor
 		public HtmlEditorDocument(HtmlEditorControl htmlEditorControl)
 		{
 			this.htmlEditorControl = htmlEditorControl;
-			this.htmlEditorControl.SegmentClicked += new SegmentClickedEventHandler(htmlEditorDemoControl_SelectedSegmentChanged);
+			this.htmlEditorControl.SegmentClicked += new SegmentClickedEventHandler(htmlEditorControl_SegmentClicked);
 		} // HtmlEditorDocument
 
 
@@ -81,7 +81,6 @@ namespace Pass.HtmlEditor
 			IHTMLElement element = this.htmlElement[index];
 			if (element != null) 
 			{
-				string oldText = element.innerHTML;
 				try
 				{
 					element.innerHTML = newText;
@@ -95,7 +94,7 @@ namespace Pass.HtmlEditor
 			return null;
 		} // SetSegmentText
 
-		private bool hasSpanStyles = false;
+		private bool hasSegmentTagStyles = false;
 
 		private void copyStyle(IHTMLStyle s, IHTMLCurrentStyle c)
 		{
@@ -273,7 +272,6 @@ namespace Pass.HtmlEditor
 		{
 			try 
 			{
-				HTMLDocumentClass document = this.htmlEditorControl.HtmlDocument;
 				if (filename.Length > 0)
 					htmlEditorControl.LoadHtmlDocument(filename);
 				htmlEditorControl.FreeDocument();
@@ -298,7 +296,7 @@ namespace Pass.HtmlEditor
 			export(outputStream, encoding, lang);
 		} // Export
 
-		private void htmlEditorDemoControl_SelectedSegmentChanged(object sender, mshtml.IHTMLElement element)
+		private void htmlEditorControl_SegmentClicked(object sender, mshtml.IHTMLElement element)
 		{
 			this.scroll = false;
 			try
@@ -314,7 +312,7 @@ namespace Pass.HtmlEditor
 			}
 			catch {}
 			this.scroll = true;
-		} // htmlEditorDemoControl_SelectedSegmentChanged
+		} // htmlEditorControl_SegmentClicked
 
 		private string tempFile = "";
 
@@ -426,9 +424,9 @@ namespace Pass.HtmlEditor
 							    preceedingTags.Add((string)tags.Peek());
 
 							    preceedingCodes.Add(tag.FullTag);
-							    writer.Write("<" + this.mytag + " segmentID=" + (sources.Count - 1) + ">");
+							    writer.Write("<" + this.segmentTag + " segmentID=" + (sources.Count - 1) + ">");
 							    writer.Write(st);
-							    writer.Write("</" + this.mytag + ">");
+							    writer.Write("</" + this.segmentTag + ">");
 						    } // seperate seperator from leading code
 
 						    // Comments, PHP, title, style and script carry inner text that becomes
@@ -525,14 +523,14 @@ namespace Pass.HtmlEditor
 				for (int i = 0; i < sheet.rules.length; i++) 
 				{
 					IHTMLStyleSheetRule rule = sheet.rules.item(i);
-					if (string.Compare(rule.selectorText, this.mytag,true) == 0) 
+					if (string.Compare(rule.selectorText, this.segmentTag,true) == 0) 
 					{
 						cssText = cssText + rule.style.cssText + ";";
 					}
 				}
 			}
 
-			this.hasSpanStyles = (cssText.Length > 0);
+			this.hasSegmentTagStyles = (cssText.Length > 0);
 
 			this.htmlElementSourceIndex = new int[this.source.Length];
 			this.htmlElement = new IHTMLElement[this.source.Length];
@@ -611,7 +609,7 @@ namespace Pass.HtmlEditor
 
 					t = 0;
 					
-					// contnet-language detection
+					// content-language detection
 					if ((t = this.preceedingCode[i].ToLower().IndexOf("http-equiv=\"content-language\"")) != -1)
 					{
 						int b = t;
@@ -702,15 +700,12 @@ namespace Pass.HtmlEditor
                 // The charset value ends at a space, quote, line break or the tag's end, e.g.
                 // "charset=utf-8\"" and "charset=utf-8>" give "utf-8".
                 string charset = h.Substring(i + 8, h.Length - (i + 8));
-                string str = null;
                 int o = 0;
-                int b = 0; 
                 while (o < charset.Length && charset[o] != ' ' && charset[o] != '\'' && charset[o] != '"' && charset[o] != '\r' && charset[o] != '\n' && charset[o] != '>') {
-                    b++;
                     o++;
                 }
 				
-				str = charset.Substring(0, b);
+				string str = charset.Substring(0, o);
 				try
 				{
 					Encoding e = Encoding.GetEncoding(str);
@@ -832,7 +827,7 @@ namespace Pass.HtmlEditor
 			}
 		} // Tag
 
-		private string mytag = "div";
+		private string segmentTag = "div";
 		private bool isLoaded = false;
 		private Tag tag;
 		private StringBuilder sb = new StringBuilder();
@@ -1062,9 +1057,9 @@ namespace Pass.HtmlEditor
 
 			string currAttrib;
 
-			// get all of elements with tag = mytag
+			// get all of elements with tag = segmentTag
 			// --------------------------------------
-			IHTMLElementCollection elements = this.htmlEditorControl.HtmlDocument.getElementsByTagName(this.mytag);
+			IHTMLElementCollection elements = this.htmlEditorControl.HtmlDocument.getElementsByTagName(this.segmentTag);
 
 			foreach (IHTMLElement element in elements)
 			{
@@ -1080,7 +1075,7 @@ namespace Pass.HtmlEditor
 					this.htmlElementSourceIndex[index] = element.sourceIndex; // save element position into collection
 					this.htmlElement[index] = element; // save element into collection
 
-					if (this.hasSpanStyles)
+					if (this.hasSegmentTagStyles)
 						this.copyStyle(element.style, ((IHTMLElement2)element.parentElement).currentStyle);
 
 				} // try ...
