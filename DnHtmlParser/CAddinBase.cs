@@ -100,7 +100,7 @@ namespace DnHtmlParser
 
                     // Set The Bits
                     pTok.SetProperty(enmTokenProperties.TEXT, text);
-                    // TRANSPOS keeps the segment index. The HTML view groups tokens by it and maps
+                    // INDEX keeps the segment index. The HTML view groups tokens by it and maps
                     // a clicked segment back to its token, so it must stay equal to idx.
                     pTok.SetProperty(enmTokenProperties.INDEX, idx);
                     pTok.SetProperty(enmTokenProperties.DO_SEGMENT, 1);
@@ -111,7 +111,7 @@ namespace DnHtmlParser
                     // If Export, set the token with the new translated data
                     if (action == enmParsingTypes.GENERATE_TARGET)
                     {
-                        // After HandleToken the search string is read again; the text it holds on
+                        // After HandleToken the text is read again; the text it holds on
                         // export is what gets written into the segment.
                         string newText = pTok.GetProperty(enmTokenProperties.TEXT) as string;
                         // This is the same Unicode test as above, so EC is always set here. In a
@@ -201,7 +201,7 @@ namespace DnHtmlParser
 		#region IPAINetAddInBase Members
 
 		[DisregardFunction]
-		public int AbortFunction(int i)
+		public int AbortFunction(int cookie)
 		{
 			return 0;
 		}
@@ -295,7 +295,7 @@ namespace DnHtmlParser
 			return 0;
 		}
 
-		public int QueryTargetPath(string p, string d, string e, int a, ref string str)
+		public int QueryTargetPath(string par, string projectpath, string srcpath, int langid, ref string result)
 		{
 			return 0;
 		}
@@ -328,7 +328,7 @@ namespace DnHtmlParser
 
         public long ParseFile(string filename, enmParsingTypes action, CPAICustomFile customFile)
         {
-            // Only IMPORT needs the file to exist. GetErrorText maps this code to a message.
+            // Only SCAN_SOURCE needs the file to exist. GetErrorText maps this code to a message.
             if (action == enmParsingTypes.SCAN_SOURCE && !File.Exists(filename))
                 return ERR_FILENOTFOUND;	// File not found: parserscan tool will show a standard file open dialog
 
@@ -337,27 +337,21 @@ namespace DnHtmlParser
             {
                 // Decided by extension alone, ignoring case; the file is not opened.
                 if (filename.ToLower().EndsWith(".htm") || filename.ToLower().EndsWith(".html"))
-                    return 0x800400AA;
+                    return (long)enmParseCheck.PARSE_CHECKOK;
 
-                return 0x800400AC;
+                return (long)enmParseCheck.PARSE_MISSINGADDIN;
             }
 
-            bool b = false;
-            // get native wrapper source file name without path
-            string srcFilename = filename;
-            int iSlash = srcFilename.LastIndexOf('\\');
-            if (iSlash > 0)
-                srcFilename = srcFilename.Substring(iSlash + 1);
-
-            CPAIListInfo lstinfo = customFile.GetListInfo(ref b);
-            int srcCodePage = lstinfo.Lang1;
+            bool notFile = false;
+            CPAIListInfo lstinfo = customFile.GetListInfo(ref notFile);
+            int srcLanguage = lstinfo.Lang1;
 
             if (action == enmParsingTypes.LIST_CONTENT)
             {
-                // TEST registers the resource only for HTML content but reports success either
+                // LIST_CONTENT registers the resource only for HTML content but reports success either
                 // way.
                 if (IsHtmlFile(filename))
-                    customFile.HandleResource("Html.Document", "doc", srcCodePage, 0);
+                    customFile.HandleResource("Html.Document", "doc", srcLanguage, 0);
                 return 0;	// We like this
             }
 
@@ -372,7 +366,7 @@ namespace DnHtmlParser
                 Garbage.Delete();
 
                 // Prepare resource for parsing
-                CPAIResource resource = customFile.HandleResource("Html.Document", "doc", srcCodePage, 0);
+                CPAIResource resource = customFile.HandleResource("Html.Document", "doc", srcLanguage, 0);
                 resource.SetProperty(enmResourceProperties.CUSTOM_EDITOR, 1);
                 resource.SetProperty("SourceFile", filename);
                 // Stored under the key "file". CHtmlView reads the same key back to show the page,
@@ -403,12 +397,12 @@ namespace DnHtmlParser
                     fileStream.Close();
                 }
 
-                int trnEncoding = (int)customFile.GetProperty(enmCFProperties.TARGETCODEPAGE);
+                int trnCodePage = (int)customFile.GetProperty(enmCFProperties.TARGETCODEPAGE);
                 string outfile = customFile.GetProperty(enmCFProperties.TARGETFILE) as string;
                 try
                 {
                     // Any exception here returns 1 and skips Cleanup.
-                    HandleData(resource, action, trnEncoding, outfile, customFile);
+                    HandleData(resource, action, trnCodePage, outfile, customFile);
 
                 }
                 catch
@@ -417,7 +411,7 @@ namespace DnHtmlParser
                     return 1;
                 }
             }
-            // Reached by DISCOVER, IMPORT and EXPORT of HTML files and by any action not handled
+            // Reached by SCAN_TARGET, SCAN_SOURCE and GENERATE_TARGET of HTML files and by any action not handled
             // above.
             if (m_doc != null)
 				m_doc.Cleanup(filename);
@@ -502,30 +496,30 @@ namespace DnHtmlParser
         {
             try
             {
-                // Accepts numeric type 23 or the string type "HTML" in any case. Any exception
+                // Accepts the numeric type HTML (23) or the string type "HTML" in any case. Any exception
                 // counts as not handled.
-                if ((restype is int && ((int)restype == 23))
+                if ((restype is int && ((int)restype == (int)enmPredefinedResourceTypes.HTML))
                     || (restype is string && ((string)restype).ToUpper().Equals("HTML")))
                 {
-                    return IsHTMLOrXML(resdata) ? 0 : 0x800400A0;
+                    return IsHTMLOrXML(resdata) ? 0 : (long)enmResourceScan.RSC_NOSCAN;
                 }
             }
             catch { }
-            return 0x800400A0;
+            return (long)enmResourceScan.RSC_NOSCAN;
         }
         /// <summary>
         /// 资源扫描接口
         /// </summary>
         public long RscScan(object restype, CPAIResource resource, CPAIResData resdata, int action)
         {
-            if (!(((restype is int) && ((int)restype == 23))
+            if (!(((restype is int) && ((int)restype == (int)enmPredefinedResourceTypes.HTML))
                 || (restype is string) && ((string)restype).ToUpper().Equals("HTML")))
             {
-                return 0x800400A0;
+                return (long)enmResourceScan.RSC_NOSCAN;
             }
             if (!IsHTMLOrXML(resdata))
             {
-                return 0x800400A0;
+                return (long)enmResourceScan.RSC_NOSCAN;
             }
             //将内存数据写入文件
             string srcFile = null;
@@ -567,14 +561,14 @@ namespace DnHtmlParser
                 fileStream.Close();
             }
             //是否为导入操作
-            int trnEncoding = list.CodePage2;
+            int trnCodePage = list.CodePage2;
             string tmpFile = null;
             if (listInfoNotFile)
                 tmpFile = Path.GetTempFileName();
             // listInfoNotFile selects export into a temporary file, which then replaces the
             // resource data. No custom file is passed, so script segments are not split out as
             // separate resources.
-            HandleData(resource, listInfoNotFile ? enmParsingTypes.GENERATE_TARGET : enmParsingTypes.SCAN_SOURCE, trnEncoding, tmpFile, null);
+            HandleData(resource, listInfoNotFile ? enmParsingTypes.GENERATE_TARGET : enmParsingTypes.SCAN_SOURCE, trnCodePage, tmpFile, null);
             //如果是导出操作，则将输出文件写入到资源中
             if (listInfoNotFile)
                 resdata.ReadFromFile(tmpFile);
@@ -648,10 +642,10 @@ namespace DnHtmlParser
             return 0;
         }
 
-        public IPAINetStandardResourceInfo GetStandardResourceInfo(CPAIResource resoure, int displayId)
+        public IPAINetStandardResourceInfo GetStandardResourceInfo(CPAIResource resource, int displayId)
         {
 			// displayId is not consulted; every display gets the same kind of info object.
-			return new TextDisplayInfo(resoure, m_addin);
+			return new TextDisplayInfo(resource, m_addin);
         }
         #endregion
     }
