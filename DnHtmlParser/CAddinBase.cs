@@ -111,8 +111,8 @@ namespace DnHtmlParser
                     // If Export, set the token with the new translated data
                     if (action == enmParsingTypes.GENERATE_TARGET)
                     {
-                        // After HandleToken the text is read again; the text it holds on
-                        // export is what gets written into the segment.
+                        // After HandleToken the text is read again; the text it holds on export is
+                        // what gets written into the segment.
                         string newText = pTok.GetProperty(enmTokenProperties.TEXT) as string;
                         // This is the same Unicode test as above, so EC is always set here. In a
                         // non-Unicode output, characters the target encoding cannot hold become
@@ -348,8 +348,8 @@ namespace DnHtmlParser
 
             if (action == enmParsingTypes.LIST_CONTENT)
             {
-                // LIST_CONTENT registers the resource only for HTML content but reports success either
-                // way.
+                // LIST_CONTENT registers the resource only for HTML content but reports success
+                // either way.
                 if (IsHtmlFile(filename))
                     customFile.HandleResource("Html.Document", "doc", srcLanguage, 0);
                 return 0;	// We like this
@@ -411,8 +411,8 @@ namespace DnHtmlParser
                     return 1;
                 }
             }
-            // Reached by SCAN_TARGET, SCAN_SOURCE and GENERATE_TARGET of HTML files and by any action not handled
-            // above.
+            // Reached by SCAN_TARGET, SCAN_SOURCE and GENERATE_TARGET of HTML files and by any
+            // action not handled above.
             if (m_doc != null)
 				m_doc.Cleanup(filename);
 			return 0;
@@ -496,8 +496,8 @@ namespace DnHtmlParser
         {
             try
             {
-                // Accepts the numeric type HTML (23) or the string type "HTML" in any case. Any exception
-                // counts as not handled.
+                // Accepts the numeric type HTML (23) or the string type "HTML" in any case. Any
+                // exception counts as not handled.
                 if ((restype is int && ((int)restype == (int)enmPredefinedResourceTypes.HTML))
                     || (restype is string && ((string)restype).ToUpper().Equals("HTML")))
                 {
