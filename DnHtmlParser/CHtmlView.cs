@@ -17,11 +17,11 @@ namespace DnHtmlParser
     {
         private HtmlEditorControl m_control;
         private HtmlEditorDocument m_document;
-        private string m_tmp_file_path;
+        private string m_file_path;
         /// <summary>
-        /// Stores last editored token index
+        /// Stores the segment index of the last selected token
         /// </summary>
-        private int m_lasttokenIndex = -1;
+        private int m_lastSegmentIndex = -1;
         /// <summary>
         /// Stores RootWindow handle
         /// </summary>
@@ -61,14 +61,14 @@ namespace DnHtmlParser
 
                 // Set when ParseFile stored the source under "file". For embedded resources it is
                 // null, and the page comes from the HTMLPage bytes saved by RscScan.
-                m_tmp_file_path = editor.GetStringList().GetResFile(addin, enmResFileStoreType.SOURCELIST, "file");
+                m_file_path = editor.GetStringList().GetResFile(addin, enmResFileStoreType.SOURCELIST, "file");
 
                 byte[] content;
                 int pbLen;
-                if (m_tmp_file_path != null)
+                if (m_file_path != null)
                 {
 
-                    FileStream fileStream = new FileStream(m_tmp_file_path, FileMode.Open, FileAccess.Read, FileShare.Read);
+                    FileStream fileStream = new FileStream(m_file_path, FileMode.Open, FileAccess.Read, FileShare.Read);
                     pbLen = (int)fileStream.Length;
                     content = new byte[pbLen];
                     fileStream.Read(content, 0, pbLen);
@@ -76,8 +76,7 @@ namespace DnHtmlParser
                 }
                 else
                 {
-                    object obj = resource.GetProperty("HTMLPage");
-                    content = (byte[])obj;
+                    content = (byte[])resource.GetProperty("HTMLPage");
                     pbLen = content.Length;
                 }
 
@@ -98,7 +97,6 @@ namespace DnHtmlParser
 
                 //设置当前时刻，所有的Segment的文本内容
                 m_control.Refresh();
-                count = 0;
                 int index = 0;
                 // SetSegmentData returns its argument until the index passes the token count, then
                 // -1, so every token is visited. A segment of n tokens is therefore rebuilt n
@@ -113,9 +111,8 @@ namespace DnHtmlParser
                 m_rootWindow = m_control.GetWebBrowserHandle();
                 m_control.Refresh();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
                 // A view that could not load its page is no view: the failure goes on to the caller.
                 throw;
             }
@@ -124,11 +121,11 @@ namespace DnHtmlParser
         /// <summary>
         /// Rebuilds the whole segment that token index belongs to and returns index, or -1 once
         /// index reaches the token count. Tokens of one segment must be contiguous, because the
-        /// scan stops at the first different TRANSPOS in each direction.
+        /// scan stops at the first different INDEX in each direction.
         /// </summary>
         private int SetSegmentData(int index)
         {
-            int E_FAIL = index;
+            int requestedIndex = index;
             int cnt = (int)m_resource.GetProperty(enmDefaultResourceProperties.TOKENCOUNT);
             if (index >= cnt)
             {
@@ -136,43 +133,43 @@ namespace DnHtmlParser
             }
             string data = null;
             CPAIToken tok = m_resource.GetToken(index);
-            int startD = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
+            int segmentIndex = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
 
-            int currentTrns = startD;
+            int currentSegment = segmentIndex;
 
             // find first token data
-            int streg = index;
+            int firstToken = index;
             while (index > 0)
             {
                 index--;
                 tok = m_resource.GetToken(index);
-                currentTrns = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
+                currentSegment = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
 
-                if (currentTrns != startD)
+                if (currentSegment != segmentIndex)
                     break;
 
-                streg--;
+                firstToken--;
             }
 
-            // Example: tokens 4, 5 and 6 share TRANSPOS 2. For index 5 the backward scan stops at
+            // Example: tokens 4, 5 and 6 share INDEX 2. For index 5 the backward scan stops at
             // 4, and segment 2 gets the three texts joined by single spaces.
-            tok = m_resource.GetToken(streg);
+            tok = m_resource.GetToken(firstToken);
             data = (string)tok.GetProperty(enmTokenProperties.TEXT, m_Selection);
 
             // append all other tokens in the segment
-            while (++streg < cnt)
+            while (++firstToken < cnt)
             {
-                tok = m_resource.GetToken(streg);
-                currentTrns = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
+                tok = m_resource.GetToken(firstToken);
+                currentSegment = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
 
-                if (currentTrns != startD)
+                if (currentSegment != segmentIndex)
                     break;
 
                 data += " " + (string)tok.GetProperty(enmTokenProperties.TEXT, m_Selection);
             }
 
-            m_document.SetSegmentText(startD, data);
-            return E_FAIL;
+            m_document.SetSegmentText(segmentIndex, data);
+            return requestedIndex;
         }
 
         private void m_document_SelectedSegmentChanged(object sender, int selectedIndex)
@@ -198,7 +195,7 @@ namespace DnHtmlParser
 			m_document.Cleanup("");		// destruct eventually loaded display control
 			m_document = null;
 			m_control.Dispose();		// is not automaticly cleaned up by form container
-			m_tmp_file_path = null;
+			m_file_path = null;
 			return 0;
 		}
 
@@ -231,15 +228,15 @@ namespace DnHtmlParser
 
             // If caret was located inside another segment than the selcted one.
             SetSegmentData(index);
-            int tokenindex = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
+            int segmentIndex = (int)tok.GetProperty(enmTokenProperties.INDEX, m_Selection);
             // The document selection is set only when the caret moves to another segment, not on
             // each move within one.
-            if (m_lasttokenIndex != tokenindex)
+            if (m_lastSegmentIndex != segmentIndex)
             {
-                m_document.SelectedSegmentIndex = tokenindex;
+                m_document.SelectedSegmentIndex = segmentIndex;
             }
             // Remember index
-            m_lasttokenIndex = tokenindex;
+            m_lastSegmentIndex = segmentIndex;
 
             return 0;
         }
@@ -291,16 +288,16 @@ namespace DnHtmlParser
 
 
 
-            lParam = (int)(IntPtr)msg.LParam;
-            wParam = (int)(IntPtr)msg.WParam;
-            webWindow = (IntPtr)m_rootWindow;
+            lParam = (int)msg.LParam;
+            wParam = (int)msg.WParam;
+            webWindow = m_rootWindow;
             uMsg = (uint)msg.Msg;
 
 
             // The low word is x and the high word y, both as unsigned 16 bits, so a position of -1
             // reads as 65535.
-            x = coordX = (int)(lParam & 0xffff);
-            y = coordY = (int)((lParam >> 16) & 0xffff);
+            x = coordX = lParam & 0xffff;
+            y = coordY = (lParam >> 16) & 0xffff;
             p = new Point(x, y);
 
             // The point is moved from m_control client coordinates into the browser window's,

@@ -26,18 +26,18 @@ namespace DnHtmlParser
 
 		public int GetData(ref string filepath, ref bool bTemporary)
 		{
-			string str1 = _resource.GetProperty(enmDefaultResourceProperties.RESOURCE_PARSER).ToString();
-			string str2 = _resource.GetProperty(enmDefaultResourceProperties.FILE_PARSER).ToString();
+			string resourceParser = _resource.GetProperty(enmDefaultResourceProperties.RESOURCE_PARSER).ToString();
+			string fileParser = _resource.GetProperty(enmDefaultResourceProperties.FILE_PARSER).ToString();
 			
 			// The description match is checked before the add-in name. If neither matches,
 			// filepath and bTemporary keep the caller's values and 0 is still returned.
-			if(str2 == "AddIn:HTML 解析器")
+			if(fileParser == "AddIn:HTML 解析器")
 			{
-				CPAIStringList ls = _resource.GetStringList();
-				filepath = ls.GetResFile(_addin, enmResFileStoreType.SOURCELIST,"file");
+				CPAIStringList list = _resource.GetStringList();
+				filepath = list.GetResFile(_addin, enmResFileStoreType.SOURCELIST,"file");
 				bTemporary = false;
 			}
-			else if(str1 == "AddIn:HTML 解析器")
+			else if(resourceParser == "AddIn:HTML 解析器")
 			{
 				// GetTempFileName creates an empty file, so OpenOrCreate writes the page from byte
 				// 0 and no old bytes remain.

@@ -20,8 +20,8 @@ namespace DnHtmlParser
 		/// </summary>
 		public bool RemoveWhitespace
 		{
-			get { return checkBox1.Checked; }
-			set { checkBox1.Checked = value; }
+			get { return chkRemoveWhitespace.Checked; }
+			set { chkRemoveWhitespace.Checked = value; }
 		}
 	}
 }

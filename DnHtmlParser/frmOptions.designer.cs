@@ -28,20 +28,20 @@ namespace DnHtmlParser
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.checkBox1 = new System.Windows.Forms.CheckBox();
+			this.chkRemoveWhitespace = new System.Windows.Forms.CheckBox();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.btnOk = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
-			// checkBox1
+			// chkRemoveWhitespace
 			// 
-			this.checkBox1.AutoSize = true;
-			this.checkBox1.Location = new System.Drawing.Point(12, 12);
-			this.checkBox1.Name = "checkBox1";
-			this.checkBox1.Size = new System.Drawing.Size(260, 17);
-			this.checkBox1.TabIndex = 0;
-			this.checkBox1.Text = "Remove Carriage Return/Whitespace sequences";
-			this.checkBox1.UseVisualStyleBackColor = true;
+			this.chkRemoveWhitespace.AutoSize = true;
+			this.chkRemoveWhitespace.Location = new System.Drawing.Point(12, 12);
+			this.chkRemoveWhitespace.Name = "chkRemoveWhitespace";
+			this.chkRemoveWhitespace.Size = new System.Drawing.Size(260, 17);
+			this.chkRemoveWhitespace.TabIndex = 0;
+			this.chkRemoveWhitespace.Text = "Remove Carriage Return/Whitespace sequences";
+			this.chkRemoveWhitespace.UseVisualStyleBackColor = true;
 			// 
 			// btnCancel
 			// 
@@ -72,7 +72,7 @@ namespace DnHtmlParser
 			this.ClientSize = new System.Drawing.Size(367, 318);
 			this.Controls.Add(this.btnOk);
 			this.Controls.Add(this.btnCancel);
-			this.Controls.Add(this.checkBox1);
+			this.Controls.Add(this.chkRemoveWhitespace);
 			this.Name = "frmOptions";
 			this.Text = "HTML Parser Settings";
 			this.ResumeLayout(false);
@@ -82,7 +82,7 @@ namespace DnHtmlParser
 
 		#endregion
 
-		private System.Windows.Forms.CheckBox checkBox1;
+		private System.Windows.Forms.CheckBox chkRemoveWhitespace;
 		private System.Windows.Forms.Button btnCancel;
 		private System.Windows.Forms.Button btnOk;
 	}

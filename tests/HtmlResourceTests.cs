@@ -73,12 +73,12 @@ namespace Tests
 			Assert.Contains("  token 1: Line one line two\n", Run(HostRunner.Create(), data, "parse", Host.AddIn("DnHtmlParser"), "SCAN_SOURCE", page));
 
 			HostRunner runner = HostRunner.Create();
-			DialogAnswer.Start(runner, "btnCancel", "checkBox1", false);
+			DialogAnswer.Start(runner, "btnCancel", "chkRemoveWhitespace", false);
 			Run(runner, data, "setup", Host.AddIn("DnHtmlParser"));
 			Assert.Contains("  token 1: Line one line two\n", Run(HostRunner.Create(), data, "parse", Host.AddIn("DnHtmlParser"), "SCAN_SOURCE", page));
 
 			runner = HostRunner.Create();
-			DialogAnswer.Start(runner, "btnOk", "checkBox1", false);
+			DialogAnswer.Start(runner, "btnOk", "chkRemoveWhitespace", false);
 			Run(runner, data, "setup", Host.AddIn("DnHtmlParser"));
 			Assert.Contains("  token 1: Line one\\n   line two\n", Run(HostRunner.Create(), data, "parse", Host.AddIn("DnHtmlParser"), "SCAN_SOURCE", page));
 		}
