@@ -54,14 +54,14 @@ namespace DnHtmlParser
 		/// <returns>The initialized <see cref="CHtmlTag"/> instance.</returns>
 		public static CHtmlTag FromEntity(string entity)
 		{
-			CHtmlTag _tag = new CHtmlTag();
-			_tag.Clone = TagClone.Cloneable;
+			CHtmlTag tag = new CHtmlTag();
+			tag.Clone = TagClone.Cloneable;
 			// "&nbsp;" shows as "nbsp", while TagName keeps the full entity so GetTaggedString can
 			// tell it is one.
-			_tag.DisplayName = entity.Substring(1, entity.Length - 2);
-			_tag.TagName = entity;
-			_tag.Type = TagType.PlaceHolder;
-			return _tag;
+			tag.DisplayName = entity.Substring(1, entity.Length - 2);
+			tag.TagName = entity;
+			tag.Type = TagType.PlaceHolder;
+			return tag;
 		}
 
 		/// <summary>
@@ -87,7 +87,7 @@ namespace DnHtmlParser
 		/// <returns><see cref="CHtmlTag"/> instance with all attributes.</returns>
 		public static CHtmlTag FromHtmlString(string str)
 		{
-			CHtmlTag _tag = new CHtmlTag();
+			CHtmlTag tag = new CHtmlTag();
 			int state = 0;
 			int marker = 0;
 			string testchar = " ";
@@ -98,21 +98,21 @@ namespace DnHtmlParser
 			str = str.Substring(1, str.Length - 2);
 			if (str.StartsWith("/") == false)
 			{
-				_tag.Type = TagType.StartTag;
+				tag.Type = TagType.StartTag;
 				// Without a space there are no attributes, and a self-closing "br/" keeps its
 				// slash in TagName.
 				if (!str.Contains(" "))
 				{
-					_tag.TagName = str;
+					tag.TagName = str;
 					// Display text: placeholders "<name>", start tags "name>", end tags "<name".
-					if (str.EndsWith("/") || CHtmlTag.IsSingleHTMLTag(_tag.TagName) == true)
+					if (str.EndsWith("/") || CHtmlTag.IsSingleHTMLTag(tag.TagName) == true)
 					{
-						_tag.Type = TagType.PlaceHolder;
-						_tag.DisplayName = "<" + str + ">";
+						tag.Type = TagType.PlaceHolder;
+						tag.DisplayName = "<" + str + ">";
 					}
 					else
-						_tag.DisplayName = str + ">";
-					return _tag;
+						tag.DisplayName = str + ">";
+					return tag;
 				}
 				// State 0 reads the name up to the first space, state 1 a key up to '=', state 2 a
 				// value. A marker of 0 means unset, which works because index 0 always belongs to
@@ -123,14 +123,14 @@ namespace DnHtmlParser
 					if (state == 0 && tmp == " ")
 					{
 						state = 1;
-						_tag.TagName = str.Substring(0, i);
-						if (str.EndsWith("/") || CHtmlTag.IsSingleHTMLTag(_tag.TagName) == true)
+						tag.TagName = str.Substring(0, i);
+						if (str.EndsWith("/") || CHtmlTag.IsSingleHTMLTag(tag.TagName) == true)
 						{
-							_tag.Type = TagType.PlaceHolder;
-							_tag.DisplayName = "<" + _tag.TagName + ">";
+							tag.Type = TagType.PlaceHolder;
+							tag.DisplayName = "<" + tag.TagName + ">";
 						}
 						else
-							_tag.DisplayName = _tag.TagName + ">";
+							tag.DisplayName = tag.TagName + ">";
 					}
 					else
 					{
@@ -155,7 +155,7 @@ namespace DnHtmlParser
 								attributekey = str.Substring(marker, i + 1 - marker).Trim().TrimEnd('/');
 								if (attributekey.Length > 0)
 								{
-									_tag.AddHtmlAttribute(attributekey, null, false);
+									tag.AddHtmlAttribute(attributekey, null, false);
 									marker = 0;
 								}
 								attributekey = null;
@@ -190,9 +190,9 @@ namespace DnHtmlParser
 									if ((tmp == "\"" || tmp == "'") && attributevalue.Length > 1)
 										attributevalue = attributevalue.Substring(1, attributevalue.Length - 2);
 
-									editable = Tagging.IsEditable(_tag.TagName, attributekey);
+									editable = Tagging.IsEditable(tag.TagName, attributekey);
 
-									_tag.AddHtmlAttribute(attributekey, attributevalue, editable);
+									tag.AddHtmlAttribute(attributekey, attributevalue, editable);
 									state = 1;
 									marker = 0;
 									attributekey = null;
@@ -206,12 +206,12 @@ namespace DnHtmlParser
 			else
 			{
 				// "/p" becomes "p".
-				_tag.TagName = str.Substring(1, str.Length - 1);
-				_tag.DisplayName = "<" + _tag.TagName;
-				_tag.Type = TagType.EndTag;
-				_tag.Clone = TagClone.NotCloneable;
+				tag.TagName = str.Substring(1, str.Length - 1);
+				tag.DisplayName = "<" + tag.TagName;
+				tag.Type = TagType.EndTag;
+				tag.Clone = TagClone.NotCloneable;
 			}
-			return _tag;
+			return tag;
 		}
 
 		/// <summary>
@@ -353,9 +353,9 @@ namespace DnHtmlParser
 			// editable <value>s are separated with TAG_DELIM.
 			if (reason == enmTagReasons.Statistics)
 			{
-				// oneeditable is true when zero or several attributes are editable; only a single
+				// notOneEditable is true when zero or several attributes are editable; only a single
 				// editable attribute is marked "e:".
-				bool oneeditable = false;
+				bool notOneEditable = false;
 				int editablecounter = 0;
 				foreach (CHtmlAttribute field in m_attributes)
 				{
@@ -363,12 +363,12 @@ namespace DnHtmlParser
 						editablecounter++;
 				}
 				if (editablecounter != 1)
-					oneeditable = true;
+					notOneEditable = true;
 
 				string fieldtype = "x:";
 				foreach (CHtmlAttribute field in m_attributes)
 				{
-					if ((field.IsEditable) && !oneeditable)
+					if ((field.IsEditable) && !notOneEditable)
 						fieldtype = "e:";
 					else
 						fieldtype = "x:";

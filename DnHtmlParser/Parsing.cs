@@ -73,7 +73,7 @@ namespace DnHtmlParser
 			// State 1 collects from '&' through ';'; state 2 resolves the collected text. A second
 			// '&' before ';' does not restart collection.
 			int state = 0;					// Keep track of parsing mode.
-			string concordance;
+			string entity;
 			bool isNumeric;
 			int convertedValue = 0;
 			int numBase;
@@ -104,10 +104,10 @@ namespace DnHtmlParser
 				}
 				if (state == 2)
 				{
-					concordance = buffer.ToString();
+					entity = buffer.ToString();
 					buffer = new StringBuilder();
-					string tmpStr = "";
-					isNumeric = concordance[1] == '#';
+					string converted = "";
+					isNumeric = entity[1] == '#';
 					convertedValue = 0;
 
 					if (isNumeric)
@@ -115,7 +115,7 @@ namespace DnHtmlParser
 						numBase = 10;
 						stringStart = 2;
 
-						if (concordance[2] == 'x' || concordance[2] == 'X')
+						if (entity[2] == 'x' || entity[2] == 'X')
 						{
 							numBase = 16;
 							stringStart = 3;
@@ -124,23 +124,23 @@ namespace DnHtmlParser
 						// "&#x41;": start 3, length 6-4 = 2, so "41" in base 16 gives 65. A
 						// reference without valid digits, such as "&#;", or beyond U+10FFFF is kept
 						// verbatim.
-						if (!int.TryParse(concordance.Substring(stringStart, concordance.Length - (stringStart + 1)),
+						if (!int.TryParse(entity.Substring(stringStart, entity.Length - (stringStart + 1)),
 							numBase == 16 ? NumberStyles.AllowHexSpecifier : NumberStyles.None, CultureInfo.InvariantCulture, out convertedValue)
 							|| convertedValue > 0x10FFFF)
 						{
-							returnvalue.Append(concordance);
+							returnvalue.Append(entity);
 							state = 0;
 							continue;
 						}
-						tmpStr += convertedValue > 0xFFFF ? char.ConvertFromUtf32(convertedValue) : ((char)convertedValue).ToString();
+						converted += convertedValue > 0xFFFF ? char.ConvertFromUtf32(convertedValue) : ((char)convertedValue).ToString();
 
 						// Numeric results that are XML specials go back to their named entity,
 						// e.g. "&#60;" becomes "&lt;", so they stay escaped.
 						for (j = 0, n = Tagging.m_entityXMLTable.GetLength(0); j < n; j++)
 						{
-							if (Tagging.m_entityXMLTable[j, 1] == tmpStr)
+							if (Tagging.m_entityXMLTable[j, 1] == converted)
 							{
-								tmpStr = Tagging.m_entityXMLTable[j, 0];
+								converted = Tagging.m_entityXMLTable[j, 0];
 								break;
 							}
 						}
@@ -149,9 +149,9 @@ namespace DnHtmlParser
 					{
 						for (j = 0, n = Tagging.m_entityHTMLTable.GetLength(0); j < n; j++)
 						{
-							if (Tagging.m_entityHTMLTable[j, 0] == concordance)
+							if (Tagging.m_entityHTMLTable[j, 0] == entity)
 							{
-								tmpStr = Tagging.m_entityHTMLTable[j, 1];
+								converted = Tagging.m_entityHTMLTable[j, 1];
 								break;
 							}
 						}
@@ -159,22 +159,22 @@ namespace DnHtmlParser
 					// The tag table runs last and overrides earlier results. It matches by name
 					// for named entities and by decimal code for numeric ones, so "&nbsp;" and
 					// "&#160;" both stay "&nbsp;".
-					searchValue = isNumeric ? convertedValue.ToString() : concordance;
+					searchValue = isNumeric ? convertedValue.ToString() : entity;
 					stringBase = isNumeric ? 1 : 0;
 
 					for (j = 0, n = Tagging.m_entityTagTable.GetLength(0); j < n; j++)
 					{
 						if (Tagging.m_entityTagTable.GetValue(j, stringBase).ToString() == searchValue)
 						{
-							tmpStr = Tagging.m_entityTagTable[j, 0];
+							converted = Tagging.m_entityTagTable[j, 0];
 							break;
 						}
 					}
 					// Unknown named entities are kept verbatim.
-					if (tmpStr == "")
-						tmpStr = concordance;
+					if (converted == "")
+						converted = entity;
 
-					returnvalue.Append(tmpStr);
+					returnvalue.Append(converted);
 					state = 0;
 				}
 			}

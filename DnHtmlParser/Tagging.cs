@@ -234,7 +234,7 @@ namespace DnHtmlParser
 					{
 						// An '&' is copied as plain text unless a ';' after it closes a name of
 						// letters, digits or '#', which is taken as the entity.
-						if (ForcheckChar(';', str, i) && IsEntityName(str, i + 1))
+						if (CharFollows(';', str, i) && IsEntityName(str, i + 1))
 						{
 							state = 3;
 							beginpoint = i;
@@ -364,10 +364,10 @@ namespace DnHtmlParser
 						object ret = GetEntityString(part);
 						if (ret is CHtmlTag)
 						{
-							CHtmlTag _tag = ret as CHtmlTag;
+							CHtmlTag tag = ret as CHtmlTag;
 							// Entity placeholders are never put in taglist, so their Iid stays 0.
-							_tag.Xid = tagcounter++;
-							returnstring.Append(_tag.GetTaggedString(reason));
+							tag.Xid = tagcounter++;
+							returnstring.Append(tag.GetTaggedString(reason));
 						}
 						else
 							returnstring.Append(ret.ToString());
@@ -413,7 +413,7 @@ namespace DnHtmlParser
 		/// <param name="str">String to search in.</param>
 		/// <param name="start">Origin of search.</param>
 		/// <returns>True if <paramref name="c"/> occurs after <paramref name="start"/>, false otherwise.</returns>
-		private static bool ForcheckChar(char c, string str, int start)
+		private static bool CharFollows(char c, string str, int start)
 		{
 			// The character at start itself is not checked, so a start on the last index returns
 			// false.
@@ -581,7 +581,7 @@ namespace DnHtmlParser
 		}
 
 		/// <summary>
-		/// This determines if an attribute is editable based on the global hard-coded excpetion list <see cref="m_editableAttributes"/>.
+		/// This determines if an attribute is editable based on the global hard-coded exception list <see cref="m_editableAttributes"/>.
 		/// </summary>
 		/// <param name="elementname">Name of the element to check.</param>
 		/// <param name="attributename">Name of the attribute to check.</param>
