@@ -196,7 +196,7 @@ namespace DnHtmlParser
         #region IPAINetAddInBase Members
 
         [DisregardFunction]
-		public int AbortFunction(int i)
+		public int AbortFunction(int cookie)
 		{
 			return 0;
 		}
@@ -237,7 +237,7 @@ namespace DnHtmlParser
 			return 0;
 		}
 
-		public int QueryTargetPath(string p, string d, string e, int a, ref string str)
+		public int QueryTargetPath(string par, string projectpath, string srcpath, int langid, ref string result)
 		{
 			return 0;
 		}

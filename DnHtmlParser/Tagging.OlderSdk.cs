@@ -171,7 +171,7 @@ namespace DnHtmlParser
 					{
 						// An '&' starts an entity only if a ';' after it closes a name of letters,
 						// digits or '#'; any other '&' is copied through as text.
-						if(ForcheckChar(';', str, i) && IsEntityName(str, i + 1))
+						if(CharFollows(';', str, i) && IsEntityName(str, i + 1))
 						{
 							m_curstat = 3;  //'&'
 							fIndex = i;
@@ -307,7 +307,7 @@ namespace DnHtmlParser
 		/// Scans from start+1 to the end of str, so the cost grows with the remaining length for
 		/// every '&amp;'.
 		/// </summary>
-		private static bool ForcheckChar(char c, string str, int start)
+		private static bool CharFollows(char c, string str, int start)
 		{
 			int strlen = str.Length;
 			int nPos = start + 1;
