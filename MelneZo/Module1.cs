@@ -1405,7 +1405,7 @@ internal partial class Module1
 		if (customfile != null)
 		{
 			file = new CPAICustomFile();
-				file.Attach(new IntPtr((void*)customfile));
+			file.Attach(new IntPtr((void*)customfile));
 		}
 		return (int)netParser.ParseFile(new string(filename), (enmParsingTypes)action, file);
 	}
